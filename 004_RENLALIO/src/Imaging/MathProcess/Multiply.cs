@@ -1,0 +1,242 @@
+using System;
+using RENLALIO;
+
+namespace RENLALIO.Imaging.MathProcess {
+	public class Multiply : IMathProcess, IGProcess	{
+		// member fields
+		// --- for target image ---
+		private Channel targetplane;
+		
+		// --- for operating image ---
+		private Channel sourceplane;
+		
+		// --- general ---
+		private FloatImage image;
+		private FloatImage opImage;
+		private FloatImage mask;
+		private System.Drawing.Rectangle sourceRegion;
+        private System.Drawing.Rectangle targetRegion;
+
+		// properties
+		private PropertiesCollection properties;
+
+		private bool applyMask;
+
+		#region constructors
+        public Multiply()	{
+			targetplane = Channel.all;
+			sourceplane = Channel.all;
+			applyMask = false;
+
+			properties = new PropertiesCollection();
+			properties.Add("amount", 0.0f, 1.0f, 1.0f);
+		}
+
+		public Multiply(FloatImage image)	{
+			this.image = image;
+            sourceRegion = new System.Drawing.Rectangle(0, 0, image.Width, image.Height);
+			targetplane = Channel.all;
+			sourceplane = Channel.all;
+            targetRegion = new System.Drawing.Rectangle(0, 0, image.Width, image.Height);
+			applyMask = false;
+
+			properties = new PropertiesCollection();
+			properties.Add("amount", 0.0f, 1.0f, 1.0f);
+		}
+		#endregion
+
+		/// <summary>
+		/// Replaces the image and resets both regions to its full size, dropping any region set
+		/// before.
+		/// </summary>
+		public void SetImage(FloatImage image) {
+			this.image = image;
+            sourceRegion = new System.Drawing.Rectangle(0, 0, image.Width, image.Height);
+            targetRegion = new System.Drawing.Rectangle(0, 0, image.Width, image.Height);
+		}
+
+		#region properties
+		public Channel TargetPlane	{
+			get	{
+				return targetplane;
+			}
+			set	{
+				targetplane = value;
+			}
+		}
+
+        public System.Drawing.Rectangle TargetRegion
+        {
+            get
+            {
+                return targetRegion;
+            }
+            set
+            {
+                targetRegion = value;
+            }
+        }
+
+		public Channel SourcePlane {
+			get	{
+				return sourceplane;
+			}
+			set	{
+				sourceplane = value;
+			}
+		}
+
+        public System.Drawing.Rectangle SourceRegion
+        {
+            get
+            {
+                return sourceRegion;
+            }
+            set
+            {
+                sourceRegion = value;
+            }
+        }
+
+		public string Name {
+			get	{
+				// The reported name is "Add", the same as the Add class, so this name does not
+				// tell the two apart.
+				return "Add";
+			}
+		}
+
+		public PropertiesCollection Properties {
+			get	{
+				return properties;
+			}
+			set	{
+				properties = value;
+			}
+		}
+		
+		public bool ApplyMask {
+			set	{
+				applyMask = value;
+			}
+		}
+
+		public FloatImage Mask {
+			set	{
+				mask = value;
+			}
+		}
+
+		public FloatImage OpImage {
+			set	{
+				opImage = value;
+			}
+		}
+		#endregion
+
+		public void Apply()
+        {
+            // Only opImage is checked here. A null image still fails further down.
+            if (opImage == null)
+                return;
+
+			// properties
+			float amount = (float)this.properties["amount"];
+			
+            int sstartx = Math.Max(0, sourceRegion.X);
+            int sstarty = Math.Max(0, sourceRegion.Y);
+            int sendx = Math.Min(opImage.Width, sourceRegion.X + sourceRegion.Width);
+            int sendy = Math.Min(opImage.Height, sourceRegion.Y + sourceRegion.Height);
+
+            // The target start is not clamped, so a negative target offset lines the source up
+            // with pixels outside the image. Those pixels are skipped inside the loops.
+            int tstartx = targetRegion.X;
+            int tstarty = targetRegion.Y;
+            int tendx = Math.Min(image.Width, targetRegion.X + targetRegion.Width);
+            int tendy = Math.Min(image.Height, targetRegion.Y + targetRegion.Height);
+
+            bool doMask = applyMask && mask != null && mask.Count == image.Count;
+
+            // Source and target rows advance together and stop when either region runs out.
+            for (int sy = sstarty, ty = tstarty; (sy < sendy && ty < tendy); sy++, ty++)
+            {
+                int inOffset = ty * image.Stride + tstartx * image.ColorPlanes;
+                int opOffset = sy * opImage.Stride + sstartx * opImage.ColorPlanes;
+                // Rows above the image are skipped only after both offsets are computed, keeping
+                // the source row in step.
+                if (ty < 0) continue;
+                for (int sx = sstartx, tx = tstartx; (sx < sendx && tx < tendx); sx++, tx++)
+                {
+                    // Moves to the selected source channel within a three-plane pixel. The
+                    // matching step after the pixel completes a net advance of 3.
+                    if (opImage.ColorPlanes == 3 && sourceplane != Channel.all)
+                        opOffset += (int)sourceplane;
+
+                    for (int ch = 0; ch < image.ColorPlanes; ch++, inOffset++)
+                    {
+                        float localamount = amount;
+                        if (doMask)
+                            localamount *= mask.Data[inOffset];
+
+                        // Columns left of the image are skipped, but inOffset still advances
+                        // through the loop header.
+                        if (tx < 0) continue;
+                        if (targetplane != Channel.all)
+                        {
+                            if ((int)targetplane == ch || image.ColorPlanes == 1)
+                                image.Data[inOffset] *= localamount * opImage.Data[opOffset];
+                        }
+                        else
+                        {
+                            image.Data[inOffset] *= localamount * opImage.Data[opOffset];
+                            // With all source channels selected, each target channel is multiplied
+                            // by the matching source channel.
+                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                                opOffset++;
+                        }
+                    }
+
+                    if (opImage.ColorPlanes == 3 && sourceplane != Channel.all)
+                        opOffset += 3 - (int)sourceplane;
+                    else if (opImage.ColorPlanes == 1)
+                        opOffset++;  //only advance once with single channel image
+                }
+            }
+		}
+
+        /// <summary>
+        /// Multiplies the clipped target region by amount times the constant. An amount of 1 and a
+        /// scalar of 2 doubles each selected value.
+        /// </summary>
+        public void Apply(float scalar)
+        {
+            // properties
+            float amount = (float)this.properties["amount"];
+
+            // region coordinates start at 0,0
+            int rxstart = Math.Max(0, targetRegion.X);
+            int rystart = Math.Max(0, targetRegion.Y);
+            int endx = Math.Min(image.Width, targetRegion.X + targetRegion.Width);
+            int endy = Math.Min(image.Height, targetRegion.Y + targetRegion.Height);
+
+            bool doMask = applyMask && mask != null && mask.Count == image.Count;
+
+            for (int y = rystart; y < endy; y++)
+            {
+                int inOffset = y * image.Stride + rxstart * image.ColorPlanes;
+                for (int x = rxstart; x < endx; x++)
+                {
+                    for (int ch = 0; ch < image.ColorPlanes; ch++, inOffset++)
+                    {
+                        float localamount = amount;
+                        if (doMask)
+                            localamount *= mask.Data[inOffset];
+
+                        if (!(targetplane != Channel.all && (int)targetplane != ch) || image.ColorPlanes == 1)
+                            image.Data[inOffset] *= localamount * scalar;
+                    }
+                }
+            }
+        }
+	}
+}
