@@ -731,7 +731,7 @@ namespace RENLALIO.Astronomy
                 if (!item.Use) continue;
                 avgRa += item.errorRA;
                 avgDc += item.errorDC;
-                Average += Math.Sqrt(avgRa * avgRa + avgDc * avgDc);
+                Average += Math.Sqrt(item.errorRA * item.errorRA + item.errorDC * item.errorDC);
                 MaxError = Math.Max(MaxError, Math.Max(Math.Abs(item.errorRA), Math.Abs(item.errorDC)));
                 total++;
             }

@@ -1,4 +1,3 @@
-using RENLALIO.Util;
 
 namespace RENLALIO.Astronomy.Astrometry
 {

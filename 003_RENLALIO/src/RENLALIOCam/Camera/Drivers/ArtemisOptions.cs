@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using FreeImageAPI;
 using System.Windows.Forms;
-using ArtemisDeviceLib;
 
 
 namespace RENLALIOCam.Camera.Drivers

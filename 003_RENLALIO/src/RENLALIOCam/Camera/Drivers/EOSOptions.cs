@@ -1,6 +1,4 @@
 using System;
-using EOSDigital.API;
-using EOSDigital.SDK;
 using System.IO;
 
 namespace RENLALIOCam.Camera.Drivers
