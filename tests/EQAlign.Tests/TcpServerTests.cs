@@ -38,7 +38,12 @@ namespace EQAlign.Tests
             var service = new Service(47110);
             try
             {
-                using (var client = new TcpClient("127.0.0.1", service.server.port))
+                // The server starts listening on its own thread: retry until it does.
+                var client = new TcpClient();
+                for (int i = 0; !client.Connected; i++)
+                    try { client.Connect("127.0.0.1", service.server.port); }
+                    catch (SocketException) { if (i > 50) throw; System.Threading.Thread.Sleep(100); }
+                using (client)
                 {
                     var stream = client.GetStream();
                     string pending = "";

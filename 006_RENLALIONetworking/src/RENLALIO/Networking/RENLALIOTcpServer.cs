@@ -63,9 +63,9 @@ namespace RENLALIO.Networking
             listener = new TcpListener(IPAddress.Any, port);
             Console.WriteLine("Started server on port " + port);
             if(OnTcpServerMesage!=null) OnTcpServerMesage("server", "EQAlign", "Started server on port " + port);
+            started = true;
             Thread t = new Thread(ListenForClients);
             t.Start();
-            started = true;
         }
 
         private void ListenForClients()
