@@ -168,7 +168,7 @@ namespace RENLALIO.Imaging
                                         {
                                             res.Data[n] = (float)bits[col] / maxcol;
                                         }
-                                        bits += ncol;
+                                        bits += bpp / 8;
                                     }
                                 }
                             }

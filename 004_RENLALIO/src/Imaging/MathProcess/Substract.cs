@@ -100,9 +100,7 @@ namespace RENLALIO.Imaging.MathProcess {
 
 		public string Name {
 			get	{
-				// The reported name is "Add", the same as the Add class, so this name does not
-				// tell the two apart.
-				return "Add";
+				return "Substract";
 			}
 		}
 

@@ -23,7 +23,7 @@ namespace RENLALIO.Imaging.Process
         }
         public string Name
         {
-            get { return "ProcessTemplate"; }
+            get { return "RotateFlip"; }
         }
         public Channel TargetPlane
         {

@@ -1,0 +1,102 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using RENLALIO.Imaging;
+using RENLALIO.Imaging.MathProcess;
+using RENLALIO.Imaging.Process;
+using Xunit;
+
+namespace EQAlign.Tests
+{
+    public class ImagingTests
+    {
+        static string TempFile(string ext) => Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ext);
+
+        static FloatImage Ramp(int w, int h, int planes)
+        {
+            var img = new FloatImage(w, h, planes);
+            for (int i = 0; i < img.Count; i++) img.Data[i] = (i % 97) / 96f;
+            return img;
+        }
+
+        [Fact]
+        public void FitsKeepsPixelsAndHeader()
+        {
+            string path = TempFile(".fits");
+            var img = Ramp(40, 30, 1);
+            ImageIO.Save(path, img);
+            var back = ImageIO.Open(path);
+            Assert.Equal(40, back.Width);
+            Assert.Equal(30, back.Height);
+            for (int i = 0; i < img.Count; i++) Assert.Equal(img.Data[i], back.Data[i], 1e-4);
+
+            var fit = new ImageFIT { image = img, Exposure = 2.5, RightAscention = 5.5, Declination = -20.25, PixelSizeX = 5.6, PixelSizeY = 5.6, FocalLenght = 600 };
+            Assert.True(fit.Save(path));
+            var read = new ImageFIT();
+            Assert.True(read.Open(path));
+            Assert.Equal(2.5, read.Exposure);
+            Assert.Equal(5.5, read.RightAscention, 3);
+            Assert.Equal(-20.25, read.Declination, 3);
+            Assert.Equal(5.6, read.PixelSizeX, 3);
+            Assert.Equal(600, read.FocalLenght);
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void BitmapFilesOpenAndSave()
+        {
+            // A 32-bit PNG (alpha channel) holds 4 bytes a pixel.
+            string png = TempFile(".png");
+            using (var bmp = new Bitmap(8, 4, PixelFormat.Format32bppArgb))
+            {
+                for (int x = 0; x < 8; x++)
+                    for (int y = 0; y < 4; y++) bmp.SetPixel(x, y, Color.FromArgb(255, x * 30, y * 60, 200));
+                bmp.Save(png, ImageFormat.Png);
+            }
+            var img = ImageIO.Open(png);
+            Assert.Equal(3, img.ColorPlanes);
+            // Blue, green, red planes; row 3, column 7.
+            int at = 3 * img.Stride + 7 * 3;
+            Assert.Equal(200 / 255f, img.Data[at], 3);
+            Assert.Equal(180 / 255f, img.Data[at + 1], 3);
+            Assert.Equal(210 / 255f, img.Data[at + 2], 3);
+
+            string bmpFile = TempFile(".bmp");
+            ImageIO.Save(bmpFile, img);
+            var back = ImageIO.Open(bmpFile);
+            Assert.Equal(img.Data, back.Data);
+            File.Delete(png);
+            File.Delete(bmpFile);
+        }
+
+        [Fact]
+        public void ProcessesChangeThePixels()
+        {
+            var a = Ramp(16, 8, 1);
+            var b = new FloatImage(16, 8, 1);
+            for (int i = 0; i < b.Count; i++) b.Data[i] = 0.25f;
+            var expected = (float[])a.Data.Clone();
+
+            var sub = new Substract(a) { OpImage = b };
+            Assert.Equal("Substract", sub.Name);
+            sub.Apply();
+            for (int i = 0; i < a.Count; i++) Assert.Equal(expected[i] - 0.25f, a.Data[i], 4);
+
+            var g = Ramp(16, 8, 1);
+            var gamma = new Gamma(g);
+            gamma.Properties["gamma"] = 2f;
+            gamma.Apply();
+            for (int i = 0; i < g.Count; i++) Assert.Equal(Math.Sqrt(expected[i]), g.Data[i], 1e-4);
+
+            var s = Ramp(16, 8, 1);
+            s.GetInfo();
+            float mean = s.Mean[0], sd = s.StdDev[0];
+            s.StdDevHist(1, 1);
+            s.GetInfo();
+            // mean - 1 sigma maps to 0 and mean + 1 sigma to 1.
+            Assert.Equal(0.5f, s.Mean[0], 3);
+            Assert.Equal(0.5f, s.StdDev[0], 3);
+        }
+    }
+}
