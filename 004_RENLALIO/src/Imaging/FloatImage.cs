@@ -160,6 +160,8 @@ namespace RENLALIO.Imaging
         public Bitmap ToBitmap()
         {
             Bitmap bmp = new Bitmap(Math.Max(1, width), Math.Max(1, height), PixelFormat.Format24bppRgb);
+            // Mono leaves a new bitmap at 0 dpi, which SetResolution of a copy refuses.
+            bmp.SetResolution(96, 96);
             BitmapData bd = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
             byte[] row = new byte[width * 3];
             for (int y = 0; y < height; y++)

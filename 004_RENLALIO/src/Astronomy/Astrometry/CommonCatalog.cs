@@ -1,6 +1,5 @@
 using RENLALIO;
 using RENLALIO.Lib;
-using RENLALIO.Util;
 
 namespace RENLALIO.Astronomy.Astrometry
 {

@@ -340,7 +340,7 @@ return Res;
                        ));
 
             // Years elapsed since J2000.0 (JD 2451545.0).
-            double year=(JD - 2451545.0)/365.4219;
+            double year=(JD - 2451545.0)/365.24219;
             // Multiplies proper motion by elapsed years and a fixed factor, then adds the result
             // straight to RA and Dec.
             double pmAlphaS = pmalpha * year * 7.71605e-10;

@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using RENLALIO.Imaging;
 using RENLALIO.Imaging.Process;
 using RENLALIO.Imaging.MathProcess;
-using RENLALIO.Imaging.Misc;
 
 namespace RENLALIO.Astronomy.Astrometry
 {
@@ -133,7 +132,7 @@ namespace RENLALIO.Astronomy.Astrometry
                         background_tmp.ToGray();
 
                         GaussianBlur gb = new GaussianBlur(background_tmp);
-                        gb.Properties["amount"] = 16;
+                        gb.Properties["radious"] = 16f;
                         gb.Apply();
                     }
                 }

@@ -134,7 +134,7 @@ namespace RENLALIO.Astronomy.Astrometry
         	double slopFactor = 1.08;
         	double arcSPixelX = 0;
         	double arcSPixelY = 0;
-        	RENLALIO.Astronomy.Astrometry.Calc.ArcSecPerPixel(pixelSizeX, pixelSizeY,
+        	RENLALIO.Astronomy.Calc.ArcSecPerPixel(pixelSizeX, pixelSizeY,
                 focalLenght, ref arcSPixelX, ref arcSPixelY);
             // Match radius in arcseconds: five pixels on the coarser axis.
             MAXSEP = 5.0 * Math.Max(arcSPixelX, arcSPixelY);
@@ -222,7 +222,7 @@ namespace RENLALIO.Astronomy.Astrometry
 	        		
         			bkpRA = 0;
 	            	bkpDec = 0;
-	                RENLALIO.Astronomy.Astrometry.CoordsTime prec = new RENLALIO.Astronomy.Astrometry.CoordsTime();
+	                RENLALIO.Astronomy.CoordsTime prec = new RENLALIO.Astronomy.CoordsTime();
             		prec.Precession(JD, jd2000, centre.RightAscension, centre.Declination,
             			ref bkpRA, ref bkpDec);
 
@@ -236,7 +236,7 @@ namespace RENLALIO.Astronomy.Astrometry
 	                      Math.Max(pixelSizeX, pixelSizeY),
 	                      ref focalLenght, ref isX);
 
-    		    	RENLALIO.Astronomy.Astrometry.Calc.ArcSecPerPixel(pixelSizeX, pixelSizeY,
+    		    	RENLALIO.Astronomy.Calc.ArcSecPerPixel(pixelSizeX, pixelSizeY,
 						focalLenght, ref arcSPixelX, ref arcSPixelY);
 	        		width = imageWidth * slopFactor * arcSPixelX / 3600.0;
     	        	height = imageHeight * slopFactor * arcSPixelY / 3600.0;
@@ -339,7 +339,7 @@ namespace RENLALIO.Astronomy.Astrometry
             
             if (ngood < (2 * nneeded) || ngood > ntriangle)
             {
-                msg = string.Format("needed number of stars ({0}) are less than selected {0}",
+                msg = string.Format("needed number of stars ({0}) are less than selected {1}",
                     ngood, nobj);
                 return false;
             }
@@ -347,14 +347,14 @@ namespace RENLALIO.Astronomy.Astrometry
             this.triangle_array_A = Match.GenerateTriangles(this.lst2Fit, ngood);
             if (triangle_array_A == null || triangle_array_A.Count == 0)
             {
-                msg = "No triangle match on Catalog stars!";
+                msg = "No triangle match on Image star list!";
                 return false;
             }
 
             this.triangle_array_B = Match.GenerateTriangles(this.lstCatalog, ngood);
             if (triangle_array_B == null || triangle_array_B.Count == 0)
             {
-                msg = "No triangle match on Image star list!";
+                msg = "No triangle match on Catalog stars!";
                 return false;
             }
 
@@ -455,7 +455,7 @@ namespace RENLALIO.Astronomy.Astrometry
 
         private void ApplyTrans()
         {
-            RENLALIO.Astronomy.Astrometry.CoordsTime prec = new RENLALIO.Astronomy.Astrometry.CoordsTime();
+            RENLALIO.Astronomy.CoordsTime prec = new RENLALIO.Astronomy.CoordsTime();
             double apparentRA = 0;
             double apparentDec = 0;
             prec.Precession(jd2000, JD, centre.RightAscension, centre.Declination,
@@ -728,7 +728,7 @@ namespace RENLALIO.Astronomy.Astrometry
         /// </summary>
         private void GetCatalog()
         {
-            RENLALIO.Astronomy.Astrometry.CoordsTime prec = new RENLALIO.Astronomy.Astrometry.CoordsTime();
+            RENLALIO.Astronomy.CoordsTime prec = new RENLALIO.Astronomy.CoordsTime();
             double JD2000ApparentRA = 0;
             double JD2000ApparentDec = 0;
             prec.Precession(jd2000, JD, centre.RightAscension, centre.Declination,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using RENLALIO;
 using RENLALIO.Lib;
-using RENLALIO.Util;
 
 namespace RENLALIO.Astronomy.Astrometry.Catalog
 {
@@ -358,7 +357,7 @@ namespace RENLALIO.Astronomy.Astrometry.Catalog
         /// </summary>
         public void ProperMotion(double JD, bool raCosDec)
         {
-            double yr = (JD - 2451545.0) / 365.4219;
+            double yr = (JD - 2451545.0) / 365.24219;
             double ra = RA;
             if (raCosDec) ra += RApm * yr * 7.71605E-10 * Math.Cos(DEC * Math.PI / 180.0);
             else ra += RApm * yr * 7.71605E-10;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using RENLALIO;
 using RENLALIO.Lib;
-using RENLALIO.Util;
 
 namespace RENLALIO.Astronomy.Astrometry.Catalog
 {
@@ -181,27 +180,5 @@ namespace RENLALIO.Astronomy.Astrometry.Catalog
 	}
 #endregion
 
-	// UCAC3の1星分の構造体
-	internal unsafe struct UCAC3_STAR
-	{
-	    public int ra;
-        public int dec;
-        public int spd;
-        public int arcsec;
-        public short n_ucac_total;
-        public sbyte e_posn;
-        public short epoch_ra;
-        public short epoch_dec;
-        public int pm_ra; public int pm_dec;
-        public sbyte pm_ra_sigma;
-        public sbyte pm_dec_sigma;
-        public sbyte ra_sigma;
-        public sbyte dec_sigma;
-        public int twomass_id;
-        public int mag;
-        public short mag_j;
-        public short mag_h;
-        public short mag_k;
-	}
 	
 }
