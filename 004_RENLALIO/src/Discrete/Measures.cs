@@ -940,7 +940,7 @@ namespace RENLALIO.Discrete
 			{
 				double y = GetLeastSquareLinearFitY(0);
 				lambda1 = DCTrendAngle;
-                anchor = GetCrossTX();
+                anchor = GetCrossTY();
 				lambdaCos = Math.Cos(lambda1);
 				lambdaSin = Math.Sin(lambda1);
 			}
@@ -980,7 +980,7 @@ namespace RENLALIO.Discrete
 			{
 				double y = GetLeastSquareLinearFitY(0);
 				lambda1 = DCTrendAngle;
-                anchor = GetCrossTX();
+                anchor = GetCrossTY();
 				lambdaCos = Math.Cos(lambda1);
 				lambdaSin = Math.Sin(lambda1);
 			}

@@ -512,7 +512,7 @@ namespace RENLALIO.Discrete
         {
             // Orders larger magnitudes first.
             if (b == null) return a == null ? 0 : -1;
-            else return b == null ? 1 : a.Magnitude > b.Magnitude ? -1 : a.Magnitude < b.Magnitude ? 1 : 0;
+            else return a == null ? 1 : a.Magnitude > b.Magnitude ? -1 : a.Magnitude < b.Magnitude ? 1 : 0;
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using RENLALIO.Discrete;
-using RENLALIO.Lib.Discrete;
 
 namespace RENLALIO.Fitting
 {

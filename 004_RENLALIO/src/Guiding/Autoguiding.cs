@@ -1053,7 +1053,7 @@ namespace RENLALIO.Guiding
                         // waits until R.A. has finished.
                         if (!axisEnd[1] && (axisEnd[0] || GuideDualAxis))
                         {
-                            pls[1] = this.pulseTAxis[1] * this.factTAxis[0][this.currentTMult[1]];
+                            pls[1] = this.pulseTAxis[1] * this.factTAxis[1][this.currentTMult[1]];
                             if (this.pulseAxisDir[1][this.currentDir[1]] == 0)
                             {
                                 lastDCPulseDir = ePulseDir.North;

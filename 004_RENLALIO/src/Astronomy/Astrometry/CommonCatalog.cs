@@ -1,5 +1,4 @@
 using RENLALIO;
-using RENLALIO.Lib;
 
 namespace RENLALIO.Astronomy.Astrometry
 {

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-namespace RENLALIO.Lib.Discrete
+namespace RENLALIO.Discrete
 {
 	/// <summary>
 	/// Allows to compute several statistic data from a linaer sequence of samples.
 	/// </summary>
-	public class LinearSampler
+	public class Sampler
 	{
 		#region Constants and pulic values
 		public int series;
@@ -21,8 +21,8 @@ namespace RENLALIO.Lib.Discrete
 		public double GMax;
 		public double GMin;
 		// Minimun and maximum values for each sample
-		public double[] max;
-		public double[] min;
+		public double[] Max;
+		public double[] Min;
 		// Sum of T^n * V^m
 		public double[] SumT;
 		public double[] SumTT;
@@ -68,7 +68,7 @@ namespace RENLALIO.Lib.Discrete
 		/// All per-series arrays are sized to series, and every sample passed to Add must have
 		/// exactly that length.
 		/// </summary>
-		public LinearSampler(int series)
+		public Sampler(int series)
 		{
 			this.series = series;
 			Reset();
@@ -97,8 +97,8 @@ namespace RENLALIO.Lib.Discrete
 				dT.Clear();
 				dT = null;
 			}
-			min = null;
-			max= null;
+			Min = null;
+			Max= null;
 			SumT = null;
 			SumTT = null;
 			SumV = null;
@@ -144,8 +144,8 @@ namespace RENLALIO.Lib.Discrete
 		#endregion ComputeStatistics
 		#region Reset
 		public void Reset(int serie) {
-			max[serie] = -1e10;
-			min[serie] = 1e10;
+			Max[serie] = -1e10;
+			Min[serie] = 1e10;
 			SumT[serie] = 0f;
 			SumTT[serie] = 0f;
 			SumV[serie] = 0f;
@@ -212,8 +212,8 @@ namespace RENLALIO.Lib.Discrete
 			                                    - sum[serie]*sum[serie])) / stK;
 			if (value > GMax) GMax = value;
 			if (value < GMin) GMin = value;
-			if (value > max[serie]) max[serie] = value;
-			if (value < min[serie]) min[serie] = value;
+			if (value > Max[serie]) Max[serie] = value;
+			if (value < Min[serie]) Min[serie] = value;
 		}
 		#endregion State
 		#region Reset
@@ -227,8 +227,8 @@ namespace RENLALIO.Lib.Discrete
 			lstDifferences = new List<double[]>();
 			dT = new List<double>();
 			lstDate = new List<DateTime>();
-			min = new double[series];
-			max= new double[series];
+			Min = new double[series];
+			Max= new double[series];
 			SumT = new double[series];
 			SumTT = new double[series];
 			SumV = new double[series];
@@ -250,8 +250,8 @@ namespace RENLALIO.Lib.Discrete
 			GMax = -1e10;
 			GMin = 1e10;
 			for (int i = 0; i < series; i++) {
-				max[i] = -1e10;
-				min[i] = 1e10;
+				Max[i] = -1e10;
+				Min[i] = 1e10;
 				SumT[i] = 0f;
 				SumTT[i] = 0f;
 				SumV[i] = 0f;

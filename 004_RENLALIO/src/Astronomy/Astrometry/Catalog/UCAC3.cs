@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using RENLALIO;
-using RENLALIO.Lib;
 
 namespace RENLALIO.Astronomy.Astrometry.Catalog
 {
