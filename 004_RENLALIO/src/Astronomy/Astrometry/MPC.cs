@@ -302,7 +302,7 @@ namespace RENLALIO.Astronomy.Astrometry
                     {
                         OrbitalElements OElement;
                         OElement = new OrbitalElements();
-                        OElement.ProvisionatlDesignation = str.Substring(1, 7).Trim();
+                        OElement.ProvisionatlDesignation = str.Substring(0, 7).Trim();
                         string cent = str.Substring(20, 1);
                         int year = int.Parse(str.Substring(21, 2));
                         // The packed century letter: J gives 19xx and K gives 20xx; other letters
