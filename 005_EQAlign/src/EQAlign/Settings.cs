@@ -968,7 +968,7 @@ namespace EQAlign
             // Default values catalog
             catalogPath = "";
             catalog = catType.UCAC3;
-            catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.CDS;
+            catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.Vizier;
 
             // Asteroids
             CometFromDisk = false;

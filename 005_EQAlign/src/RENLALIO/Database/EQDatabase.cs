@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using Microsoft.Win32;
 using RENLALIO.Astronomy;
-using RENLALIO.Locations;
 using Newtonsoft.Json;
 using RENLALIO.Astronomy.Ephemerids;
 using RENLALIO.Projection;
