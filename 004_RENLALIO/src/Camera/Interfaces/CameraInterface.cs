@@ -9,8 +9,14 @@ namespace RENLALIO.Camera.Interfaces
     /// Camera contract shared by all camera back ends; the Can* flags say which optional members a
     /// caller may use on a given device.
     /// </summary>
-    public interface CameraInterface
+    public interface CameraInterface : GuiderInterface
     {
+        /// <summary>The device the camera was made from.</summary>
+        CameraConnectionInfo CamInfo { get; }
+        /// <summary>Exposure of the next frames, in milliseconds.</summary>
+        double ExposureTime { get; set; }
+        /// <summary>How the frames are taken: live view for display, disk for a frame to keep.</summary>
+        eCameraReadOutMode ExposureMode { get; set; }
             int ActiveDevice { get; set; }
         int BinX { get; set; }
         int BinY { get; set; }
@@ -95,7 +101,7 @@ namespace RENLALIO.Camera.Interfaces
     /// the status is ever stored as an integer.
     /// </summary>
     public enum eCameraStatus { CameraIdle, CameraWaiting, CameraExposing, CameraReading, CameraDownload, CameraError, NotConnected }
-    public enum eCameraReadOutMode { ContinueShortMode, ContinueLXMode, SingleShoot, ContinueStackMode, SingleStackMode }
+    public enum eCameraReadOutMode { ContinueShortMode, ContinueLXMode, SingleShoot, ContinueStackMode, SingleStackMode, LiveView, Disk }
     public enum eCameraStackMode { StackMean, StackSum }
     /// <summary>
     /// Values are explicit so stored selections keep their meaning; add new back ends with new

@@ -86,8 +86,20 @@ namespace RENLALIO.Telescope.Interfaces
     /// <summary>
     /// Interface to access a astronomical telescope
     /// </summary>
-    public interface TelescopeInterface
+    public interface TelescopeInterface : GuiderInterface
     {
+        /// <summary>
+        /// The kind of driver that moves the mount; none while no mount is chosen.
+        /// </summary>
+        eDriverType Driver { get; }
+        /// <summary>
+        /// Slew to Target; false when the mount can't.
+        /// </summary>
+        bool GoTo();
+        /// <summary>
+        /// Sync the mount on Target.
+        /// </summary>
+        void Sync();
         /// <summary>
         /// Set or get the equatorial target position
         /// </summary>

@@ -159,20 +159,20 @@ namespace EQAlign.Controls
             var str = "";
             switch (state)
             {
-                case eCamStatus.AQ_DOWNLOADING:
+                case eCamStatus.CameraDownload:
                     str =  strDownloading; break;
-                case eCamStatus.AQ_EXPOSING:
+                case eCamStatus.CameraExposing:
                     str = strExposing; break;
-                case eCamStatus.AQ_READING:
+                case eCamStatus.CameraReading:
                     str = strReading; break;
                 // A waiting camera is reported with the same text as an exposing one.
-                case eCamStatus.AQ_WAITING:
+                case eCamStatus.CameraWaiting:
                     str = strExposing; break;
-                case eCamStatus.AQ_ERROR:
+                case eCamStatus.CameraError:
                     str = strError; break;
-                case eCamStatus.AQ_NOTCONECTED:
+                case eCamStatus.NotConnected:
                     str = strNotConnected; break;
-                case eCamStatus.AQ_CONECTED:
+                case eCamStatus.CameraIdle:
                     str = strConected; break;
             }
             return str;

@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using RENLALIO.Camera.Drivers;
+using RENLALIO.Camera.Interfaces;
+
+namespace RENLALIO.Devices
+{
+    /// <summary>
+    /// The cameras and guiders the program can choose from, and the cameras made from them.
+    /// </summary>
+    public class DevicesManager
+    {
+        public const string FromDiskId = "From disk";
+        public const string SimCamId = "SimCam";
+        public const string MountGuider = "Mount";
+        public const string ST4ParallelGuider = "ST-4 parallel port";
+
+        private List<CameraConnectionInfo> cameraList = new List<CameraConnectionInfo>();
+        private SortedList guiderList = new SortedList();
+
+        public DevicesManager()
+        {
+            cameraList.Add(new CameraConnectionInfo(FromDiskId));
+            cameraList.Add(new CameraConnectionInfo(SimCamId));
+            guiderList.Add(SimCamId, "The simulator camera guides its own field");
+            guiderList.Add(MountGuider, "Pulse guiding of the connected mount");
+            guiderList.Add(ST4ParallelGuider, "ST-4 port on the parallel port");
+        }
+
+        public List<CameraConnectionInfo> CameraList { get { return cameraList; } }
+        /// <summary>Guiding devices by name, with what each is.</summary>
+        public SortedList GuiderList { get { return guiderList; } }
+
+        /// <summary>A camera of the list, connected; null for an id the list hasn't.</summary>
+        public CameraInterface CreateCamera(string id)
+        {
+            CameraInterface camera = null;
+            if (id == FromDiskId) camera = new FromDisk();
+            else if (id == SimCamId) camera = new SimCam();
+            if (camera != null) camera.Connect();
+            return camera;
+        }
+    }
+}
