@@ -174,6 +174,41 @@ namespace EQAlign
 
         #endregion
 
+        #region Mount
+
+        /// <summary>
+        /// Connects the mount chosen: "ASCOM.&lt;driver id&gt;", "LX200" on the port given, "Gemini"
+        /// on the port of its settings, "DA1" on the port given or the one of the settings.
+        /// StarBook has no driver. False when it doesn't connect; the mount is then none.
+        /// </summary>
+        public bool SetScope(string scope, string port)
+        {
+            FreeScope();
+            if (string.IsNullOrEmpty(port)) port = options.ScopePort;
+            RENLALIO.Telescope.Drivers.TelescopeDriver driver = null;
+            if (scope.StartsWith("ASCOM.")) driver = new RENLALIO.Telescope.Drivers.AscomDriver(scope.Substring(6));
+            else if (scope == "LX200") driver = new RENLALIO.Telescope.Drivers.LX200Driver(port);
+            else if (scope == "Gemini") driver = new RENLALIO.Telescope.Drivers.GeminiDriver(new RENLALIO.Devices.Telescopes.Gemini.GeminiOptions());
+            else if (scope == "DA1") driver = new RENLALIO.Telescope.Drivers.DA1Driver(port);
+            if (driver == null) return false;
+            driver.Observatory = options.observatoryLocation;
+            driver.Connect();
+            if (!driver.IsConnected) return false;
+            mount.SetDriver(driver);
+            options.ScopeDriver = scope;
+            options.ScopePort = port;
+            return true;
+        }
+
+        /// <summary>Disconnects the mount; it stays, with no driver.</summary>
+        public void FreeScope()
+        {
+            if (guider == mount) guider = null;
+            mount.SetDriver(null);
+        }
+
+        #endregion
+
         #region Cameras and guiders
 
         public CameraInterface MainCamera { get { return mainCamera; } }

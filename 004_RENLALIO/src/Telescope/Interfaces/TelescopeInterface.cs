@@ -21,7 +21,10 @@ namespace RENLALIO.Telescope.Interfaces
         Center,             // %MC Fastest move rate 
         Guide,              // %MG Guide rate 
         Move,               // %MM Move rate 
-        Slew                // %MS Slew rate 
+        Slew,               // %MS Slew rate 
+        Half,               // half the sidereal rate, for guiding
+        Sidereal,           // the sidereal rate
+        Max                 // the fastest rate of the mount
     }
 
     /// <summary>
