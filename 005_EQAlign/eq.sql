@@ -1,6 +1,7 @@
 -- EQAlign database: the tables and columns EQDatabase.cs reads.
 -- Stars (Hipparcos, to magnitude 5), deep-sky objects (Messier and bright objects), constellation
--- figures and names come from the data of d3-celestial 0.7.35 (npm), under this licence:
+-- figures and names come from the data of d3-celestial 0.7.35 (npm), under this licence; the deep-sky
+-- types en, pos and sd are stored as the chart's filter types bn, ds and g:
 --   Copyright (c) 2015, Olaf Frohn
 --   All rights reserved.
 --
@@ -1673,7 +1674,7 @@ INSERT INTO objects VALUES ('M20', 'M20', 'NGC 6514', 18.043327, -23.03330, NULL
 INSERT INTO objects VALUES ('M21', 'M21', 'NGC 6531', 18.076673, -22.50000, NULL, 5.9, 'oc', 'M', NULL, '13', NULL);
 INSERT INTO objects VALUES ('M22', 'M22', 'NGC 6656', 18.606673, -23.90000, NULL, 5.1, 'gc', 'M', NULL, '24', NULL);
 INSERT INTO objects VALUES ('M23', 'M23', 'NGC 6494', 17.946673, -19.01670, NULL, 5.5, 'oc', 'M', NULL, '27', NULL);
-INSERT INTO objects VALUES ('M24', 'M24', NULL, 18.281667, -18.48330, NULL, 4.5, 'pos', 'M', NULL, '90', 'Milky Way patch');
+INSERT INTO objects VALUES ('M24', 'M24', NULL, 18.281667, -18.48330, NULL, 4.5, 'ds', 'M', NULL, '90', 'Milky Way patch');
 INSERT INTO objects VALUES ('M25', 'M25', 'IC 4725', 18.526667, -19.25000, NULL, 4.6, 'oc', 'M', NULL, '32', NULL);
 INSERT INTO objects VALUES ('M26', 'M26', 'NGC 6694', 18.753327, -9.40000, NULL, 8.0, 'oc', 'M', NULL, '15', NULL);
 INSERT INTO objects VALUES ('M27', 'M27', 'NGC 6853', 19.993327, 22.71670, NULL, 8.1, 'pn', 'M', NULL, '8x4', 'Dumbbell Nebula');
@@ -1689,7 +1690,7 @@ INSERT INTO objects VALUES ('M36', 'M36', 'NGC 1960', 5.601673, 34.13330, NULL, 
 INSERT INTO objects VALUES ('M37', 'M37', 'NGC 2099', 5.873333, 32.55000, NULL, 5.6, 'oc', 'M', NULL, '24', NULL);
 INSERT INTO objects VALUES ('M38', 'M38', 'NGC 1912', 5.478333, 35.83330, NULL, 6.4, 'oc', 'M', NULL, '21', NULL);
 INSERT INTO objects VALUES ('M39', 'M39', 'NGC 7092', 21.536673, 48.43330, NULL, 4.6, 'oc', 'M', NULL, '32', NULL);
-INSERT INTO objects VALUES ('M40', 'M40', 'WN 4', 12.373327, 58.08330, NULL, 8.0, 'pos', 'M', NULL, NULL, NULL);
+INSERT INTO objects VALUES ('M40', 'M40', 'WN 4', 12.373327, 58.08330, NULL, 8.0, 'ds', 'M', NULL, NULL, NULL);
 INSERT INTO objects VALUES ('M41', 'M41', 'NGC 2287', 6.783333, -20.73330, NULL, 4.5, 'oc', 'M', NULL, '38', NULL);
 INSERT INTO objects VALUES ('M42', 'M42', 'NGC 1976', 5.590000, -5.45000, NULL, 4.0, 'sfr', 'M', NULL, '66x60', 'Orion Nebula');
 INSERT INTO objects VALUES ('M43', 'M43', 'NGC 1982', 5.593333, -5.26670, NULL, 9.0, 'sfr', 'M', NULL, '20x15', NULL);
@@ -1721,7 +1722,7 @@ INSERT INTO objects VALUES ('M69', 'M69', 'NGC 6637', 18.523333, -32.35000, NULL
 INSERT INTO objects VALUES ('M70', 'M70', 'NGC 6681', 18.720000, -32.30000, NULL, 8.1, 'gc', 'M', NULL, '8', NULL);
 INSERT INTO objects VALUES ('M71', 'M71', 'NGC 6838', 19.896673, 18.78330, NULL, 8.3, 'gc', 'M', NULL, '7', NULL);
 INSERT INTO objects VALUES ('M72', 'M72', 'NGC 6981', 20.891673, -12.53330, NULL, 9.4, 'gc', 'M', NULL, '6', NULL);
-INSERT INTO objects VALUES ('M73', 'M73', 'NGC 6994', 20.981673, -12.63330, NULL, 10.0, 'pos', 'M', NULL, NULL, '4 Star asterism');
+INSERT INTO objects VALUES ('M73', 'M73', 'NGC 6994', 20.981673, -12.63330, NULL, 10.0, 'ds', 'M', NULL, NULL, '4 Star asterism');
 INSERT INTO objects VALUES ('M74', 'M74', 'NGC 628', 1.611673, 15.78330, NULL, 9.2, 's', 'M', NULL, '11x10', NULL);
 INSERT INTO objects VALUES ('M75', 'M75', 'NGC 6864', 20.101667, -21.91670, NULL, 8.6, 'gc', 'M', NULL, '6', NULL);
 INSERT INTO objects VALUES ('M76', 'M76', 'NGC 650/1', 1.706673, 51.56670, NULL, 11.5, 'pn', 'M', NULL, '2x1', 'Little Dumbbell Nebula');
@@ -1762,7 +1763,7 @@ INSERT INTO objects VALUES ('M110', 'M110', 'NGC 205', 0.673333, 41.68330, NULL,
 INSERT INTO objects VALUES ('Cr 140', 'Cr 140', NULL, 7.408000, -31.85000, NULL, 3.5, 'oc', 'DSO', NULL, '60', NULL);
 INSERT INTO objects VALUES ('Cr 399', 'Cr 399', NULL, 19.437000, 20.10000, NULL, 3.6, 'oc', 'DSO', NULL, '60', 'Coathanger');
 INSERT INTO objects VALUES ('IC 2602', 'IC 2602', NULL, 10.715000, -64.40000, NULL, 1.9, 'oc', 'DSO', NULL, '100', 'Southern Pleiades');
-INSERT INTO objects VALUES ('PGC 17223', 'LMC', NULL, 5.393000, -69.75000, NULL, 0.4, 'sd', 'DSO', NULL, '550x170', 'Large Magellanic Cloud');
+INSERT INTO objects VALUES ('PGC 17223', 'LMC', NULL, 5.393000, -69.75000, NULL, 0.4, 'g', 'DSO', NULL, '550x170', 'Large Magellanic Cloud');
 INSERT INTO objects VALUES ('M 8', 'M 8', NULL, 18.062000, -24.38300, NULL, 5.0, 'sfr', 'DSO', NULL, '45x30', 'Lagoon Nebula');
 INSERT INTO objects VALUES ('M 45', 'M 45', NULL, 3.783000, 24.11700, NULL, 1.2, 'oc', 'DSO', NULL, '100', 'Pleiades');
 INSERT INTO objects VALUES ('Cr 39', 'Mel 20', NULL, 3.405000, 48.16700, NULL, 1.2, 'oc', 'DSO', NULL, '185', 'α Persei Cluster');
@@ -1776,13 +1777,13 @@ INSERT INTO objects VALUES ('NGC 2264', 'NGC 2264', NULL, 6.683000, 9.90000, NUL
 INSERT INTO objects VALUES ('NGC 2362', 'NGC 2362', NULL, 7.312000, -24.95000, NULL, 4.1, 'oc', 'DSO', NULL, '8', 'τ CMa Cluster');
 INSERT INTO objects VALUES ('NGC 2451', 'NGC 2451', NULL, 7.755000, -37.96700, NULL, 2.8, 'oc', 'DSO', NULL, '50', 'Stinging Scorpion Cluster');
 INSERT INTO objects VALUES ('NGC 2516', 'NGC 2516', NULL, 7.968000, -60.75000, NULL, 3.8, 'oc', 'DSO', NULL, '21', 'Diamond Cluster');
-INSERT INTO objects VALUES ('NGC 3372', 'η Car', NULL, 10.752000, -59.86700, NULL, 1.0, 'en', 'DSO', NULL, '120x120', 'η Car Nebula');
+INSERT INTO objects VALUES ('NGC 3372', 'η Car', NULL, 10.752000, -59.86700, NULL, 1.0, 'bn', 'DSO', NULL, '120x120', 'η Car Nebula');
 INSERT INTO objects VALUES ('NGC 3532', 'NGC 3532', NULL, 11.094200, -58.75300, NULL, 3.0, 'oc', 'DSO', NULL, '50', 'Wishing Well Cluster');
 INSERT INTO objects VALUES ('NGC 5139', 'ω Cen', NULL, 13.447000, -47.48300, NULL, 3.9, 'gc', 'DSO', NULL, '36.3', 'ω Cen Cluster');
 INSERT INTO objects VALUES ('NGC 6231', 'NGC 6231', NULL, 16.903000, -41.81700, NULL, 2.6, 'oc', 'DSO', NULL, '15', 'False Comet Nebula');
 INSERT INTO objects VALUES ('NGC 292', 'SMC', NULL, 0.877000, -72.80000, NULL, 2.3, 'i', 'DSO', NULL, '319x205', 'Small Magellanic Cloud');
 INSERT INTO objects VALUES ('IC 2391', 'IC 2391', NULL, 8.675533, -53.03300, NULL, 2.5, 'oc', 'DSO', NULL, '60', 'ο Vel Cluster');
-INSERT INTO objects VALUES ('GC', 'GalCtr', NULL, 17.760273, -28.93620, NULL, 1.0, 'pos', 'DSO', NULL, '60', NULL);
+INSERT INTO objects VALUES ('GC', 'GalCtr', NULL, 17.760273, -28.93620, NULL, 1.0, 'ds', 'DSO', NULL, '60', NULL);
 INSERT INTO constellations VALUES ('And', 'Andromeda', 0.0500, 43.000, '{"geometry":{"type":"MultiLineString","coordinates":[[[30.9748,42.3297],[17.433,35.6206],[9.832,30.861],[2.0969,29.0904]],[[14.3017,23.4176],[11.8347,24.2672],[9.6389,29.3118],[9.832,30.861],[9.2202,33.7193],[-5.4658,43.2681],[-14.5197,42.326]],[[-5.4658,43.2681],[-4.8979,44.3339],[-5.609,46.4582]],[[17.433,35.6206],[14.1884,38.4993],[12.4535,41.0789],[17.3755,47.2418],[24.4982,48.6282]],[[-4.8979,44.3339],[-3.4915,46.4203]]]}}');
 INSERT INTO constellations VALUES ('Ant', 'Antlia', 10.4000, -36.000, '{"geometry":{"type":"MultiLineString","coordinates":[[[142.3113,-35.9513],[156.7879,-31.0678],[164.1794,-37.1378]]]}}');
 INSERT INTO constellations VALUES ('Aps', 'Apus', 16.0000, -74.000, '{"geometry":{"type":"MultiLineString","coordinates":[[[-138.0345,-79.0448],[-114.9133,-78.6957],[-109.2306,-77.5174],[-111.6372,-78.8971]]]}}');

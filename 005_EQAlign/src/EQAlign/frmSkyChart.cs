@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 //
-using RENLALIO.Global;
 using EQAlign.Skin;
 using EQAlign.Controls;
 using RENLALIO.Projection;

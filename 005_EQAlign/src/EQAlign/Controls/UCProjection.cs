@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using System.ComponentModel;
-using RENLALIO.Lib;
 using RENLALIO.Projection;
 using RENLALIO.Database;
 using RENLALIO.Astronomy;

@@ -1,0 +1,57 @@
+using System;
+using System.Drawing;
+using RENLALIO.Astronomy;
+using RENLALIO.Astronomy.Ephemerids;
+using RENLALIO.Projection;
+using Xunit;
+
+namespace EQAlign.Tests
+{
+    public class SkyChartTests
+    {
+        static readonly ObservatoryLocation Teide = new ObservatoryLocation { ObsLatitude = 28.3003, ObsLongitude = 16.5097 };
+
+        [Fact]
+        public void ChartPlacesAndFindsVega()
+        {
+            var chart = new Projection { Observatory = Teide, Database = DataTests.Database() };
+            chart.ProjectionType = eProjectionType.Planisphaerium;
+            var ct = new CoordsTime { Observatory = Teide };
+            double jd = ct.JulianDay(1, 8, 2024, 22);   // Vega near the zenith
+            Bitmap bmp = chart.getGraph(jd, 600, 600, 1);
+
+            PStar vega = null;
+            RENLALIO.Database.eqDatabase db = DataTests.Database();
+            db.getObject("Vega", ref vega);
+            double ra = 0, dec = 0, az = 0, alt = 0;
+            ct.Precession(2451545.0, jd, vega.RA, vega.DC, ref ra, ref dec);
+            ct.Equatorial2Horizontal(jd, ra, dec, ref az, ref alt);
+            Assert.True(alt > 60);
+            // Zenith at the centre, north up, east left; the horizon 296 pixels away.
+            double r = 296 * Math.Tan((90 - alt) / 2 * Math.PI / 180);
+            int x = (int)Math.Round(300 - r * Math.Sin(az * Math.PI / 180));
+            int y = (int)Math.Round(300 - r * Math.Cos(az * Math.PI / 180));
+            Assert.True(bmp.GetPixel(x, y).GetBrightness() > 0.8, "no star at " + x + "," + y);
+
+            PStar cursor = null;
+            PStar found = chart.LocateObject(jd, x, y, ref cursor);
+            Assert.Equal("Vega", found.Name);
+            Assert.Equal(ra, cursor.DateRA, 1);
+        }
+
+        [Fact]
+        public void SunAltitudeFollowsTheClock()
+        {
+            var chart = new Projection { Observatory = Teide };
+            double alt = chart.GetCurrentSun().altitude;
+            // An independent rough Sun: declination from the day of the year, hour angle from UTC.
+            DateTime now = DateTime.UtcNow;
+            double decl = -23.44 * Math.Cos(2 * Math.PI / 365 * (now.DayOfYear + 10));
+            double ha = ((now.TimeOfDay.TotalHours - 12) * 15 - Teide.ObsLongitude) * Math.PI / 180;
+            double lat = Teide.ObsLatitude * Math.PI / 180, d = decl * Math.PI / 180;
+            double rough = Math.Asin(Math.Sin(lat) * Math.Sin(d) + Math.Cos(lat) * Math.Cos(d) * Math.Cos(ha)) * 180 / Math.PI;
+            if (Math.Abs(rough) > 5) Assert.Equal(Math.Sign(rough), Math.Sign(alt));
+            Assert.Equal(rough, alt, 5.0);
+        }
+    }
+}
