@@ -6,16 +6,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using RENLALIO.Camera.Interfaces;
-using RENLALIO.Attitude.Interfaces;
 using RENLALIO.Telescope.Interfaces;
 using RENLALIO.Astronomy;
 using System.Drawing;
 using System.Drawing.Imaging;
 using RENLALIO.Networking;
 using RENLALIONetworking;
-using RENLALIO.Lib;
-using RENLALIO.Plate.Interfaces;
-using RENLALIO.PointingModel.Interfaces;
 using RENLALIO.Projection;
 using System.Drawing.Text;
 using System.Windows.Forms.VisualStyles;
@@ -324,7 +320,7 @@ namespace EQAlign
             string id = (string)data[1];
             switch (command)
             {
-                case eTcpCommand.CLIENT_ALIVE:
+                case eTcpCommand.Client_Alive:
                     try
                     {
                         // This only answers the keep-alive; a failed send is ignored.
@@ -334,7 +330,7 @@ namespace EQAlign
                     {
                     }
                     break;
-                case eTcpCommand.GOTO:
+                case eTcpCommand.Mount_GoTo:
                     try
                     {
                         double ra = (double)data[2];
@@ -358,7 +354,7 @@ namespace EQAlign
                         string l = ex.Message;
                     }
                     break;
-                case eTcpCommand.GUIDE_CALIBRATION:
+                case eTcpCommand.Init_CalibAngle:
                     // Calibrate(true) measures the camera angle and Calibrate(false) calibrates
                     // guider corrections. Both commands toggle the state, so sending the same
                     // command again stops the run.
@@ -366,25 +362,25 @@ namespace EQAlign
                     process_OnWindowStateSWitched(pbGuideCam, true);
                     mayordomo.SendResponse(id, "Ok");
                     break;
-                case eTcpCommand.GUIDER_CALIBRATION:
+                case eTcpCommand.Init_CalibPulses:
                     Calibrate(false);
                     process_OnWindowStateSWitched(pbGuideCam, true);
                     mayordomo.SendResponse(id, "Ok");
                     break;
-                case eTcpCommand.AUTOGUIDE:
+                case eTcpCommand.Init_Guide:
                     // Autoguide toggles: a second AUTOGUIDE command stops guiding and saves the
                     // guide data.
                     Autoguide();
                     process_OnWindowStateSWitched(pbGuideCam, true);
                     mayordomo.SendResponse(id, "Ok");
                     break;
-                case eTcpCommand.MAINCAM_LOOP:
+                case eTcpCommand.MainCam_TakeLoop:
                     // Main Camera Loop
                     MainCamLoop();
                     process_OnWindowStateSWitched(pbMainCam, true);
                     mayordomo.SendResponse(id, "Ok");
                     break;
-                case eTcpCommand.MAINCAM_SHOOT:
+                case eTcpCommand.MainCam_TakeOne:
                     // Main Camera Shoot
                     MainCamShoot();
                     process_OnWindowStateSWitched(pbMainCam, true);
@@ -882,7 +878,7 @@ namespace EQAlign
         private void EndGuide()
         {
             process.EndGuide();
-            status.Semaphore = eStatSem.Neutral;
+            status.Semaphore = eStatSem.None;
             ucData.SetSemaphore();
         }
         #endregion

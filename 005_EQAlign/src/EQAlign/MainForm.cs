@@ -13,10 +13,6 @@ using ASCOM.DriverAccess;
 
 using RENLALIO.Astronomy;
 using RENLALIO.Database;
-using RENLALIO.Mathematics;
-using RENLALIO.Options;
-using RENLALIO.Processes;
-using RENLALIO.Processes.TAModel;
 using RENLALIO.Projection;
 
 using EQAlign.Controls;
@@ -62,7 +58,6 @@ namespace EQAlign
         Bitmap mainimage;
         Bitmap guiderimage;
 
-        private bool busy = false;
         /// <summary>
         /// Counts switch events that process_OnActiveProcessSWitched must swallow before it acts on
         /// a switch again.
@@ -320,7 +315,7 @@ namespace EQAlign
             path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\EQAlign\\";
             if (!Directory.Exists(path)) Directory.CreateDirectory(path);
 
-            if (process.Mount != null && process.Mount.Driver != RENLALIO.Telescope.Interfaces.eDriverType.None) pbTelescope.SwitchState = true;
+            if (process.Mount != null && process.Mount.Driver != RENLALIO.Telescope.Interfaces.eDriverType.none) pbTelescope.SwitchState = true;
             if (process.MainCamera != null) pbMainCam.SwitchState = true;
             if (process.GuiderCamera != null) pbGuideCam.SwitchState = true;
 
@@ -579,7 +574,7 @@ namespace EQAlign
                 case "pbTelescope":
                     if (active)
                     {
-                        if (process.Mount == null || process.Mount.Driver == RENLALIO.Telescope.Interfaces.eDriverType.None)
+                        if (process.Mount == null || process.Mount.Driver == RENLALIO.Telescope.Interfaces.eDriverType.none)
                             SelectTelescopeController();
                         else if (!process.Mount.IsConnected)
                             process.Mount.Connect();

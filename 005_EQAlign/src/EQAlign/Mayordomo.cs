@@ -100,13 +100,13 @@ namespace EQAlign
                     switch (k)
                     {
                         case "goto":
-                            command = eTcpCommand.GotoCoords;
+                            command = eTcpCommand.Mount_GoTo;
                             break;
                         case "sync":
-                            command = eTcpCommand.SyncCoords;
+                            command = eTcpCommand.Mount_Sync2Coords;
                             break;
                         case "target":
-                            command = eTcpCommand.TargetCoords;
+                            command = eTcpCommand.Mount_SetTarget;
                             break;
                     }
 
@@ -136,26 +136,26 @@ namespace EQAlign
             else if (message.ToLower() == "autoguide")
             {
                 smessage = "autoguide";
-                command = eTcpCommand.Autoguide;
+                command = eTcpCommand.Init_Guide;
             }
             else if (message.ToLower() == "calibangle")
             {
-                command = eTcpCommand.Calib_Angle;
+                command = eTcpCommand.Init_CalibAngle;
                 smessage = "calibrate angle";
             }
             else if (message.ToLower() == "calib_autoguide")
             {
-                command = eTcpCommand.Calib_AutoGuide;
+                command = eTcpCommand.Init_CalibPulses;
                 smessage = "calibrate pulses";
             }
             else if (message.ToLower() == "maincam_loop")
             {
-                command = eTcpCommand.Cam_Loop;
+                command = eTcpCommand.MainCam_TakeLoop;
                 smessage = "maincam loop";
             }
             else if (message.ToLower() == "maincam_shoot")
             {
-                command = eTcpCommand.Cam_Shoot;
+                command = eTcpCommand.MainCam_TakeOne;
                 smessage = "maincam shoot";
             }
             else

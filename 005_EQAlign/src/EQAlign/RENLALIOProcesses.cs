@@ -48,11 +48,6 @@ namespace EQAlign
         public event EventHandler ShowMainImage;
         public event EventHandler ShowGuiderImage;
         public event EventHandler ProcessInfo;
-        public event EventHandler GuiderMDarkFinished;
-        public event EventHandler PlateSolveFinished;
-        public event EventHandler CalibFinished;
-        public event EventHandler CalibAngleFinished;
-        public event EventHandler ChangeTarget;
 
         public RENLALIOProcesses()
         {
@@ -352,8 +347,414 @@ namespace EQAlign
         }
 
         /// <summary>A new guide frame, before it is shown: the running guide job reads it.</summary>
-        protected virtual void GuiderFrame(FloatImage frame)
+        private void GuiderFrame(FloatImage frame)
         {
+            if (CollectDark(frame)) return;
+            if (masterDark != null && masterDark.Count == frame.Count)
+                for (int i = 0; i < frame.Count; i++) frame.Data[i] -= masterDark.Data[i];
+            comparer.SetNewFrame(frame);
+            if (!comparer.TargetTaked) return;
+            PointF at = comparer.MeanCentroid();
+            double dx = at.X - comparer.Targets[0].Initial.X, dy = at.Y - comparer.Targets[0].Initial.Y;
+            // The offsets along the R.A. and Dec axes, turned by the angle the camera was measured at.
+            double angle = options.GuiderCameraAngle * Math.PI / 180;
+            double dAR = dx * Math.Cos(angle) + dy * Math.Sin(angle);
+            double dDC = -dx * Math.Sin(angle) + dy * Math.Cos(angle);
+            double minutes = (DateTime.Now - jobStart).TotalMinutes;
+            switch (Status)
+            {
+                case StatusEnum.MeasuringAngle:
+                    MeasureAngle(dx, dy);
+                    break;
+                case StatusEnum.Calibrate:
+                    bool end = false, reset = false;
+                    autoguiding.Calibrate(minutes, dAR, dDC, dx, dy, ref end, ref reset);
+                    if (end)
+                    {
+                        Status = StatusEnum.NoGuiding;
+                        IsProcessing = false;
+                        if (CalibFinished != null) CalibFinished(this, EventArgs.Empty);
+                    }
+                    break;
+                case StatusEnum.Guiding:
+                case StatusEnum.AltGuiding2StartPoint:
+                case StatusEnum.AzmtGuiding2StartPoint:
+                    autoguiding.Autoguide(minutes, dAR, dDC, dx, dy);
+                    AddSample(minutes * 60, dAR, dDC);
+                    if (Status != StatusEnum.Guiding && Math.Abs(dx) < 1 && Math.Abs(dy) < 1)
+                    {
+                        EndGuide();
+                        Status = StatusEnum.Aligned;
+                        IsProcessing = false;
+                    }
+                    break;
+                case StatusEnum.MeasuringAltMissAlign:
+                case StatusEnum.MeasuringAzmtMissAlign:
+                    AddSample(minutes * 60, dAR, dDC);
+                    break;
+            }
+            RaiseProcessInfo();
+        }
+
+        #endregion
+
+        #region Guiding, calibration and alignment
+
+        private RENLALIO.Astronomy.Astrometry.ImgComparer comparer = new RENLALIO.Astronomy.Astrometry.ImgComparer { UseCorrelation = true };
+        private RENLALIO.Guiding.Autoguiding autoguiding = new RENLALIO.Guiding.Autoguiding();
+        private DateTime jobStart = DateTime.Now;
+        private bool anglePulseSent;
+
+        public event EventHandler CalibFinished;
+        public event EventHandler CalibAngleFinished;
+
+        /// <summary>The guide stars followed, where they started and where they are.</summary>
+        public System.Collections.Generic.List<RENLALIO.Astronomy.Astrometry.TargetPos> GuiderTargets { get { return comparer.Targets; } }
+        public bool GuiderTargetTaked { get { return comparer.TargetTaked; } }
+        /// <summary>The axis error the last alignment run measured, in arcminutes.</summary>
+        public double AlignAxisError { get; private set; }
+        /// <summary>The largest correction of one move, in arcminutes: what keeps the star in the guide field.</summary>
+        public double AlignCorrection { get; private set; }
+
+        /// <summary>Arcseconds a pixel of the guide camera on its telescope (1 when not known).</summary>
+        private double GuiderScale()
+        {
+            double x = 0, y = 0;
+            if (guiderCamera == null || options.GuiderScopeFocalLenght <= 0) return 1;
+            Calc.ArcSecPerPixel(guiderCamera.PixelSizeX, guiderCamera.PixelSizeY, options.GuiderScopeFocalLenght, ref x, ref y);
+            return x;
+        }
+
+        private void AddSample(double seconds, double dAR, double dDC)
+        {
+            double scale = GuiderScale();
+            Samples.Add(dAR * scale, dDC * scale, seconds);
+            GuidingPulses.Add(autoguiding.guidepulses.Count > 0 ? autoguiding.guidepulses.X(autoguiding.guidepulses.Count - 1) : 0,
+                autoguiding.guidepulses.Count > 0 ? autoguiding.guidepulses.Y(autoguiding.guidepulses.Count - 1) : 0, seconds);
+            GuidingRMS.Add(seconds, new double[] { dAR * scale, dDC * scale });
+        }
+
+        /// <summary>Follows the star nearest a point of the guide image.</summary>
+        public void SelectGuideStar(int x, int y)
+        {
+            comparer.FindStar(x, y);
+            comparer.Start();
+        }
+
+        // A guide star, the brightest of the last frame when none is chosen.
+        private bool HaveGuideStar()
+        {
+            if (comparer.TargetTaked) return true;
+            if (guiderFrame == null) return false;
+            RENLALIO.Astronomy.Astrometry.StarDetector detector = new RENLALIO.Astronomy.Astrometry.StarDetector((FloatImage)guiderFrame.Clone()) { MaxStarRadious = 15 };
+            detector.operate();
+            foreach (RENLALIO.Astronomy.Astrometry.Star s in detector.StarList)
+                if (s.x > 40 && s.y > 40 && s.x < guiderFrame.Width - 40 && s.y < guiderFrame.Height - 40)
+                {
+                    SelectGuideStar((int)Math.Round(s.x), (int)Math.Round(s.y));
+                    return comparer.TargetTaked;
+                }
+            return false;
+        }
+
+        private void ConfigureAutoguiding()
+        {
+            RENLALIO.Guiding.Autoguiding a = autoguiding;
+            a.guider = guider;
+            a.GuideFPID = options.GuideFPID;
+            a.GuideDCLPlus = options.GuideDCLPlus; a.GuideDCLMinus = options.GuideDCLMinus; a.GuideDecResist = options.GuideDecResist;
+            a.GuideARL = options.GuideARL; a.GuideFrequency = options.GuideFrequency; a.GuideReadLapse = options.GuideReadLapse;
+            a.GuideReadOutMode = options.GuideReadOutMode;
+            a.GuideARAggressivity = options.GuideARAggressivity; a.GuideDCAggressivity = options.GuideDCAggressivity;
+            a.GuideARAxis = options.GuideARAxis; a.GuideDCMAxis = options.GuideDCMAxis; a.GuideDCPAxis = options.GuideDCPAxis;
+            a.GuideBacklashDCValue = options.GuideBacklashDCValue;
+            a.GuideMinPulseDec = options.GuideMinPulseDec; a.GuideMaxPulseDec = options.GuideMaxPulseDec;
+            a.GuideMinPulseRA = options.GuideMinPulseRA; a.GuideMaxPulseRA = options.GuideMaxPulseRA;
+            a.GuideInvertDCAxis = options.GuideInvertDCAxis; a.GuideInvertARAxis = options.GuideInvertARAxis;
+            a.GuideCalibBacklash = options.GuideCalibBacklash; a.GuideCalibPulseRA = options.GuideCalibPulseRA; a.GuideCalibPulseDec = options.GuideCalibPulseDec;
+            a.GuideRACalibCicles = options.GuideRACalibCicles; a.GuideDecCalibCicles = options.GuideDecCalibCicles; a.GuideDualAxis = options.GuideDualAxis;
+            a.GuideDCK = options.GuideDCK; a.GuideARK = options.GuideARK;
+            a.ControllerFGain = options.ControllerFGain; a.ControllerPGain = options.ControllerPGain;
+            a.ControllerIGain = options.ControllerIGain; a.ControllerDGain = options.ControllerDGain;
+        }
+
+        /// <summary>
+        /// Measures the angle of the camera: a West pulse moves the star along the R.A. axis, and
+        /// the direction it takes on the sensor is the angle.
+        /// </summary>
+        public void InitCalibrateAngle()
+        {
+            anglePulseSent = false;
+            jobStart = DateTime.Now;
+            if (guider == null || !HaveGuideStar())
+            {
+                Status = StatusEnum.AngleNotMeasured;
+                IsProcessing = false;
+                return;
+            }
+            comparer.Start();
+        }
+
+        private void MeasureAngle(double dx, double dy)
+        {
+            if (!anglePulseSent)
+            {
+                guider.SetGuideRates(eMoveRate.Guide);
+                guider.PulseGuide(ePulseDir.West, 4000, 0);
+                anglePulseSent = true;
+                jobStart = DateTime.Now;
+                return;
+            }
+            bool moved = Math.Sqrt(dx * dx + dy * dy) > 10;
+            if (!moved && (DateTime.Now - jobStart).TotalSeconds < 20) return;
+            if (moved) options.GuiderCameraAngle = Math.Atan2(dy, dx) * 180 / Math.PI;
+            Status = moved ? StatusEnum.AngleMeasured : StatusEnum.AngleNotMeasured;
+            IsProcessing = false;
+            comparer.Start();
+            if (moved && CalibAngleFinished != null) CalibAngleFinished(this, EventArgs.Empty);
+        }
+
+        /// <summary>Calibrates the guide pulses on the guide star; false with no guider or star.</summary>
+        public bool InitCalibrateGuider()
+        {
+            if (guider == null || !HaveGuideStar()) return false;
+            Directory.CreateDirectory(path);
+            ConfigureAutoguiding();
+            comparer.Start();
+            jobStart = DateTime.Now;
+            autoguiding.InitCalibration();
+            return true;
+        }
+
+        public void EndCalibrate()
+        {
+            Status = StatusEnum.None;
+            IsProcessing = false;
+        }
+
+        /// <summary>
+        /// Starts guiding on the guide star, from where it stands, or back towards where an
+        /// alignment run started; false without a guider, a star or a calibration.
+        /// </summary>
+        public bool InitGuide()
+        {
+            if (guider == null || !HaveGuideStar() || !autoguiding.dataloaded) return false;
+            ConfigureAutoguiding();
+            bool back = Status == StatusEnum.AltMissAlignMeasured || Status == StatusEnum.AzmtMissAlignMeasured;
+            if (!back)
+            {
+                comparer.Start();
+                Samples.Reset();
+                GuidingPulses.Reset();
+            }
+            jobStart = DateTime.Now;
+            autoguiding.Reset();
+            return true;
+        }
+
+        public void EndGuide()
+        {
+            autoguiding.EndGuiding();
+        }
+
+        /// <summary>Guides the star back to where the alignment run started.</summary>
+        public void Guide2Center()
+        {
+            Status = Status == StatusEnum.AzmtMissAlignMeasured ? StatusEnum.AzmtGuiding2StartPoint : StatusEnum.AltGuiding2StartPoint;
+        }
+
+        /// <summary>
+        /// Starts timing the drift of the guide star: a star East, West or at the pole tells the
+        /// altitude error of the polar axis, a star on the meridian the azimuth error.
+        /// </summary>
+        public bool InitAlign()
+        {
+            if (!HaveGuideStar()) return false;
+            comparer.Start();
+            Samples.Reset();
+            GuidingPulses.Reset();
+            jobStart = DateTime.Now;
+            Status = Starlocation == eStarRegion.Meridian ? StatusEnum.MeasuringAzmtMissAlign : StatusEnum.MeasuringAltMissAlign;
+            return true;
+        }
+
+        /// <summary>
+        /// The drift in declination gives the axis error: 3.81 arcminutes for each arcsecond a
+        /// minute of drift, over the cosine of the star's declination.
+        /// </summary>
+        public bool EndAlign()
+        {
+            IsProcessing = false;
+            if (Samples.Count < 3 || Samples.T(Samples.Count - 1) < 5)
+            {
+                Status = Starlocation == eStarRegion.Meridian ? StatusEnum.AzmtMissAlignNotMeasured : StatusEnum.AltMissAlignNotMeasured;
+                return false;
+            }
+            Samples.GetLeastSquareLinearFitY(0);
+            double drift = Samples.SlopeY * 60;
+            double dec = mount.IsConnected ? CurrentCorrdinates.Declination : 0;
+            AlignAxisError = 3.81 * drift / Math.Cos(dec * Math.PI / 180);
+            double field = guiderFrame == null ? 480 : Math.Min(guiderFrame.Width, guiderFrame.Height);
+            AlignCorrection = field / 2 * GuiderScale() / 60;
+            Status = Starlocation == eStarRegion.Meridian ? StatusEnum.AzmtMissAlignMeasured : StatusEnum.AltMissAlignMeasured;
+            return true;
+        }
+
+        #endregion
+
+        #region Dark frames
+
+        private const int darkFrames = 5;
+        private int darksToTake;
+        private FloatImage darkSum, masterDark;
+
+        public event EventHandler GuiderMDarkFinished;
+
+        /// <summary>Takes the master dark of the guide camera: the mean of five frames with no light.</summary>
+        public void InitMDark()
+        {
+            if (guiderCamera == null) return;
+            masterDark = null;
+            darkSum = null;
+            darksToTake = darkFrames;
+            guiderCamera.AbortExposure();
+            guiderCamera.StartExposure(GuiderCamExpTime, false);
+        }
+
+        // Adds a dark frame; true while darks are being taken.
+        private bool CollectDark(FloatImage frame)
+        {
+            if (darksToTake <= 0) return false;
+            if (darkSum == null) darkSum = new FloatImage(frame.Width, frame.Height, frame.ColorPlanes);
+            if (darkSum.Count == frame.Count)
+                for (int i = 0; i < frame.Count; i++) darkSum.Data[i] += frame.Data[i] / darkFrames;
+            if (--darksToTake == 0)
+            {
+                masterDark = darkSum;
+                if (GuiderMDarkFinished != null) GuiderMDarkFinished(this, EventArgs.Empty);
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region Plate solving
+
+        private RENLALIO.Astronomy.Astrometry.TriStarMatch astrometry = new RENLALIO.Astronomy.Astrometry.TriStarMatch();
+
+        public event EventHandler PlateSolveFinished;
+        public event EventHandler ChangeTarget;
+
+        public RENLALIO.Astronomy.Astrometry.TriStarMatch Astrometry { get { return astrometry; } }
+        public string AstrometryMessage { get; private set; } = "";
+        public DateTime TimeInitAstometrySolving { get; private set; }
+        /// <summary>Solve the main image only, without adding the point to the pointing model.</summary>
+        public bool SolveOnly { get; set; }
+        /// <summary>Whether the last plate solve succeeded.</summary>
+        public bool Solved { get; private set; }
+
+        /// <summary>
+        /// Solves the main image on a thread of its own against the catalogue of the settings,
+        /// starting at the mount's position (or its target); false with no image or telescope.
+        /// </summary>
+        public bool InitAstrometry()
+        {
+            if (mainImage == null || options.MainScopeFocalLenght <= 0 || Status == StatusEnum.ProcessingAstrometry) return false;
+            FloatImage image = (FloatImage)mainImage.Clone();
+            double pixelX = mainCamera != null ? mainCamera.PixelSizeX : options.MainCameraPixelSizeX;
+            double pixelY = mainCamera != null ? mainCamera.PixelSizeY : options.MainCameraPixelSizeY;
+            EquatorialCoords pointing = mount.IsConnected ? CurrentCorrdinates.Clone() : mount.Target.Clone();
+            astrometry = new RENLALIO.Astronomy.Astrometry.TriStarMatch
+            {
+                CatalogServer = options.catalogServer,
+                Catalog = options.catalog == catType.UCAC2 ? RENLALIO.Astronomy.Astrometry.Catalogs.UCAC_2 : RENLALIO.Astronomy.Astrometry.Catalogs.UCAC_3,
+                CatalogPath = options.catalogPath,
+                MaxMagnitude = options.ModelMaxMagnitude,
+                JulianDay = new CoordsTime().JulianDay(DateTime.UtcNow),
+                Centre = pointing.Clone(),
+                nobj = options.ModelMaxStars > 0 ? options.ModelMaxStars : 20,
+                max_iter = options.ModelMaxIter > 0 ? options.ModelMaxIter : 3,
+                order = options.ModelAdjustType
+            };
+            if (options.ModelTriangleRadious > 0) astrometry.radius = options.ModelTriangleRadious;
+            Status = StatusEnum.ProcessingAstrometry;
+            Solved = false;
+            AstrometryMessage = "";
+            TimeInitAstometrySolving = DateTime.Now;
+            Thread solve = new Thread(() => Solve(image, pixelX, pixelY, pointing)) { IsBackground = true };
+            solve.Start();
+            return true;
+        }
+
+        private void Solve(FloatImage image, double pixelX, double pixelY, EquatorialCoords pointing)
+        {
+            string message = "";
+            try
+            {
+                RENLALIO.Astronomy.Astrometry.StarDetector detector = new RENLALIO.Astronomy.Astrometry.StarDetector(image) { MaxStarRadious = options.MaxStarLenght > 0 ? options.MaxStarLenght : 15 };
+                detector.operate();
+                detectedStars = detector.StarList;
+                astrometry.Lst2Fit = new System.Collections.Generic.List<RENLALIO.Astronomy.Astrometry.Star>(detectedStars);
+                double focal = options.MainScopeFocalLenght;
+                Solved = astrometry.Solve(ref message, image.Width, image.Height, options.overlap > 0 ? options.overlap : 0.2, pixelX, pixelY, ref focal,
+                    options.Spiralsearch ? (options.MaxSearchDegrees > 0 ? options.MaxSearchDegrees : 1) : 0.01);
+                if (Solved && !SolveOnly)
+                    currentPModel.Sync(pointing, astrometry.Centre.Clone(), DateTime.UtcNow);
+            }
+            catch (Exception e)
+            {
+                message = e.Message;
+            }
+            AstrometryMessage = Solved ? "Solved" : message;
+            Status = StatusEnum.None;
+            if (PlateSolveFinished != null) PlateSolveFinished(this, EventArgs.Empty);
+            if (Solved && ChangeTarget != null) ChangeTarget(this, EventArgs.Empty);
+        }
+
+        public void AbortAstrometry()
+        {
+            astrometry.Abort = true;
+            Status = StatusEnum.None;
+        }
+
+        #endregion
+
+        #region Filter wheel
+
+        public ASCOM.DriverAccess.FilterWheel FilterWheel { get; private set; }
+        public bool FilterWheelConnected { get; set; }
+        /// <summary>The name of the filter in place.</summary>
+        public string Filter { get; private set; } = "";
+
+        /// <summary>Connects the ASCOM filter wheel of the id, or the one the chooser picks when there is none.</summary>
+        public bool ConnectFilterWheel(string id)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(id)) id = new ASCOM.Utilities.Chooser { DeviceType = "FilterWheel" }.Choose("");
+                FilterWheel = new ASCOM.DriverAccess.FilterWheel(id);
+                FilterWheel.Connected = true;
+                options.FilterWheelId = id;
+                return true;
+            }
+            catch (Exception)
+            {
+                FilterWheel = null;
+                return false;
+            }
+        }
+
+        public void DisconnectFilterWheel()
+        {
+            if (FilterWheel != null) FilterWheel.Dispose();
+            FilterWheel = null;
+        }
+
+        public void SetFilterWheelPosition(int index, string name)
+        {
+            if (FilterWheel == null) return;
+            FilterWheel.Position = (short)index;
+            Filter = name;
         }
 
         #endregion
@@ -475,6 +876,7 @@ namespace EQAlign
             fit.Telescope = options.MainScopeName ?? "";
             fit.FocalLenght = options.MainScopeFocalLenght;
             fit.Observer = options.Observer ?? "";
+            fit.Filter = Filter;
             if (mount.IsConnected)
             {
                 fit.RightAscention = CurrentCorrdinates.RightAscension;

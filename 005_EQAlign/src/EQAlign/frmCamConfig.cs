@@ -2,9 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using EQAlign.Skin;
-using RENLALIO.DataBase;
-using RENLALIO.Events;
-using RENLALIO.ImageProcessing;
 using System.Collections.Generic;
 
 namespace EQAlign

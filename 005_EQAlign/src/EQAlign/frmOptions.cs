@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RENLALIO.Utilities;
 
 namespace EQAlign
 {
@@ -353,8 +352,8 @@ namespace EQAlign
 
             // These lines come after the catalogue switch above, whose SelectedIndexChanged
             // handler may check VizieR. Running them later lets the stored server win.
-            optScat.Checked = (options.catalogServer == RENLALIO.Astronomy.Astrometry.CatServer.SCAT);
-            optVizieR.Checked = (options.catalogServer == RENLALIO.Astronomy.Astrometry.CatServer.VIZIER);
+            optScat.Checked = (options.catalogServer == RENLALIO.Astronomy.Astrometry.CatServer.Scat);
+            optVizieR.Checked = (options.catalogServer == RENLALIO.Astronomy.Astrometry.CatServer.Vizier);
             // Only the web catalogues, at index 2 and above, use the server choice.
             pnWWWCatSrver.Enabled = (cCat.SelectedIndex > 1);
            
@@ -369,8 +368,8 @@ namespace EQAlign
             // back as ADJUST_CUBIC.
             switch (options.ModelAdjustType)
             {
-                case RENLALIO.Astronomy.Astrometry.AdjustType.ADJUST_LINEAR: cFitType.SelectedIndex = 0; break;
-                case RENLALIO.Astronomy.Astrometry.AdjustType.ADJUST_QUADRATIC: cFitType.SelectedIndex = 1; break;
+                case RENLALIO.Astronomy.Astrometry.AdjustType.Linear: cFitType.SelectedIndex = 0; break;
+                case RENLALIO.Astronomy.Astrometry.AdjustType.Quadratic: cFitType.SelectedIndex = 1; break;
                 default: cFitType.SelectedIndex = 2; break;
             }
 
@@ -457,9 +456,9 @@ namespace EQAlign
             // The radio choice is taken first. For local catalogues, the switch below then
             // overwrites it with LOCAL or LOCAL_UCAC3, so this order has to stay.
             if (optVizieR.Checked)
-                options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.VIZIER;
+                options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.Vizier;
             else if (optScat.Checked)
-                options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.SCAT;
+                options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.Scat;
 
      
 
@@ -468,11 +467,11 @@ namespace EQAlign
             {
                 case 0:
                     options.catalog = catType.UCAC2;
-                    options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.LOCAL;
+                    options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.LocalUCAC2;
                     break;
                 case 1:
                     options.catalog = catType.UCAC3;
-                    options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.LOCAL_UCAC3;
+                    options.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.LocalUCAC3;
                     break;
                 case 2:
                     options.catalog = catType.WebUSNOB1;
@@ -500,9 +499,9 @@ namespace EQAlign
             options.MaxSearchDegrees = (double)TMaxDegrees.Value;
             switch (cFitType.SelectedIndex)
             {
-                case 0: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.ADJUST_LINEAR; break;
-                case 1: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.ADJUST_QUADRATIC; break;
-                case 2: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.ADJUST_CUBIC; break;
+                case 0: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.Linear; break;
+                case 1: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.Quadratic; break;
+                case 2: options.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.Cubic; break;
             }
             options.Observer = TObserver.Text;
             options.CometFromDisk = optCometFromDisk.Checked;

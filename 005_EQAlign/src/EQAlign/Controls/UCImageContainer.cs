@@ -31,7 +31,7 @@ namespace EQAlign.controls
 
         public bool cropOn = false;
 
-        RCST prj;
+        RENLALIO.Astronomy.CoordsTime prj;
         #endregion fields
 
         #region constructors
@@ -44,7 +44,7 @@ namespace EQAlign.controls
             hScroll.Value = 0;
             vScroll.Value = 0;
 
-            prj = new RCST();
+            prj = new RENLALIO.Astronomy.CoordsTime();
             SetCameraAngle(0,1); //default
 
             Id = "img";

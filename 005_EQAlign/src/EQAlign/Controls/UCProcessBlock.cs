@@ -5,11 +5,6 @@ using System.Windows.Forms;
 using JCS;
 namespace EQAlign.Controls
 {
-    /// <summary>
-    /// state carries the new on/off value for the switches; connect and setup clicks always pass
-    /// true.
-    /// </summary>
-    public delegate void ProccessBlockEvent(object sender, bool state);
     public partial class UCProcessBlock : UserControl
     {
         public Color TextForeColor {

@@ -1,5 +1,4 @@
 using RENLALIO.Devices;
-using RENLALIO.Lib;
 using EQAlign;
 using RENLALIONetworking;
 using System.Drawing;
@@ -98,8 +97,8 @@ namespace RENLALIO.Controls
             lRMSAR.Text = status.RMS[0].ToString("F1") + "\"";
             lRMSDC.Text = status.RMS[1].ToString("F1") + "\"";
             // Elapsed time is shown without hours, so long sessions show minutes above 59.
-            ldT.Text = HourToString(status.dT, false, true, true, 0, "h", "m", "s");
-            lAH.Text = HourToString(status.AH, true, true, true, 0, "h", "m", "s");
+            ldT.Text = HourToString(status.DeltaTime, false, true, true, 0, "h", "m", "s");
+            lAH.Text = HourToString(status.HourAngle, true, true, true, 0, "h", "m", "s");
             lFWHM.Text = status.FWHM.ToString("F2");
             lSNR.Text = status.SNR.ToString("F2");
             lCentroid.Text = "(" + status.Centroid[0].ToString("F") + ", " + status.Centroid[1].ToString("F") + ")";
@@ -119,10 +118,10 @@ namespace RENLALIO.Controls
             // A value not listed here keeps the previous image.
             switch (status.Semaphore)
             {
-                case eStatSem.Off: imgSem.Image = bSemOff; break;
-                case eStatSem.RojoPulso: imgSem.Image = bSemR; break;
-                case eStatSem.AmarilloEspera: imgSem.Image = bSemY; break;
-                case eStatSem.VerdePreparado: imgSem.Image = bSemG; break;
+                case eStatSem.None: imgSem.Image = bSemOff; break;
+                case eStatSem.Red: imgSem.Image = bSemR; break;
+                case eStatSem.Yellow: imgSem.Image = bSemY; break;
+                case eStatSem.Green: imgSem.Image = bSemG; break;
             }
         }
 
@@ -137,14 +136,14 @@ namespace RENLALIO.Controls
 
             switch (status.Pulse)
             {
-                case ePulse.N: picNorth.Image = bGuideOn; break;
-                case ePulse.S: picSouth.Image = bGuideOn; break;
-                case ePulse.E: picEast.Image = bGuideOn; break;
-                case ePulse.W: picWest.Image = bGuideOn; break;
-                case ePulse.NE: picNorth.Image = bGuideOn; picEast.Image = bGuideOn; break;
-                case ePulse.NW: picNorth.Image = bGuideOn; picWest.Image = bGuideOn; break;
-                case ePulse.SE: picSouth.Image = bGuideOn; picEast.Image = bGuideOn; break;
-                case ePulse.SW: picSouth.Image = bGuideOn; picWest.Image = bGuideOn; break;
+                case ePulse.North: picNorth.Image = bGuideOn; break;
+                case ePulse.South: picSouth.Image = bGuideOn; break;
+                case ePulse.East: picEast.Image = bGuideOn; break;
+                case ePulse.West: picWest.Image = bGuideOn; break;
+                case ePulse.NorthEast: picNorth.Image = bGuideOn; picEast.Image = bGuideOn; break;
+                case ePulse.NorthWest: picNorth.Image = bGuideOn; picWest.Image = bGuideOn; break;
+                case ePulse.SouthEast: picSouth.Image = bGuideOn; picEast.Image = bGuideOn; break;
+                case ePulse.SouthWest: picSouth.Image = bGuideOn; picWest.Image = bGuideOn; break;
             }
         }
 

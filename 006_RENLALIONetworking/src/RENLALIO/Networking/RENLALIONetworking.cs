@@ -25,7 +25,8 @@ namespace RENLALIO.Networking
         Init_CalibPulses,
         End_CalibPulses,
         Init_Guide,
-        End_Guide
+        End_Guide,
+        Client_Alive
     }
 
     /// <summary>

@@ -201,22 +201,22 @@ namespace EQAlign.Controls.ScopeControls
         private void syncButton_Click(object sender, EventArgs e)
         {
             // The command carries no argument. With no subscriber the click does nothing.
-            if (Command != null) Command(this, RENLALIO.Astronomy.renlalioCommand.Sync, null);
+            if (Command != null) Command(this, EQAlign.renlalioCommand.Sync, null);
         }
 
         private void gotoButton_Click(object sender, EventArgs e)
         {
-            if (Command != null) Command(this, RENLALIO.Astronomy.renlalioCommand.Goto, null);
+            if (Command != null) Command(this, EQAlign.renlalioCommand.Goto, null);
         }
 
         private void getTargetButton_Click(object sender, EventArgs e)
         {
-            if (Command != null) Command(this, RENLALIO.Astronomy.renlalioCommand.GetScopeCoord, null);
+            if (Command != null) Command(this, EQAlign.renlalioCommand.GetScopeCoord, null);
         }
 
         private void abortSlewButton_Click(object sender, EventArgs e)
         {
-            if (Command != null) Command(this, RENLALIO.Astronomy.renlalioCommand.Halt, null);
+            if (Command != null) Command(this, EQAlign.renlalioCommand.Halt, null);
         }
 
         /// <summary>

@@ -1,0 +1,36 @@
+using System.Windows.Forms;
+
+namespace EQAlign
+{
+    /// <summary>
+    /// The guiding monitor: what the guiding job is doing and its RMS, refreshed while the window
+    /// is open and reset when a job starts or ends.
+    /// </summary>
+    public class frmAutoguide : Form
+    {
+        private readonly RENLALIOProcesses process;
+        private Label state = new Label { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+        private Timer refresh = new Timer { Interval = 1000 };
+
+        public frmAutoguide(RENLALIOProcesses process)
+        {
+            this.process = process;
+            Text = "Autoguide";
+            Name = "frmAutoguide";
+            ClientSize = new System.Drawing.Size(260, 90);
+            Controls.Add(state);
+            refresh.Tick += (s, e) => ResetStatus();
+            refresh.Start();
+            FormClosed += (s, e) => refresh.Dispose();
+            ResetStatus();
+        }
+
+        public void ResetStatus()
+        {
+            string text = process.Status.ToString();
+            if (process.Samples.Count > 1)
+                text += string.Format("\r\nRMS R.A. {0:F2}\"  Dec {1:F2}\"", process.Samples.RMSX(), process.Samples.RMSY());
+            state.Text = text;
+        }
+    }
+}
