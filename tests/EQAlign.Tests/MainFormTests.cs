@@ -147,5 +147,32 @@ namespace EQAlign.Tests
                 Assert.Equal(w.Form.process.GetMessage("_mw_gotoButton"), goTo.Text);
             });
         }
+
+        [Fact]
+        public void ChartSearchAndSettingsFormWorkFromTheTelescopeBlock()
+        {
+            TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                w.Call("process_OnWindowStateSWitched", w.Get<object>("pbTelescope"), true);
+                var search = w.Get<ComboBox>("cbSearch");
+                search.Text = "Vega";
+                w.Call("cbSearch_KeyUp", search, new KeyEventArgs(Keys.Return));
+                var target = w.Get<EQAlign.Controls.ScopeControls.UCScopeTarget>("ucScopeTarget").Target;
+                Assert.InRange(target.RightAscension, 18.60, 18.63);
+                Assert.InRange(target.Declination, 38.7, 38.85);
+
+                // The setup button of the telescope block opens the chart settings, whose comet
+                // import stores the orbits.
+                w.Call("process_OnSetupClick", w.Get<object>("pbTelescope"), true);
+                frmSkyChart chart = w.Form.OwnedForms.OfType<frmSkyChart>().Single();
+                w.Pump(300);
+                typeof(frmSkyChart).GetMethod("ProcessCometData", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(chart, new object[] { false, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "comets.txt") });
+                var eph = new RENLALIO.Astronomy.Ephemerids.TCometData();
+                var orbit = new RENLALIO.Astronomy.Ephemerids.OrbitalElements();
+                Assert.Equal(RENLALIO.Database.eStatusDB.Success, w.Form.process.RENLALIODataBase.GetSolarSysObject("2P/Encke", ref eph, ref orbit));
+            });
+        }
     }
 }
