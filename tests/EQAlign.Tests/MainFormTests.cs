@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EQAlign;
+using RENLALIO.Projection;
 using Xunit;
 
 namespace EQAlign.Tests
@@ -19,15 +20,31 @@ namespace EQAlign.Tests
         public readonly List<string> Messages = new List<string>();
         public Func<Form, bool> Answer = f => false;
 
+        // Mono's Windows Forms marshals to the first thread that showed a window, so every window
+        // of the tests runs on this one thread, as the program's run on its main thread.
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+        static readonly Thread ui = StartUi();
+
+        static Thread StartUi()
+        {
+            var thread = new Thread(() => { foreach (Action a in work.GetConsumingEnumerable()) a(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return thread;
+        }
+
         public static void Run(Action<Window> test, Func<Form, bool> answer = null)
         {
             Exception failure = null;
-            var thread = new Thread(() =>
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
             {
                 var w = new Window();
                 if (answer != null) w.Answer = answer;
-                EventHandler idle = (s, e) => w.AnswerDialogs();
-                Application.Idle += idle;
+                // A timer, as its ticks come in the modal loops of the dialogs too.
+                var answering = new System.Windows.Forms.Timer { Interval = 50 };
+                answering.Tick += (s, e) => w.AnswerDialogs();
+                answering.Start();
                 try
                 {
                     w.Form = new MainForm();
@@ -38,13 +55,12 @@ namespace EQAlign.Tests
                 catch (Exception e) { failure = e; }
                 finally
                 {
-                    Application.Idle -= idle;
+                    answering.Dispose();
                     if (w.Form != null && !w.Form.IsDisposed) w.Form.Close();
+                    done.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(120000), "window test hung");
+            Assert.True(done.Wait(120000), "window test hung");
             if (failure != null) throw new Exception(failure.Message, failure);
         }
 
@@ -55,7 +71,7 @@ namespace EQAlign.Tests
                 if (!f.Modal || !f.Visible) continue;
                 if (f.GetType().Name == "MessageBoxForm")
                 {
-                    Messages.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text);
+                    Messages.Add(f.Text);
                     f.Close();
                 }
                 else if (Answer(f)) { }
@@ -172,6 +188,128 @@ namespace EQAlign.Tests
                 var eph = new RENLALIO.Astronomy.Ephemerids.TCometData();
                 var orbit = new RENLALIO.Astronomy.Ephemerids.OrbitalElements();
                 Assert.Equal(RENLALIO.Database.eStatusDB.Success, w.Form.process.RENLALIODataBase.GetSolarSysObject("2P/Encke", ref eph, ref orbit));
+            });
+        }
+
+        /// <summary>SimCam as the guide camera and guider, switched on from the guide block.</summary>
+        static RENLALIO.Camera.Drivers.SimCam StartGuideCamera(Window w)
+        {
+            var p = w.Form.process;
+            p.RENLALIOOptions.Language = "English";
+            w.Call("SetUILanguage");
+            p.RENLALIOOptions.GuiderCameraId = "SimCam";
+            w.Get<NumericUpDown>("guiderCamExpTime").Value = 0.1m;
+            w.Get<EQAlign.Controls.UCProcessBlock>("pbGuideCam").SwitchState = true;
+            Assert.True(p.SetGuider("SimCam"));
+            Assert.True(w.Pump(5000, () => p.GuiderImage != null));
+            return (RENLALIO.Camera.Drivers.SimCam)p.GuiderCamera;
+        }
+
+        [Fact]
+        public void CalibrationsAndGuidingRunFromTheGuideBlock()
+        {
+            string folder = TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                var o = p.RENLALIOOptions;
+                o.GuideRACalibCicles = o.GuideDecCalibCicles = 1;
+                o.GuideCalibPulseRA = o.GuideCalibPulseDec = 300;
+                o.GuideReadLapse = 0;
+                var sim = StartGuideCamera(w);
+                sim.DriftX = sim.DriftY = 0;
+
+                // Each job ends with its message box.
+                int said = w.Messages.Count;
+                w.Click("cmdCalibAngle");
+                Assert.True(w.Pump(30000, () => p.Status == StatusEnum.AngleMeasured), p.Status.ToString());
+                Assert.InRange(o.GuiderCameraAngle, -5, 5);     // West pulses move SimCam's stars along +x
+                Assert.True(w.Pump(2000, () => w.Messages.Count > said + 1));
+
+                said = w.Messages.Count;
+                w.Call("ProcessCommand", null, renlalioCommand.InitAutoguideCalibration, null);
+                Assert.Equal(StatusEnum.Calibrate, p.Status);
+                Assert.True(w.Pump(60000, () => p.Status == StatusEnum.NoGuiding), "calibration did not finish");
+                Assert.True(w.Pump(2000, () => w.Messages.Count > said));
+
+                sim.DriftX = 0.6;
+                sim.DriftY = -0.4;
+                w.Click("cmdAutoguide");
+                Assert.Equal(StatusEnum.Guiding, p.Status);
+                w.Pump(8000);
+                var star = p.GuiderTargets[0];
+                double off = Math.Sqrt(Math.Pow(star.Current.X - star.Initial.X, 2) + Math.Pow(star.Current.Y - star.Initial.Y, 2));
+                // Unguided, the star would be about 5.8 pixels away by now.
+                Assert.True(off < 2, "star off by " + off);
+                w.Click("cmdAutoguide");
+                Assert.Equal(StatusEnum.NoGuiding, p.Status);
+                Assert.NotEmpty(System.IO.Directory.GetFiles(folder, "Guide *.dat"));
+            });
+        }
+
+        [Fact]
+        public void DriftAlignmentMeasuresTheAxisError()
+        {
+            TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                var sim = StartGuideCamera(w);
+                sim.DriftX = 0;
+                sim.DriftY = 0.2;
+                w.Click("cmdAlign");
+                p.Starlocation = eStarRegion.East;
+                w.Call("StartAlign", null, EventArgs.Empty);
+                Assert.Equal(StatusEnum.MeasuringAltMissAlign, p.Status);
+                w.Pump(7000);
+                w.Call("StartAlign", null, EventArgs.Empty);
+                Assert.Equal(StatusEnum.AltMissAlignMeasured, p.Status);
+                Assert.True(w.Pump(2000, () => w.Messages.Count > 0));
+                // 0.2 pixels a second of Dec drift: 3.81 arcminutes for each arcsecond a minute.
+                double x = 0, y = 0;
+                RENLALIO.Astronomy.Calc.ArcSecPerPixel(sim.PixelSizeX, sim.PixelSizeY, p.RENLALIOOptions.GuiderScopeFocalLenght, ref x, ref y);
+                Assert.Equal(3.81 * 0.2 * x * 60, p.AlignAxisError, 0.2 * 3.81 * 0.2 * x * 60);
+            });
+        }
+
+        [Fact]
+        public void PlateSolvingALoadedImageAddsAModelPoint()
+        {
+            TestHome.EQAlignFolder();
+            var sky = new SyntheticSky(5.0, 20.0, 90, 0.5);
+            string catalogue = sky.WriteUcac2();
+            string fits = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".fit");
+            RENLALIO.Imaging.ImageIO.Save(fits, sky.Image(800, 600, 5.0, 20.0, 2.0627, 30));
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                var o = p.RENLALIOOptions;
+                o.catalogServer = RENLALIO.Astronomy.Astrometry.CatServer.LocalUCAC2;
+                o.catalog = catType.UCAC2;
+                o.catalogPath = catalogue;
+                o.MainScopeFocalLenght = 500;
+                o.ModelMaxMagnitude = 14;
+                // The image is of J2000 and the solve of today's date: the search covers the precession.
+                o.Spiralsearch = true;
+                o.MaxSearchDegrees = 1;
+                o.MaxStarLenght = 10;
+                o.ModelMaxStars = 20;
+                o.ModelAdjustType = RENLALIO.Astronomy.Astrometry.AdjustType.Linear;
+                p.Mount.Target.RightAscension = 5.0 + 0.1 / 15;
+                p.Mount.Target.Declination = 20.05;
+
+                w.Call("LoadImage", fits);
+                p.MainCamera.PixelSizeX = p.MainCamera.PixelSizeY = 5;
+                Assert.True(w.Pump(10000, () => p.MainImage != null));
+                w.Click("cmdSolve");
+                Assert.Equal(StatusEnum.ProcessingAstrometry, p.Status);
+                Assert.True(w.Pump(60000, () => !w.Get<bool>("solving_plate")), "no answer");
+                Assert.True(p.Solved, p.AstrometryMessage);
+                Assert.Equal(1, p.CurrentPModel.Count);
+                w.Pump(300);
+                Assert.Equal(p.Astrometry.Centre.RightAscension, p.Mount.Target.RightAscension, 6);
+                Assert.InRange(p.Mount.Target.RightAscension, 5.0, 5.04);
+                Assert.InRange(p.Mount.Target.Declination, 19.9, 20.1);
             });
         }
     }

@@ -332,8 +332,8 @@ namespace EQAlign
                     guiderFrame = guide.Image;
                     GuiderFrame(guiderFrame);
                     ProcessGuiderImage();
-                    if (ShowGuiderImage != null) ShowGuiderImage(this, EventArgs.Empty);
                     if (guiderCamera == guide) guide.StartExposure(GuiderCamExpTime, true);
+                    if (ShowGuiderImage != null) ShowGuiderImage(this, EventArgs.Empty);
                 }
             }
             catch (Exception e)
@@ -352,7 +352,12 @@ namespace EQAlign
             if (CollectDark(frame)) return;
             if (masterDark != null && masterDark.Count == frame.Count)
                 for (int i = 0; i < frame.Count; i++) frame.Data[i] -= masterDark.Data[i];
-            comparer.SetNewFrame(frame);
+            // The comparer finds stars by their contrast, so it gets the frame stretched to its range.
+            FloatImage stretched = (FloatImage)frame.Clone();
+            stretched.GetInfo();
+            float low = stretched.Min[0], scale = stretched.Max[0] > low ? 1 / (stretched.Max[0] - low) : 1;
+            for (int i = 0; i < stretched.Count; i++) stretched.Data[i] = (stretched.Data[i] - low) * scale;
+            comparer.SetNewFrame(stretched);
             if (!comparer.TargetTaked) return;
             PointF at = comparer.MeanCentroid();
             double dx = at.X - comparer.Targets[0].Initial.X, dy = at.Y - comparer.Targets[0].Initial.Y;
@@ -441,20 +446,24 @@ namespace EQAlign
             comparer.Start();
         }
 
-        // A guide star, the brightest of the last frame when none is chosen.
+        // A guide star when none is chosen: the brightest of the last frame away from the edges
+        // with no brighter star within 64 pixels, as the comparer follows the brightest star of a
+        // 128-pixel window.
         private bool HaveGuideStar()
         {
             if (comparer.TargetTaked) return true;
             if (guiderFrame == null) return false;
             RENLALIO.Astronomy.Astrometry.StarDetector detector = new RENLALIO.Astronomy.Astrometry.StarDetector((FloatImage)guiderFrame.Clone()) { MaxStarRadious = 15 };
             detector.operate();
-            foreach (RENLALIO.Astronomy.Astrometry.Star s in detector.StarList)
-                if (s.x > 40 && s.y > 40 && s.x < guiderFrame.Width - 40 && s.y < guiderFrame.Height - 40)
-                {
-                    SelectGuideStar((int)Math.Round(s.x), (int)Math.Round(s.y));
-                    return comparer.TargetTaked;
-                }
-            return false;
+            System.Collections.Generic.List<RENLALIO.Astronomy.Astrometry.Star> stars = detector.StarList;
+            RENLALIO.Astronomy.Astrometry.Star best = null;
+            foreach (RENLALIO.Astronomy.Astrometry.Star s in stars)
+                if (s.x > 100 && s.y > 100 && s.x < guiderFrame.Width - 100 && s.y < guiderFrame.Height - 100 && (best == null || s.peak > best.peak)
+                    && !stars.Exists(o => o.peak > s.peak && Math.Abs(o.x - s.x) < 64 && Math.Abs(o.y - s.y) < 64))
+                    best = s;
+            if (best == null) return false;
+            SelectGuideStar((int)Math.Round(best.x), (int)Math.Round(best.y));
+            return comparer.TargetTaked;
         }
 
         private void ConfigureAutoguiding()
@@ -495,18 +504,21 @@ namespace EQAlign
             comparer.Start();
         }
 
+        // West pulses of a second, a frame each, until the star has moved 20 pixels (or 30 seconds).
         private void MeasureAngle(double dx, double dy)
         {
             if (!anglePulseSent)
             {
                 guider.SetGuideRates(eMoveRate.Guide);
-                guider.PulseGuide(ePulseDir.West, 4000, 0);
                 anglePulseSent = true;
                 jobStart = DateTime.Now;
+            }
+            bool moved = Math.Sqrt(dx * dx + dy * dy) > 20;
+            if (!moved && (DateTime.Now - jobStart).TotalSeconds < 30)
+            {
+                guider.PulseGuide(ePulseDir.West, 1000, 0);
                 return;
             }
-            bool moved = Math.Sqrt(dx * dx + dy * dy) > 10;
-            if (!moved && (DateTime.Now - jobStart).TotalSeconds < 20) return;
             if (moved) options.GuiderCameraAngle = Math.Atan2(dy, dx) * 180 / Math.PI;
             Status = moved ? StatusEnum.AngleMeasured : StatusEnum.AngleNotMeasured;
             IsProcessing = false;
