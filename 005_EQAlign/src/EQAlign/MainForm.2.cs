@@ -354,6 +354,28 @@ namespace EQAlign
                         string l = ex.Message;
                     }
                     break;
+                case eTcpCommand.Mount_SetTarget:
+                case eTcpCommand.Mount_Sync2Coords:
+                    try
+                    {
+                        // As the goto, without the slew; a sync takes the coordinates as where the
+                        // mount points.
+                        projection.Target.RA = (double)data[2];
+                        projection.Target.DC = (double)data[3];
+                        TargetTaked(projection.Target);
+                        if (command == eTcpCommand.Mount_Sync2Coords)
+                        {
+                            process.Mount.Target.RightAscension = (double)data[2];
+                            process.Mount.Target.Declination = (double)data[3];
+                            ProcessCommand(ucScopeTarget, renlalioCommand.Sync, null);
+                        }
+                        mayordomo.SendResponse(id, "Ok");
+                        process_OnWindowStateSWitched(pbTelescope, true);
+                    }
+                    catch
+                    {
+                    }
+                    break;
                 case eTcpCommand.Init_CalibAngle:
                     // Calibrate(true) measures the camera angle and Calibrate(false) calibrates
                     // guider corrections. Both commands toggle the state, so sending the same
