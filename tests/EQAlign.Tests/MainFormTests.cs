@@ -312,5 +312,27 @@ namespace EQAlign.Tests
                 Assert.InRange(p.Mount.Target.Declination, 19.9, 20.1);
             });
         }
+
+        [Fact]
+        public void FilterWheelConnectsAndMovesFromTheCameraSettings()
+        {
+            TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                p.RENLALIOOptions.FilterWheelId = "";
+                p.SetMainCamera("SimCam");
+                w.Call("process_OnSetupClick", w.Get<object>("pbMainCam"), true);
+                frmCamConfig config = w.Form.OwnedForms.OfType<frmCamConfig>().Single();
+                w.Pump(300);
+                ((Button)config.Controls.Find("cmdConnectFilterWheel", true)[0]).PerformClick();
+                Assert.True(p.FilterWheelConnected);
+                var names = (ComboBox)config.Controls.Find("cFilterWheelNames", true)[0];
+                Assert.Equal(p.FilterWheel.Names, names.Items.Cast<string>());
+                names.SelectedIndex = 3;
+                Assert.True(w.Pump(2000, () => p.FilterWheel.Position == 3));
+                Assert.Equal(names.Items[3], p.Filter);
+            });
+        }
     }
 }
