@@ -22,8 +22,9 @@ namespace EQAlign
         private void ShowMessage(string key, MessageBoxIcon icon)
         {
             string text = process.GetMessage(key);
-            if (InvokeRequired) BeginInvoke(new MethodInvoker(() => MessageBox.Show(this, text, "EQAlign", MessageBoxButtons.OK, icon)));
-            else MessageBox.Show(this, text, "EQAlign", MessageBoxButtons.OK, icon);
+            MethodInvoker show = () => MessageBox.Show(this, text, "EQAlign", MessageBoxButtons.OK, icon);
+            if (InvokeRequired) BeginInvoke(show);
+            else show();
         }
 
         private void ShowMessage(string text)

@@ -355,8 +355,7 @@ namespace EQAlign
             // The comparer finds stars by their contrast, so it gets the frame stretched to its range.
             FloatImage stretched = (FloatImage)frame.Clone();
             stretched.GetInfo();
-            float low = stretched.Min[0], scale = stretched.Max[0] > low ? 1 / (stretched.Max[0] - low) : 1;
-            for (int i = 0; i < stretched.Count; i++) stretched.Data[i] = (stretched.Data[i] - low) * scale;
+            Stretch(stretched, stretched.Min[0], stretched.Max[0]);
             comparer.SetNewFrame(stretched);
             if (!comparer.TargetTaked) return;
             PointF at = comparer.MeanCentroid();
@@ -817,12 +816,7 @@ namespace EQAlign
             if (settings.AutoStretch && settings.autoHistMethod == ImageProcess.eAutoHistMetod.stdev)
                 image.StdDevHist(settings.AutoStdMin, settings.AutoStdMax);
             else
-            {
-                float low = settings.AutoStretch ? settings.Min : settings.HistMin;
-                float high = settings.AutoStretch ? settings.Max : settings.HistMax;
-                float scale = high > low ? 1 / (high - low) : 1;
-                for (int i = 0; i < image.Count; i++) image.Data[i] = (image.Data[i] - low) * scale;
-            }
+                Stretch(image, settings.AutoStretch ? settings.Min : settings.HistMin, settings.AutoStretch ? settings.Max : settings.HistMax);
             image.ReRange();
             if (settings.Log > 0)
             {
@@ -849,6 +843,13 @@ namespace EQAlign
                 blur.Apply();
             }
             return image;
+        }
+
+        /// <summary>Maps low..high to 0..1 (no change of scale when high isn't above low).</summary>
+        private static void Stretch(FloatImage image, float low, float high)
+        {
+            float scale = high > low ? 1 / (high - low) : 1;
+            for (int i = 0; i < image.Count; i++) image.Data[i] = (image.Data[i] - low) * scale;
         }
 
         public bool AutoSave { get; set; }
