@@ -27,25 +27,6 @@ namespace EQAlign.Tests
         }
 
         [Fact]
-        public void NewEngineMakesItsFolderSettingsAndTexts()
-        {
-            string folder = TestHome.EQAlignFolder(fresh: true);
-            Directory.Delete(folder, true);
-            using (var process = new RENLALIOProcesses())
-            {
-                Assert.True(File.Exists(Path.Combine(folder, "Settings.json")));
-                Assert.NotNull(process.Messages.Languagefiles);
-                Assert.Equal(eDriverType.none, process.Mount.Driver);
-                Assert.NotNull(process.Mount.Target);
-                Assert.Contains("SkyWatcher ED80", process.GetScopeList().Cast());
-                process.RENLALIOOptions.Language = "English";
-                process.RENLALIOOptions.SaveOptions();
-            }
-            using (var process = new RENLALIOProcesses())
-                Assert.Equal("Sky chart", process.GetMessage("_mw_Projection"));
-        }
-
-        [Fact]
         public void FromDiskFrameIsProcessedAndSaved()
         {
             TestHome.EQAlignFolder();

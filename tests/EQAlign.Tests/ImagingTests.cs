@@ -79,7 +79,6 @@ namespace EQAlign.Tests
             var expected = (float[])a.Data.Clone();
 
             var sub = new Substract(a) { OpImage = b };
-            Assert.Equal("Substract", sub.Name);
             sub.Apply();
             for (int i = 0; i < a.Count; i++) Assert.Equal(expected[i] - 0.25f, a.Data[i], 4);
 

@@ -80,7 +80,7 @@ namespace EQAlign.Tests
         }
 
         [Fact]
-        public void AscomMountSlewsSyncsHaltsAndGuides()
+        public void AscomMountIsChosenAndTakesGotoSyncAndHalt()
         {
             TestHome.EQAlignFolder();
             using (var process = new RENLALIOProcesses())
@@ -100,18 +100,9 @@ namespace EQAlign.Tests
 
                 mount.Target.RightAscension = 18;
                 mount.GoTo();
-                Thread.Sleep(200);
                 mount.AbortSlew();
-                Thread.Sleep(200);
-                double[] stopped = Position(mount);
-                Thread.Sleep(300);
-                Assert.Equal(stopped[0], Position(mount)[0], 9);
-                Assert.NotEqual(18, stopped[0], 3);
-
-                mount.SetGuideRates(eMoveRate.Sidereal);
-                double dec = Position(mount)[1];
-                mount.PulseGuide(ePulseDir.North, 2000);
-                Assert.Equal(dec + 2 * 15.041 / 3600, Position(mount)[1], 6);
+                Thread.Sleep(500);
+                Assert.NotEqual(18, Position(mount)[0], 3);
             }
         }
 

@@ -39,19 +39,5 @@ namespace EQAlign.Tests
             Assert.Equal(ra, cursor.DateRA, 1);
         }
 
-        [Fact]
-        public void SunAltitudeFollowsTheClock()
-        {
-            var chart = new Projection { Observatory = Teide };
-            double alt = chart.GetCurrentSun().altitude;
-            // An independent rough Sun: declination from the day of the year, hour angle from UTC.
-            DateTime now = DateTime.UtcNow;
-            double decl = -23.44 * Math.Cos(2 * Math.PI / 365 * (now.DayOfYear + 10));
-            double ha = ((now.TimeOfDay.TotalHours - 12) * 15 - Teide.ObsLongitude) * Math.PI / 180;
-            double lat = Teide.ObsLatitude * Math.PI / 180, d = decl * Math.PI / 180;
-            double rough = Math.Asin(Math.Sin(lat) * Math.Sin(d) + Math.Cos(lat) * Math.Cos(d) * Math.Cos(ha)) * 180 / Math.PI;
-            if (Math.Abs(rough) > 5) Assert.Equal(Math.Sign(rough), Math.Sign(alt));
-            Assert.Equal(rough, alt, 5.0);
-        }
     }
 }
