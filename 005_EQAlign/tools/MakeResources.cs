@@ -1,5 +1,6 @@
 // Writes the .resx files the designers read and the blank images the controls embed: the art of
-// the program is not in the repository, so every image is a blank placeholder of the right kind.
+// the program is not in the repository, so every image is a blank placeholder of the right kind
+// (the images of the image lists opaque grey).
 // Run from 005_EQAlign:  mcs -r:System.Windows.Forms -r:System.Drawing tools/MakeResources.cs -out:/tmp/mr.exe && mono /tmp/mr.exe
 using System;
 using System.Drawing;
@@ -33,8 +34,8 @@ class BlankImageList : ISerializable
         b.Write((ushort)0x4C49); b.Write((ushort)0x101); b.Write((ushort)count); b.Write((ushort)max);
         b.Write((ushort)4); b.Write((ushort)cx); b.Write((ushort)cy); b.Write(-1); b.Write((ushort)0x19);
         for (int i = 0; i < 4; i++) b.Write((short)-1);
-        Bmp(b, w, h, 24, 0x00);
-        Bmp(b, w, h, 1, 0xFF);
+        Bmp(b, w, h, 24, 0x69);     // opaque dim grey, so a button of an image alone shows where it is
+        Bmp(b, w, h, 1, 0x00);
         byte[] data = raw.ToArray();
         MemoryStream packed = new MemoryStream();
         packed.Write(new byte[] { (byte)'M', (byte)'S', (byte)'F', (byte)'t' }, 0, 4);

@@ -188,6 +188,73 @@ namespace EQAlign.Tests
                 var eph = new RENLALIO.Astronomy.Ephemerids.TCometData();
                 var orbit = new RENLALIO.Astronomy.Ephemerids.OrbitalElements();
                 Assert.Equal(RENLALIO.Database.eStatusDB.Success, w.Form.process.RENLALIODataBase.GetSolarSysObject("2P/Encke", ref eph, ref orbit));
+
+                // An imported asteroid reaches the chart, and its search.
+                typeof(frmSkyChart).GetMethod("ProcessAsteroidData", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(chart, new object[] { false, System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "mpcorb.txt") });
+                search.Text = "Encke Orbit";
+                w.Call("cbSearch_KeyUp", search, new KeyEventArgs(Keys.Return));
+                string asteroid = Assert.Single(search.Items.Cast<string>());
+                PStar found = w.Get<EQAlign.Controls.UCProjection>("ucProjection").GetAstro(asteroid);
+                target = w.Get<EQAlign.Controls.ScopeControls.UCScopeTarget>("ucScopeTarget").Target;
+                Assert.Equal(found.RA, target.RightAscension, 3);
+                Assert.Equal(found.DC, target.Declination, 2);
+            });
+        }
+
+        [Fact]
+        public void SyncAfterAChartPickTakesThePickedCoordinates()
+        {
+            TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                Assert.True(p.SetScope("ASCOM." + ASCOM.DriverAccess.Telescope.Choose(""), ""));
+                w.Call("process_OnWindowStateSWitched", w.Get<object>("pbTelescope"), true);
+                w.Call("TargetTaked", new PStar { RA = 18.6, DC = 38.8 });
+                var panel = w.Get<EQAlign.Controls.ScopeControls.UCScopeTarget>("ucScopeTarget");
+                ((Button)panel.Controls.Find("syncButton", true)[0]).PerformClick();
+                double ra = 0, dec = 0, st = 0, alt = 0, az = 0;
+                DateTime ut = DateTime.MinValue;
+                Assert.True(p.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az));
+                Assert.Equal(18.6, ra, 3);
+                Assert.Equal(38.8, dec, 3);
+            });
+        }
+
+        [Fact]
+        public void OptionsKeepTheChosenSiteAndLeaveTheOldSiteRow()
+        {
+            TestHome.EQAlignFolder();
+            const string teide = "Observatorio del Teide", home = "Test site";
+            Window.Run(w =>
+            {
+                var db = w.Form.process.RENLALIODataBase;
+                db.deleteSite(home);
+                Assert.Equal(RENLALIO.Database.eStatusDB.Success, db.addSite(home, 40.4, 3.7, 650, 12, 1013, "test"));
+                w.Answer = f =>
+                {
+                    if (!(f is frmOptions)) return false;
+                    ((ComboBox)f.Controls.Find("cObservatories", true)[0]).SelectedItem = home;
+                    ((CheckBox)f.Controls.Find("checkBoxAutoconnect", true)[0]).Checked = false;
+                    ((Button)f.Controls.Find("cmdOk", true)[0]).PerformClick();
+                    return true;
+                };
+                w.Click("cmdOptions");
+
+                var reloaded = new Settings(ref db);
+                Assert.Equal(home, reloaded.Observatory);
+                Assert.Equal(40.4, reloaded.observatoryLocation.ObsLatitude, 3);
+                Assert.False(reloaded.ScopeAutoConnect);
+                double lat = 0, lon = 0; int h = 0, t = 0, pr = 0; string desc = "";
+                Assert.Equal(RENLALIO.Database.eStatusDB.Success, db.getSite(teide, ref lat, ref lon, ref h, ref t, ref pr, ref desc));
+                Assert.Equal(28.3003, lat, 4);
+                Assert.Equal(16.5097, lon, 4);
+
+                reloaded.GetSiteByName(teide);
+                reloaded.ScopeAutoConnect = true;
+                reloaded.SaveOptions();
+                db.deleteSite(home);
             });
         }
 

@@ -32,10 +32,10 @@ namespace EQAlign
             MessageBox.Show(this, text, "EQAlign");
         }
 
-        /// <summary>Puts the text of a language key in the Messages panel.</summary>
+        /// <summary>Adds the text of a language key to the Messages panel, a line each.</summary>
         private void SetMessage(string key)
         {
-            txtMessages.Text = process.GetMessage(key);
+            txtMessages.AppendText((txtMessages.TextLength > 0 ? "\n" : "") + process.GetMessage(key));
         }
 
         private void SetUILanguage()
@@ -46,6 +46,12 @@ namespace EQAlign
             ucDatePanel.SetUILanguage(process.Messages);
             ucScopeTarget.SetUILanguage(process.Messages);
             if (projection != null) projection.SetUILanguage(process.Messages);
+            pbTelescope.Description = process.GetMessage("_ftw_telescope_scope");
+            pbMainCam.Description = process.GetMessage("_viewMainCam");
+            pbGuideCam.Description = process.GetMessage("_viewGuiderCam");
+            pbPModel.Description = process.GetMessage("_mw_pmodel");
+            chkCurrentTime.Text = process.GetMessage("_mw_realtime");
+            grMainExp.Text = grGuideExp.Text = process.GetMessage("_mw_exposure");
         }
 
         private void OptionChanged(object sender, EventArgs e)
@@ -277,7 +283,11 @@ namespace EQAlign
             TDateObs.Enabled = !chkCurrentTime.Checked;
             ucProjection.ContinueUpdatingTime = chkCurrentTime.Checked;
             ucDatePanel.Diferido = !chkCurrentTime.Checked;
-            if (chkCurrentTime.Checked) ucProjection.getImage(true);
+            if (chkCurrentTime.Checked)
+            {
+                ucProjection.SetDate(DateTime.UtcNow);
+                ucProjection.getImage(true);
+            }
             else TDateObs_ValueChanged(sender, e);
         }
 

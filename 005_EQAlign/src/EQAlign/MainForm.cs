@@ -292,6 +292,7 @@ namespace EQAlign
             projection.BackgroundColor = dayskin.ProjectionBackground;
             projection.Observatory = process.RENLALIOOptions.observatoryLocation;
             projection.Database = process.RENLALIODataBase;
+            projection.LoadSolarSys();
             projection.Target = ps;
             projection.SetUILanguage(process.Messages);
 
@@ -477,6 +478,9 @@ namespace EQAlign
                     process.Mount.AbortSlew();
                     break;
                 case renlalioCommand.Sync:
+                    // As the goto: the mount syncs on the coordinates of the target panel.
+                    process.Mount.Target.RightAscension = ucScopeTarget.Target.RightAscension;
+                    process.Mount.Target.Declination = ucScopeTarget.Target.Declination;
                     process.Mount.Sync();
                     break;
                 case renlalioCommand.SetGuideRate:
@@ -827,6 +831,8 @@ namespace EQAlign
             process.ShowMainImage -= new EventHandler(this.MainImageReady);
             LogMessage("Reset");
             process.ResetDevices();
+            pbMainCam.SwitchState = process.MainCamera != null;
+            pbGuideCam.SwitchState = process.GuiderCamera != null;
 
             if (process.MainCamera != null && process.MainCamera.IsConnected)
             {

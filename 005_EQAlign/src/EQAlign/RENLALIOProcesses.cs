@@ -300,10 +300,10 @@ namespace EQAlign
             return true;
         }
 
-        /// <summary>Frees every device and connects again the ones of the settings.</summary>
+        /// <summary>Frees every device and connects again the ones that were connected.</summary>
         public void ResetDevices()
         {
-            string main = options.MainCameraId, guide = options.GuiderCameraId, mode = options.GuideMode;
+            string main = mainCamId, guide = guiderCamId, mode = guider != null ? options.GuideMode : "";
             FreeMainCamera();
             FreeGriderCamera();
             if (guider != null && guider != mount) guider.Dispose();

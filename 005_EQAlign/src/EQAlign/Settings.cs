@@ -443,6 +443,8 @@ namespace EQAlign
 
             TcpPort = opt.TcpPort;
             TcpServer = opt.TcpServer;
+            Observatory = opt.Observatory;
+            ScopeAutoConnect = opt.ScopeAutoConnect;
 
             MainScopeName = opt.MainScopeName;
             MainScopeFocalLenght = opt.MainScopeFocalLenght;
@@ -834,6 +836,7 @@ namespace EQAlign
             observatoryLocation.ObsAltitude = altitude;
             observatoryLocation.ObsTemperature = temperature;
             observatoryLocation.ObsPressure = pressure;
+            db.Observatory = observatoryLocation;
 
             MainScopeName = "SkyWatcher ED80";
             FilterWheelId = "";

@@ -417,6 +417,8 @@ namespace EQAlign
             options.TcpServer = chkServer.Checked;
             options.TcpPort = (int)TTcpIPPort.Value;
             options.ScopeAutoConnect = checkBoxAutoconnect.Checked;
+            // The chosen site, whose row SaveOptions writes with the coordinates shown below.
+            options.GetSiteByName(Site);
 
             options.MPCCode = TMPCCode.Text;
             options.Observer = TObserver.Text;

@@ -496,6 +496,8 @@ namespace EQAlign
                 TResPos.Refresh();
             }
             astros.Clear();
+            ucProjection.SkyChart.LoadSolarSys();
+            ucProjection.getImage(false);
             // Replaces the last object's position text once all items are stored.
             TResPos.Text = "OK";
             this.Cursor = Cursors.Default;
@@ -526,6 +528,8 @@ namespace EQAlign
                 TResPos.Refresh();
             }
             astros.Clear();
+            ucProjection.SkyChart.LoadSolarSys();
+            ucProjection.getImage(false);
             TResPos.Text = "OK";
             this.Cursor = Cursors.Default;
         }

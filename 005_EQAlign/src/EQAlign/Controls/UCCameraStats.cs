@@ -43,6 +43,7 @@ namespace EQAlign.Controls
             labelGuiderSatus.Text = messages.getString("camstatus") + ":";
             labelGuiderResolucion.Text = messages.getString("camresolution") + ":";
             labelGuiderPFS.Text = messages.getString("samplingrate") + ":";
+            labelGuiderTExp.Text = messages.getString("samplingtime") + ":";
             labelGuiderTProc.Text = messages.getString("processingtime") + ":";
 
             strDownloading = messages.getString("statdownloading");

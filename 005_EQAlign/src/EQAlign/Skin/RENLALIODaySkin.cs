@@ -3,7 +3,7 @@ using System.Drawing;
 namespace EQAlign.Skin
 {
     /// <summary>
-    /// The skin for daylight: dark grey bars with light text. The icons are blank placeholders
+    /// The skin for daylight: dark grey bars with light text. The icons are flat grey placeholders
     /// of their sizes (16, 32 and 42 pixels), as the art is not in the repo.
     /// </summary>
     public class RENLALIODaySkin : RENLALIOSkin
@@ -43,7 +43,9 @@ namespace EQAlign.Skin
 
         protected static Image Blank(int size)
         {
-            return new Bitmap(size, size);
+            Bitmap bmp = new Bitmap(size, size);
+            using (Graphics g = Graphics.FromImage(bmp)) g.Clear(Color.DimGray);
+            return bmp;
         }
     }
 }

@@ -689,6 +689,7 @@ namespace RENLALIO.Database
 						e.CalcComet(coord.JulianDay(), orbit, ref eph, true);
 					else if (orbit.ObjetType.ToUpper() == "A")
 						e.CalcAsteroid(coord.JulianDay(), orbit, ref eph, true);
+					r.Close();
 					DBClose();
 					return eStatusDB.Success;
 				}

@@ -402,7 +402,10 @@ namespace RENLALIO.Projection
             }
         }
 
-        /// <summary>A cross on the target; with dso set, a circle of the size of a deep-sky field too.</summary>
+        /// <summary>
+        /// A cross on the target; with dso set, a circle of the size of a deep-sky field too, over
+        /// the sky survey image at the chart's scale when one is at hand (half a degree across).
+        /// </summary>
         public void DrawTarget(double jd, ref Bitmap bmp, bool dso)
         {
             PointF p;
@@ -410,6 +413,17 @@ namespace RENLALIO.Projection
             using (Graphics g = Graphics.FromImage(bmp))
             using (Pen pen = new Pen(Color.Red, 1.5f))
             {
+                if (dso && DSSImage != null)
+                {
+                    PointF north, south;
+                    Screen(jd, Target.DateRA, Target.DateDC + 0.25, out north);
+                    Screen(jd, Target.DateRA, Target.DateDC - 0.25, out south);
+                    float size = (float)Math.Sqrt((north.X - south.X) * (north.X - south.X) + (north.Y - south.Y) * (north.Y - south.Y));
+                    RENLALIO.Imaging.FloatImage survey = (RENLALIO.Imaging.FloatImage)DSSImage.Clone();
+                    survey.StdDevHist(1, 5);
+                    survey.ReRange();
+                    using (Bitmap image = survey.ToBitmap()) g.DrawImage(image, p.X - size / 2, p.Y - size / 2, size, size);
+                }
                 g.DrawLine(pen, p.X - 12, p.Y, p.X - 4, p.Y);
                 g.DrawLine(pen, p.X + 4, p.Y, p.X + 12, p.Y);
                 g.DrawLine(pen, p.X, p.Y - 12, p.X, p.Y - 4);
