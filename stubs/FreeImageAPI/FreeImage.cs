@@ -133,6 +133,9 @@ namespace FreeImageAPI
                         case FREE_IMAGE_FORMAT.FIF_TIFF:
                             bmp.Save(filename, ImageFormat.Tiff);
                             break;
+                        case FREE_IMAGE_FORMAT.FIF_PNG:
+                            bmp.Save(filename, ImageFormat.Png);
+                            break;
                         default:
                             bmp.Save(filename, ImageFormat.Bmp);
                             break;

@@ -203,7 +203,7 @@ namespace EQAlign.Tests
         }
 
         [Fact]
-        public void SyncAfterAChartPickTakesThePickedCoordinates()
+        public void TargetPanelSyncsOnTheChartPickAndGoesThroughThePointingModel()
         {
             TestHome.EQAlignFolder();
             Window.Run(w =>
@@ -219,6 +219,68 @@ namespace EQAlign.Tests
                 Assert.True(p.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az));
                 Assert.Equal(18.6, ra, 3);
                 Assert.Equal(38.8, dec, 3);
+
+                // With "use pointing model" ticked, the mount goes to the target the model corrects.
+                var model = p.CurrentPModel;
+                var t = DateTime.UtcNow;
+                double[,] sky = { { 2, 10 }, { 5, 40 }, { 8, 60 }, { 11, 20 }, { 4, -10 }, { 7, 30 } };
+                for (int i = 0; i < sky.GetLength(0); i++)
+                    model.Sync(new RENLALIO.Astronomy.EquatorialCoords(sky[i, 0] - 0.01, sky[i, 1] - 0.2), new RENLALIO.Astronomy.EquatorialCoords(sky[i, 0], sky[i, 1]), t);
+                w.Get<CheckBox>("chkUsePointingModel").Checked = true;
+                panel.Target = new RENLALIO.Astronomy.EquatorialCoords(6, 25);
+                ((Button)panel.Controls.Find("gotoButton", true)[0]).PerformClick();
+                Assert.True(w.Pump(10000, () => p.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az) && Math.Abs(ra - 5.99) < 1e-3 && Math.Abs(dec - 24.8) < 1e-2), ra + " " + dec);
+                Assert.Equal(6, panel.Target.RightAscension, 3);
+            });
+        }
+
+        [Fact]
+        public void MainCameraLoopsAndItsSettingsOpenAndAreKept()
+        {
+            string folder = TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                p.SetMainCamera("SimCam");
+                w.Get<NumericUpDown>("mainCamExpTime").Value = 0.1m;
+                w.Get<EQAlign.Controls.UCProcessBlock>("pbMainCam").SwitchState = true;
+                int frames = 0;
+                p.ShowMainImage += (s, e) => frames++;
+                w.Click("cmdMainLoop");
+                Assert.True(w.Pump(10000, () => frames >= 3), "frames: " + frames);
+
+                // The camera settings open on a new session (a window manager activates them).
+                w.Call("process_OnSetupClick", w.Get<object>("pbMainCam"), true);
+                frmCamConfig config = w.Form.OwnedForms.OfType<frmCamConfig>().Single();
+                typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(config, new object[] { EventArgs.Empty });
+                ((ComboBox)config.Controls.Find("cbTelescopes", true)[0]).SelectedItem = "EZG-60";
+            });
+            // The program ends and keeps the settings.
+            Assert.Contains("\"MainScopeName\":\"EZG-60\"", System.IO.File.ReadAllText(System.IO.Path.Combine(folder, "Settings.json")));
+            var db = DataTests.Database();
+            var settings = new Settings(ref db);
+            settings.MainScopeName = "SkyWatcher ED80";
+            settings.SaveOptions();
+        }
+
+        [Fact]
+        public void MasterDarkIsTakenWithNoLightAndTheGuideLoopGoesOn()
+        {
+            TestHome.EQAlignFolder();
+            Window.Run(w =>
+            {
+                var p = w.Form.process;
+                StartGuideCamera(w);
+                w.Call("process_OnSetupClick", w.Get<object>("pbGuideCam"), true);
+                frmCamConfig config = w.Form.OwnedForms.OfType<frmCamConfig>().Single();
+                int said = w.Messages.Count;
+                ((Button)config.Controls.Find("cmdDarkFrame", true)[0]).PerformClick();
+                Assert.True(w.Pump(20000, () => w.Messages.Count > said), "no end of the darks");
+                var dark = (RENLALIO.Imaging.FloatImage)typeof(RENLALIOProcesses).GetField("masterDark", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
+                dark.GetInfo();
+                Assert.True(dark.Max[0] < 0.1, "a star in the dark: " + dark.Max[0]);
+                var last = p.GuiderImage;
+                Assert.True(w.Pump(5000, () => p.GuiderImage != last), "the guide loop stopped");
             });
         }
 
@@ -293,8 +355,12 @@ namespace EQAlign.Tests
                 Assert.InRange(o.GuiderCameraAngle, -5, 5);     // West pulses move SimCam's stars along +x
                 Assert.True(w.Pump(2000, () => w.Messages.Count > said + 1));
 
+                // The guide button opens the guiding monitor (with no calibration guiding does not
+                // start), whose button calibrates the guide pulses.
                 said = w.Messages.Count;
-                w.Call("ProcessCommand", null, renlalioCommand.InitAutoguideCalibration, null);
+                w.Click("cmdAutoguide");
+                var monitor = w.Form.OwnedForms.OfType<frmAutoguide>().Single();
+                ((Button)monitor.Controls.Find("cmdCalibrate", true)[0]).PerformClick();
                 Assert.Equal(StatusEnum.Calibrate, p.Status);
                 Assert.True(w.Pump(60000, () => p.Status == StatusEnum.NoGuiding), "calibration did not finish");
                 Assert.True(w.Pump(2000, () => w.Messages.Count > said));
@@ -336,6 +402,10 @@ namespace EQAlign.Tests
                 double x = 0, y = 0;
                 RENLALIO.Astronomy.Calc.ArcSecPerPixel(sim.PixelSizeX, sim.PixelSizeY, p.RENLALIOOptions.GuiderScopeFocalLenght, ref x, ref y);
                 Assert.Equal(3.81 * 0.2 * x * 60, p.AlignAxisError, 0.2 * 3.81 * 0.2 * x * 60);
+                // The drift panel shows the measured error and the moves it takes.
+                w.Pump(1500);
+                string correction = w.Get<Control>("ucData").Controls.Find("lCorrection", true)[0].Text;
+                Assert.Equal((int)p.AlignAxisError + " = " + (int)Math.Abs(p.AlignAxisError / p.AlignCorrection) + " iter", correction);
             });
         }
 

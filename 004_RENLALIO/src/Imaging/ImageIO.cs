@@ -193,8 +193,8 @@ namespace RENLALIO.Imaging
             FREE_IMAGE_TYPE type; FREE_IMAGE_FORMAT Format;
             FREE_IMAGE_SAVE_FLAGS flags = 0;
             int bitspp = 24;
-            // Only BMP, JPG and TIF are written. Any other extension returns without creating a
-            // file.
+            // Only BMP, JPG, PNG and TIF are written. Any other extension returns without creating
+            // a file.
             switch (Path.GetExtension(path).ToUpper())
             {
                 case (".BMP"):
@@ -203,6 +203,11 @@ namespace RENLALIO.Imaging
                         bitspp = 24;
                     else bitspp = 8;
                     Format = FREE_IMAGE_FORMAT.FIF_BMP;
+                    break;
+                case (".PNG"):
+                    type = FREE_IMAGE_TYPE.FIT_BITMAP;
+                    bitspp = image.ColorPlanes == 3 ? 24 : 8;
+                    Format = FREE_IMAGE_FORMAT.FIF_PNG;
                     break;
                 case (".JPG"):
                     type = FREE_IMAGE_TYPE.FIT_BITMAP;

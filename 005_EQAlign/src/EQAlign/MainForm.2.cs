@@ -468,7 +468,7 @@ namespace EQAlign
             // right after, and the save counter then advances.
             process.ProcessMainImage();
             ShowMainImage(false);
-            if (mainloop)
+            if (process.MainLoop)
             {
                 process.MainCamera.StartExposure(process.MainCamera.ExposureTime, true);
             }

@@ -60,8 +60,17 @@ namespace EQAlign
             SetResolution(false);
         }
 
-        /// <summary>The arcseconds a pixel of each camera covers on its telescope.</summary>
+        /// <summary>The arcseconds a pixel of each camera covers on its telescope, as UpdateDevInfo sets them.</summary>
         private void SetResolution(bool astrometry)
+        {
+            UpdateDevInfo();
+        }
+
+        /// <summary>
+        /// Copies the state of the devices into devicesInfo, which the panel and remote clients
+        /// read; the resolutions from the pixel sizes of the cameras, which the plate solving uses.
+        /// </summary>
+        private void UpdateDevInfo()
         {
             Settings o = process.RENLALIOOptions;
             double x = 0, y = 0;
@@ -77,13 +86,6 @@ namespace EQAlign
                 devicesInfo.GuiderCamArcSecPerPixelX = x;
                 devicesInfo.GuiderCamArcSecPerPixelY = y;
             }
-            UpdateDevInfo();
-        }
-
-        /// <summary>Copies the state of the devices into devicesInfo, which the panel and remote clients read.</summary>
-        private void UpdateDevInfo()
-        {
-            Settings o = process.RENLALIOOptions;
             devicesInfo.MainScopeId = o.MainScopeName;
             devicesInfo.MainScopeFocalLenght = o.MainScopeFocalLenght;
             devicesInfo.MainScopeDiameter = o.MainScopeDiameter;
@@ -147,6 +149,13 @@ namespace EQAlign
                 status.SNR = t.SNR;
             }
             status.CameraAngle = process.RENLALIOOptions.GuiderCameraAngle;
+            status.Correction = process.AlignAxisError;
+            status.MaxCorrection = process.AlignCorrection;
+            status.Pulse = (RENLALIONetworking.ePulse)(int)process.LastPulse;
+            // The hour angle of the guide star, where the mount points.
+            double ra = 0, dec = 0, st = 0, alt = 0, az = 0;
+            DateTime ut = DateTime.UtcNow;
+            if (process.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az)) status.HourAngle = Math.IEEERemainder(st - ra, 24);
             ucData.UpdateStats();
         }
 
@@ -395,7 +404,12 @@ namespace EQAlign
         /// <summary>Starts or stops guiding, with the guiding monitor open.</summary>
         private void cmdAutoguide_Click(object sender, EventArgs e)
         {
-            if (OwnedForm<frmAutoguide>() == null) new frmAutoguide(process) { Owner = this }.Show();
+            if (OwnedForm<frmAutoguide>() == null)
+            {
+                frmAutoguide f = new frmAutoguide(process) { Owner = this, Images = imglstDay2 };
+                f.Command += new RENLALIOCommand(this.ProcessCommand);
+                f.Show();
+            }
             Autoguide();
         }
 

@@ -458,6 +458,8 @@ namespace EQAlign
                     process.Mount.Target.RightAscension = ((UCScopeTarget)sender).Target.RightAscension;
                     process.Mount.Target.Declination = ((UCScopeTarget)sender).Target.Declination;
                     process.UsePointingModel = chkUsePointingModel.Checked;
+                    // The mount goes where the pointing model says the sky position lies for it.
+                    if (process.UsePointingModel) process.CurrentPModel.CorrectCoordinates(process.Mount.Target, DateTime.UtcNow);
 
                     // CurrentTarget and scope_slewing change only if the mount accepts the goto,
                     // so a refused goto leaves Tick idle.

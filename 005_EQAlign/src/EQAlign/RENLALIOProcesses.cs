@@ -332,7 +332,8 @@ namespace EQAlign
                     guiderFrame = guide.Image;
                     GuiderFrame(guiderFrame);
                     ProcessGuiderImage();
-                    if (guiderCamera == guide) guide.StartExposure(GuiderCamExpTime, true);
+                    // Dark frames, with no light, while the master dark is being taken.
+                    if (guiderCamera == guide) guide.StartExposure(GuiderCamExpTime, darksToTake <= 0);
                     if (ShowGuiderImage != null) ShowGuiderImage(this, EventArgs.Empty);
                 }
             }
@@ -372,7 +373,7 @@ namespace EQAlign
                     break;
                 case StatusEnum.Calibrate:
                     bool end = false, reset = false;
-                    autoguiding.Calibrate(minutes, dAR, dDC, dx, dy, ref end, ref reset);
+                    LastPulse = autoguiding.Calibrate(minutes, dAR, dDC, dx, dy, ref end, ref reset);
                     if (end)
                     {
                         Status = StatusEnum.NoGuiding;
@@ -383,7 +384,7 @@ namespace EQAlign
                 case StatusEnum.Guiding:
                 case StatusEnum.AltGuiding2StartPoint:
                 case StatusEnum.AzmtGuiding2StartPoint:
-                    autoguiding.Autoguide(minutes, dAR, dDC, dx, dy);
+                    LastPulse = autoguiding.Autoguide(minutes, dAR, dDC, dx, dy);
                     AddSample(minutes * 60, dAR, dDC);
                     if (Status != StatusEnum.Guiding && Math.Abs(dx) < 1 && Math.Abs(dy) < 1)
                     {
@@ -419,6 +420,8 @@ namespace EQAlign
         public double AlignAxisError { get; private set; }
         /// <summary>The largest correction of one move, in arcminutes: what keeps the star in the guide field.</summary>
         public double AlignCorrection { get; private set; }
+        /// <summary>The direction of the last guide pulse.</summary>
+        public ePulseDir LastPulse { get; private set; }
 
         /// <summary>Arcseconds a pixel of the guide camera on its telescope (1 when not known).</summary>
         private double GuiderScale()
@@ -621,15 +624,28 @@ namespace EQAlign
 
         public event EventHandler GuiderMDarkFinished;
 
-        /// <summary>Takes the master dark of the guide camera: the mean of five frames with no light.</summary>
+        /// <summary>
+        /// Takes the master dark of the guide camera: the mean of five frames with no light, one
+        /// after another; the guide loop goes on after them.
+        /// </summary>
         public void InitMDark()
         {
             if (guiderCamera == null) return;
-            masterDark = null;
-            darkSum = null;
-            darksToTake = darkFrames;
-            guiderCamera.AbortExposure();
-            guiderCamera.StartExposure(GuiderCamExpTime, false);
+            // The frame watcher waits meanwhile, so no lit exposure starts before the first dark.
+            while (Interlocked.CompareExchange(ref watching, 1, 0) == 1) Thread.Sleep(10);
+            try
+            {
+                guiderCamera.AbortExposure();
+                if (guiderCamera.ImageReady) guiderFrame = guiderCamera.Image;
+                masterDark = null;
+                darkSum = null;
+                darksToTake = darkFrames;
+                guiderCamera.StartExposure(GuiderCamExpTime, false);
+            }
+            finally
+            {
+                watching = 0;
+            }
         }
 
         // Adds a dark frame; true while darks are being taken.
@@ -855,7 +871,7 @@ namespace EQAlign
         public bool AutoSave { get; set; }
         public string SavePath { get; set; }
         public string SaveSeed { get; set; }
-        public int SaveNumber { get; set; }
+        public int SaveNumber { get; set; } = 1;
 
         // A frame of the main camera, saved as <path><seed><number>.fit when saving is set.
         private void AutoSaveImage()
@@ -949,8 +965,10 @@ namespace EQAlign
 
         #endregion
 
+        /// <summary>Keeps the settings, as the dialogs changed them, and frees the devices.</summary>
         public void Dispose()
         {
+            options.SaveOptions();
             if (frameWatch != null) frameWatch.Dispose();
             frameWatch = null;
             FreeMainCamera();

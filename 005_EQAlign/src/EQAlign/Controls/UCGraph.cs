@@ -207,7 +207,8 @@ namespace EQAlign.Controls {
             // A record ending at 299.6 s with Xfactor 2 gives 300·2 = 600 px.
             if (!forcesize) width = (int)(seconds * Xfactor);
             height = Math.Min(height, 800);
-            Bitmap bm = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            // 32 bits a pixel: Mono draws nothing of a 24-bit bitmap that covers its whole picture box.
+            Bitmap bm = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             Graphics gr = Graphics.FromImage(bm);
             gr.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             gr.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -429,7 +430,7 @@ namespace EQAlign.Controls {
             // keeping the axis in the middle: 800 px with maxVal 100 becomes 260, drawn at −270.
             if (maxVal * 3 < height && !forcesize) {
                 height = (int)Math.Min(2.5 * maxVal + 10, 800);
-                Bitmap bm2 = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                Bitmap bm2 = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
                 gr = Graphics.FromImage(bm2);
                 gr.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 gr.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
@@ -468,7 +469,7 @@ namespace EQAlign.Controls {
             double val = mediciones.T(mediciones.Count - 1);
             bm2 = med.DrawHist((int)val + 1, hei, xfactor, yfactor, false);
             if (bm2 == null) return null;
-            bm = new Bitmap(bm2.Width + 20, bm2.Height + 20, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            bm = new Bitmap(bm2.Width + 20, bm2.Height + 20, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
             Graphics gr = Graphics.FromImage(bm);
             gr.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             gr.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;

@@ -127,9 +127,12 @@ namespace RENLALIO.Camera.Drivers
             return true;
         }
 
+        /// <summary>Stops the exposure and waits for it, so the next one can start at once.</summary>
         public void AbortExposure()
         {
-            if (exposure != null && exposure.IsAlive) exposure.Interrupt();
+            if (exposure == null || !exposure.IsAlive) return;
+            exposure.Interrupt();
+            exposure.Join(5000);
         }
 
         public void StopExposure() { AbortExposure(); }
