@@ -91,5 +91,22 @@ namespace EQAlign.Tests
                 Assert.Same(sim, process.Guider);
             }
         }
+
+        [Fact]
+        public unsafe void INovaST4PortTakesTheGuidePulse()
+        {
+            TestHome.EQAlignFolder();
+            using (var process = new RENLALIOProcesses())
+            {
+                Assert.True(process.DevicesManager.GuiderList.ContainsKey(RENLALIO.Devices.DevicesManager.INovaST4Guider));
+                Assert.True(process.SetGuider(RENLALIO.Devices.DevicesManager.INovaST4Guider));
+                var unit = (CommUSB.PLX)typeof(RENLALIO.Telescope.INovaST4Guider).GetField("camera", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(process.Guider);
+                process.Guider.PulseGuide(ePulseDir.North, 400);
+                Thread.Sleep(150);
+                Assert.Equal((byte)INovaSDK.ENUM_DIRECTION.DIRECTION_NORTH, unit.m_usb->ST4);
+                Thread.Sleep(500);
+                Assert.Equal((byte)INovaSDK.ENUM_DIRECTION.DIRECTION_NONE, unit.m_usb->ST4);
+            }
+        }
     }
 }

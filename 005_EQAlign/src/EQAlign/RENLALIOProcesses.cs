@@ -293,6 +293,11 @@ namespace EQAlign
                 device = new ST4ParallelGuider(options.GuideST4ParallelPort, options.PPST4RAP, options.PPST4RAM, options.PPST4DecP, options.PPST4DecM);
                 device.Connect();
             }
+            else if (mode == DevicesManager.INovaST4Guider)
+            {
+                device = new INovaST4Guider();
+                device.Connect();
+            }
             if (device == null || !device.IsConnected) return false;
             if (guider != null && guider != device && guider != mount && guider != guiderCamera) guider.Dispose();
             guider = device;

@@ -14,6 +14,7 @@ namespace RENLALIO.Devices
         public const string SimCamId = "SimCam";
         public const string MountGuider = "Mount";
         public const string ST4ParallelGuider = "ST-4 parallel port";
+        public const string INovaST4Guider = "iNova ST-4 port";
 
         private List<CameraConnectionInfo> cameraList = new List<CameraConnectionInfo>();
         private SortedList guiderList = new SortedList();
@@ -25,6 +26,8 @@ namespace RENLALIO.Devices
             guiderList.Add(SimCamId, "The simulator camera guides its own field");
             guiderList.Add(MountGuider, "Pulse guiding of the connected mount");
             guiderList.Add(ST4ParallelGuider, "ST-4 port on the parallel port");
+            using (CommUSB.PLX inova = new CommUSB.PLX())
+                if (inova.DetecteCamera(0) != "") guiderList.Add(INovaST4Guider, "ST-4 port of the iNova camera");
         }
 
         public List<CameraConnectionInfo> CameraList { get { return cameraList; } }
