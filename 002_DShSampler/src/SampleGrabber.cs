@@ -1017,14 +1017,14 @@ namespace DShSampler
             // product is a multiple of 4, as for 640.
             int npl = npw * 3;
 
-            GCHandle handle = GCHandle.Alloc(BytesRep, GCHandleType.Pinned);
-            long len = (long)handle.AddrOfPinnedObject();
-            // RGB24 frames are stored bottom-up, so Scan0 at the last row with a negative stride
-            // gives an upright bitmap. 640 × 480: stride 1,920, offset 479 × 1,920 = 919,680.
-            len += (nph - 1) * npl;
-
-            System.Drawing.Bitmap bmp = new Bitmap(npw, nph, -npl, PixelFormat.Format24bppRgb, (IntPtr)len);
-            handle.Free();
+            // RGB24 frames are stored bottom-up, so the last row of the frame is the first of the
+            // bitmap. The rows are copied, so the bitmap owns its pixels (a bitmap laid over the
+            // array would outlive its pinning, and Mono reads such 24-bit data 4 bytes a pixel).
+            System.Drawing.Bitmap bmp = new Bitmap(npw, nph, PixelFormat.Format24bppRgb);
+            BitmapData data = bmp.LockBits(new Rectangle(0, 0, npw, nph), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
+            for (int y = 0; y < nph; y++)
+                Marshal.Copy(BytesRep, (nph - 1 - y) * npl, data.Scan0 + y * data.Stride, npl);
+            bmp.UnlockBits(data);
             return bmp;
         }
     }

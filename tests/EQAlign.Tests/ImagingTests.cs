@@ -71,6 +71,24 @@ namespace EQAlign.Tests
         }
 
         [Fact]
+        public void DirectShowFrameBecomesAnUprightBitmap()
+        {
+            // An RGB24 frame of 4 x 2 pixels as DirectShow delivers it: bottom row first, blue,
+            // green, red.
+            byte[] buffer = new byte[4 * 2 * 3];
+            for (int i = 0; i < buffer.Length; i++) buffer[i] = (byte)(i * 10);
+            var pinned = System.Runtime.InteropServices.GCHandle.Alloc(buffer, System.Runtime.InteropServices.GCHandleType.Pinned);
+            var frame = new DShSampler.VideoCaptureFrameEventArgs(0.5, pinned.AddrOfPinnedObject(), new Size(4, 2), buffer.Length);
+            pinned.Free();
+            using (Bitmap bmp = frame.GetBitmap())
+            {
+                Assert.Equal(new Size(4, 2), bmp.Size);
+                Assert.Equal(Color.FromArgb(170, 160, 150).ToArgb(), bmp.GetPixel(1, 0).ToArgb());
+                Assert.Equal(Color.FromArgb(20, 10, 0).ToArgb(), bmp.GetPixel(0, 1).ToArgb());
+            }
+        }
+
+        [Fact]
         public void ProcessesChangeThePixels()
         {
             var a = Ramp(16, 8, 1);

@@ -18,11 +18,18 @@ namespace RENLALIO.Devices
 
         private List<CameraConnectionInfo> cameraList = new List<CameraConnectionInfo>();
         private SortedList guiderList = new SortedList();
+        private SortedList dxDevices = new SortedList();
 
         public DevicesManager()
         {
             cameraList.Add(new CameraConnectionInfo(FromDiskId));
             cameraList.Add(new CameraConnectionInfo(SimCamId));
+            // The DirectShow cameras, by their names.
+            foreach (DShowNET.Device.DsDevice device in DShowNET.Device.DsDevice.VideoInputDevices)
+            {
+                cameraList.Add(new CameraConnectionInfo(device.Name));
+                dxDevices[device.Name] = device;
+            }
             guiderList.Add(SimCamId, "The simulator camera guides its own field");
             guiderList.Add(MountGuider, "Pulse guiding of the connected mount");
             guiderList.Add(ST4ParallelGuider, "ST-4 port on the parallel port");
@@ -40,6 +47,7 @@ namespace RENLALIO.Devices
             CameraInterface camera = null;
             if (id == FromDiskId) camera = new FromDisk();
             else if (id == SimCamId) camera = new SimCam();
+            else if (dxDevices.Contains(id)) camera = new DXCam((DShowNET.Device.DsDevice)dxDevices[id]);
             if (camera != null) camera.Connect();
             return camera;
         }
