@@ -364,11 +364,7 @@ namespace EQAlign
                         projection.Target.DC = (double)data[3];
                         TargetTaked(projection.Target);
                         if (command == eTcpCommand.Mount_Sync2Coords)
-                        {
-                            process.Mount.Target.RightAscension = (double)data[2];
-                            process.Mount.Target.Declination = (double)data[3];
                             ProcessCommand(ucScopeTarget, renlalioCommand.Sync, null);
-                        }
                         mayordomo.SendResponse(id, "Ok");
                         process_OnWindowStateSWitched(pbTelescope, true);
                     }

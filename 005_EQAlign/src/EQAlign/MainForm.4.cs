@@ -152,11 +152,15 @@ namespace EQAlign
             status.Correction = process.AlignAxisError;
             status.MaxCorrection = process.AlignCorrection;
             status.Pulse = (RENLALIONetworking.ePulse)(int)process.LastPulse;
-            // The hour angle of the guide star, where the mount points.
+            ucData.UpdateStats();
+        }
+
+        /// <summary>The hour angle of the guide star, where the mount points (asked once a second, not each frame).</summary>
+        private void UpdateHourAngle()
+        {
             double ra = 0, dec = 0, st = 0, alt = 0, az = 0;
             DateTime ut = DateTime.UtcNow;
             if (process.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az)) status.HourAngle = Math.IEEERemainder(st - ra, 24);
-            ucData.UpdateStats();
         }
 
         #endregion

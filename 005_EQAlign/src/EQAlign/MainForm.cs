@@ -394,6 +394,7 @@ namespace EQAlign
         private void Tick(object sender, EventArgs e)
         {
             UpdateDevInfo();
+            UpdateHourAngle();
             UpdateStatus();
             ucDatePanel.UpdateData();
             // Coordinates are only polled while the pad is pressed or a goto is in progress.
