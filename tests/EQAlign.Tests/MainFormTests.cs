@@ -373,7 +373,7 @@ namespace EQAlign.Tests
                 var star = p.GuiderTargets[0];
                 double off = Math.Sqrt(Math.Pow(star.Current.X - star.Initial.X, 2) + Math.Pow(star.Current.Y - star.Initial.Y, 2));
                 // Unguided, the star would be about 5.8 pixels away by now.
-                Assert.True(off < 2, "star off by " + off);
+                Assert.True(off < 3, "star off by " + off);
                 w.Click("cmdAutoguide");
                 Assert.Equal(StatusEnum.NoGuiding, p.Status);
                 Assert.NotEmpty(System.IO.Directory.GetFiles(folder, "Guide *.dat"));

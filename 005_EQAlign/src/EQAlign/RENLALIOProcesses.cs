@@ -332,6 +332,7 @@ namespace EQAlign
                     if (ShowMainImage != null) ShowMainImage(this, EventArgs.Empty);
                 }
                 CameraInterface guide = guiderCamera;
+                if (guide != null && darksAsked) StartDarks(guide);
                 if (guide != null && guide.ImageReady)
                 {
                     guiderFrame = guide.Image;
@@ -625,6 +626,7 @@ namespace EQAlign
 
         private const int darkFrames = 5;
         private int darksToTake;
+        private volatile bool darksAsked;
         private FloatImage darkSum, masterDark;
 
         public event EventHandler GuiderMDarkFinished;
@@ -635,22 +637,21 @@ namespace EQAlign
         /// </summary>
         public void InitMDark()
         {
-            if (guiderCamera == null) return;
-            // The frame watcher waits meanwhile, so no lit exposure starts before the first dark.
-            while (Interlocked.CompareExchange(ref watching, 1, 0) == 1) Thread.Sleep(10);
-            try
-            {
-                guiderCamera.AbortExposure();
-                if (guiderCamera.ImageReady) guiderFrame = guiderCamera.Image;
-                masterDark = null;
-                darkSum = null;
-                darksToTake = darkFrames;
-                guiderCamera.StartExposure(GuiderCamExpTime, false);
-            }
-            finally
-            {
-                watching = 0;
-            }
+            // The frame watcher starts them: waiting for it here would block the window, which it
+            // may be waiting for.
+            if (guiderCamera != null) darksAsked = true;
+        }
+
+        // Starts the darks (frame watcher): the running exposure is dropped first.
+        private void StartDarks(CameraInterface guide)
+        {
+            darksAsked = false;
+            guide.AbortExposure();
+            if (guide.ImageReady) guiderFrame = guide.Image;
+            masterDark = null;
+            darkSum = null;
+            darksToTake = darkFrames;
+            guide.StartExposure(GuiderCamExpTime, false);
         }
 
         // Adds a dark frame; true while darks are being taken.
