@@ -37,6 +37,16 @@ namespace EQAlign.Tests
             PStar found = chart.LocateObject(jd, x, y, ref cursor);
             Assert.Equal("Vega", found.Name);
             Assert.Equal(ra, cursor.DateRA, 1);
+
+            // The survey image, a gradient from west to east, fills the target circle at any scale.
+            var survey = new RENLALIO.Imaging.FloatImage(120, 120, 1);
+            for (int i = 0; i < survey.Count; i++) survey.Data[i] = i % 120;
+            typeof(Projection).GetField("dss", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(chart, new ESODigitizedSkySurvey { Image = survey });
+            chart.Target = found;
+            chart.DrawTarget(jd, ref bmp, true);
+            Color west = bmp.GetPixel(x - 16, y), east = bmp.GetPixel(x + 16, y);
+            Assert.True(east.R == east.B && east.GetBrightness() > west.GetBrightness() + 0.3, west + " " + east);
         }
 
     }

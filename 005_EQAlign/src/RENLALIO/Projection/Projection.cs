@@ -404,7 +404,7 @@ namespace RENLALIO.Projection
 
         /// <summary>
         /// A cross on the target; with dso set, a circle of the size of a deep-sky field too, over
-        /// the sky survey image at the chart's scale when one is at hand (half a degree across).
+        /// the sky survey image in the circle's square when one is at hand.
         /// </summary>
         public void DrawTarget(double jd, ref Bitmap bmp, bool dso)
         {
@@ -415,14 +415,10 @@ namespace RENLALIO.Projection
             {
                 if (dso && DSSImage != null)
                 {
-                    PointF north, south;
-                    Screen(jd, Target.DateRA, Target.DateDC + 0.25, out north);
-                    Screen(jd, Target.DateRA, Target.DateDC - 0.25, out south);
-                    float size = (float)Math.Sqrt((north.X - south.X) * (north.X - south.X) + (north.Y - south.Y) * (north.Y - south.Y));
                     RENLALIO.Imaging.FloatImage survey = (RENLALIO.Imaging.FloatImage)DSSImage.Clone();
                     survey.StdDevHist(1, 5);
                     survey.ReRange();
-                    using (Bitmap image = survey.ToBitmap()) g.DrawImage(image, p.X - size / 2, p.Y - size / 2, size, size);
+                    using (Bitmap image = survey.ToBitmap()) g.DrawImage(image, p.X - 20, p.Y - 20, 40, 40);
                 }
                 g.DrawLine(pen, p.X - 12, p.Y, p.X - 4, p.Y);
                 g.DrawLine(pen, p.X + 4, p.Y, p.X + 12, p.Y);
@@ -498,14 +494,14 @@ namespace RENLALIO.Projection
         #endregion
 
         /// <summary>
-        /// Asks the Digitized Sky Survey (a web service) for the field around the target, half a
-        /// degree across; ImageReadyEvent tells when DSSImage holds it.
+        /// Asks the Digitized Sky Survey (a web service) for the field around the target, 30
+        /// arcminutes across; ImageReadyEvent tells when DSSImage holds it.
         /// </summary>
         public void GetDSSImage()
         {
             dss = new ESODigitizedSkySurvey();
             dss.ImageReadyEvent += (s, e) => { if (ImageReadyEvent != null) ImageReadyEvent(this, e); };
-            dss.GetImage(Target.RA, Target.DC, 0.5, 0.5, true);
+            dss.GetImage(Target.RA, Target.DC, 30, 30, true);
         }
     }
 }
