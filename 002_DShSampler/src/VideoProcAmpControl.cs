@@ -79,7 +79,7 @@ namespace DShSampler {
 
             if (pVideoprocAmp != null) {
                 try {
-                    pVideoprocAmp.Set(prop, value, VideoProcAmpFlags.Auto);
+                    pVideoprocAmp.Set(prop, value, VideoProcAmpFlags.Manual);
                 } catch {
                 }
             }
