@@ -288,9 +288,8 @@ namespace FTDISharp
             }
             msg = "";
 
-            // Each byte is appended as its decimal text, not as a character. For example, bytes 65
-            // and 10 give "6510", so message boundaries between bytes are lost.
-            for (uint i = 0; i < NumBytesReaded; i++) msg += bReaded[i].ToString();
+            // Each byte is appended as one character, the reverse of the conversion in FTDI_Write.
+            for (uint i = 0; i < NumBytesReaded; i++) msg += Convert.ToChar(bReaded[i]).ToString();
 
             return Resp;
 
