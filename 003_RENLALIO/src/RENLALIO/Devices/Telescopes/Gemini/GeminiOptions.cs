@@ -67,6 +67,9 @@ namespace RENLALIO.Devices.Telescopes.Gemini
         {
             port                = opt.port;
             baudRate            = opt.baudRate;
+            parity              = opt.parity;
+            dataBits            = opt.dataBits;
+            stopBits            = opt.stopBits;
             IP                  = opt.IP;
             user                = opt.user;
             pwd                 = opt.pwd;
