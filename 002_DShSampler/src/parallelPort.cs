@@ -15,6 +15,6 @@ namespace DShSampler
 		public static extern void pOutput(int adress, int value);
 		
 		[DllImport("inpout32.dll",EntryPoint="Inp32")]
-		public static extern void pInput(int adress);
+		public static extern short pInput(int adress);
 	}
 }
