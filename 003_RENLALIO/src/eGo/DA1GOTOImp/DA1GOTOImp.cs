@@ -54,6 +54,8 @@ namespace eGo.DA1GOTOImp
 
         public bool isSlewing;
 
+        private bool postCorrecting = false;
+
 
         #endregion
         #region contructors
@@ -511,14 +513,14 @@ namespace eGo.DA1GOTOImp
             DateTime startTime,endTime;
 
             int ar_speed=0,dec_speed=0,gear=0;
-            // Only the speeds are used, to restore them at the end. Backlash and gear share one
-            // throwaway variable.
-            getControllerParams(true, ref gear, ref gear, ref ar_speed);
-            getControllerParams(false, ref gear, ref gear, ref dec_speed); 
-            
-
             try
             {
+                // Only the speeds are used, to restore them at the end. Backlash and gear share one
+                // throwaway variable.
+                getControllerParams(true, ref gear, ref gear, ref ar_speed);
+                getControllerParams(false, ref gear, ref gear, ref dec_speed);
+            
+
                 // An axis with 0 steps counts as already halted and is never polled.
                 bool arHalt = (microstepsAR == 0);
                 bool decHalt = (microstepsDEC == 0);
@@ -689,7 +691,7 @@ namespace eGo.DA1GOTOImp
                                 writeCommand((byte)directionAR);
 
                             }
-                            else if (Math.Abs((int)(targetAR - actualAR)) <= minAccuracyError && actualSpeedAR != (int)COMMAND.RA_SPEED_2)
+                            else if (Math.Abs((int)(targetAR - actualAR)) > maxAccuracyError && Math.Abs((int)(targetAR - actualAR)) <= minAccuracyError && actualSpeedAR != (int)COMMAND.RA_SPEED_2)
                             {
                                 // Si no, y está más cerca que la distancia corta del eje --> velocidad 2.SENTIDO NATUTAL
                                 
@@ -752,7 +754,7 @@ namespace eGo.DA1GOTOImp
                                 writeCommand((byte)directionDEC);
 
                             }
-                            else if (Math.Abs((int)(targetDEC - actualDEC)) <= minAccuracyError && actualSpeedDEC != (int)COMMAND.DEC_SPEED_2)
+                            else if (Math.Abs((int)(targetDEC - actualDEC)) > maxAccuracyError && Math.Abs((int)(targetDEC - actualDEC)) <= minAccuracyError && actualSpeedDEC != (int)COMMAND.DEC_SPEED_2)
                             {
                                 // Si no, y está más cerca que la distancia corta del eje --> velocidad 2.SENTIDO NATUTAL
 
@@ -790,11 +792,16 @@ namespace eGo.DA1GOTOImp
                 // Median starts a further RA-only move equal to the drift over the measured slew
                 // time. For example, a 60 s slew gives hours2microsteps(1/60) = 640 steps with
                 // thooths 144.
-                if (errorCorrectionType == (int)valuesErrorCorrectionType.Median)
+                if (errorCorrectionType == (int)valuesErrorCorrectionType.Median && !this.postCorrecting)
                 {
                     
                     Console.Write("Postcorregir... " + this.desplazamientoAR((double)slewTime) + " pasos");
-                    this.moveNMicrostep(directionAR, 0, this.desplazamientoAR((double)slewTime), 0);
+                    this.postCorrecting = true;
+                    this.microstepsAR = this.desplazamientoAR((double)slewTime);
+                    this.microstepsDEC = 0;
+                    this.moveNMicrostep_Thread();
+                    this.postCorrecting = false;
+                    this.isSlewing = true;
                         
                         
                         
