@@ -184,9 +184,9 @@ namespace RENLALIO.Astronomy.Astrometry {
 
                 for (int i = n; i < this.Count; i++)
                 {
-                    if (this[i].Value > star.peak * 0.8)
+                    Pixel p = this[list[list.Count - i - 1].index];
+                    if (p.Value > star.peak * 0.8)
                     {
-                        Pixel p = this[i];
                         sX += (p.X + 0.5) * p.Value;
                         sY += (p.Y + 0.5) * p.Value;
                         sW += p.Value;
