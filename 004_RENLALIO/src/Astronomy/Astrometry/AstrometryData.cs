@@ -154,8 +154,10 @@ namespace RENLALIO.Astronomy.Astrometry
 			}
 			// Cramer's rule on the 3x3 normal equations [sxx sxy ssx; sxy syy ssy; ssx ssy n]. sfx
 			// is their determinant, so collinear or fewer than three references make it zero and
-			// the coefficients become infinite or NaN.
+			// no solution can be fitted.
+			if(iRows < 3) throw new InvalidOperationException(MSG_NOTENOUGHTSTARS);
 			sfx = sxx*(syy*iRows-ssy*ssy)-sxy*(sxy*iRows-ssx*ssy)+ssx*(sxy*ssy-ssx*syy);
+			if(sfx == 0) throw new InvalidOperationException(MSG_CERODETERMINANT);
 			sfxx = sxeta*(syy*iRows-ssy*ssy)-sxy*(sxxeta*iRows-seta*ssy)+ssx*(sxxeta*ssy-seta*syy);
 			sfxy = sxx*(sxxeta*iRows-seta*ssy)-sxeta*(sxy*iRows-ssx*ssy)+ssx*(sxy*seta-ssx*sxxeta);
 			sfy = sxx*(syy*seta-ssy*sxxeta)-sxy*(sxy*seta-ssx*sxxeta)+sxeta*(sxy*ssy-ssx*syy);
