@@ -136,9 +136,9 @@ namespace RENLALIO.Astronomy.Astrometry
                 p.X = (int)StarX;
                 p.Y = (int)StarY;
 
-                // The id joins X and Y with no separator, so different points can share it; for
-                // example (1,23) and (12,3) both give "123".
-                id = p.X.ToString() + p.Y.ToString();
+                // The id joins X and Y with a separator, so different points never share it; for
+                // example (1,23) gives "1_23" and (12,3) gives "12_3".
+                id = p.X.ToString() + "_" + p.Y.ToString();
 
                 // The id is spliced directly into a DataTable filter expression.
                 if(FoundStars.Select("xyID='" + id + "'").Length == 0)
@@ -177,7 +177,7 @@ namespace RENLALIO.Astronomy.Astrometry
 
                                 DataRow dt = FoundStars.NewRow();
 
-                                dt["xyID"] = p.X.ToString() + p.Y.ToString();
+                                dt["xyID"] = id;
                                 dt["LocalX"] = pT.X;
                                 dt["LocalY"] = pT.Y;
                                 dt["pULX"] = p1.X;
