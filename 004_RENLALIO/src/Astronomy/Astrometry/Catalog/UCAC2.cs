@@ -128,7 +128,7 @@ namespace RENLALIO.Astronomy.Astrometry.Catalog
 
             // A field crossing 0 or 360 degrees is queried again shifted by 360 degrees. The range
             // check on the shifted ra stops further recursion.
-            if (ra > 0.0 && ra < 360.0)
+            if (ra >= 0.0 && ra < 360.0)
             {
                 if (start_ra < 0.0)
                     retList.AddRange(GetStarList(JD, ra + 360.0, dec, width, height, maxmagnitude, path, is_supplement));
@@ -218,7 +218,7 @@ namespace RENLALIO.Astronomy.Astrometry.Catalog
                 index_fps.Close();
             }
 
-            if (ra > 0.0 && ra < 360.0)
+            if (ra >= 0.0 && ra < 360.0)
             {
                 if (start_ra < 0.0)
                     ret.AddRange(extract_ucac2_stars(ra + 360.0, dec, width, height, path, is_supplement));

@@ -112,7 +112,7 @@ namespace RENLALIO.Astronomy.Astrometry.Catalog
                 zone_start++;
             }
 
-            if (ra > 0.0 && ra < 360.0)
+            if (ra >= 0.0 && ra < 360.0)
             {
                 if (start_ra < 0.0)
                     retList.AddRange(GetStarList(JD, ra + 360.0, dec, width, height, maxmagnitude, path, is_supplement));
