@@ -168,9 +168,9 @@ namespace RENLALIO.Astronomy.Astrometry
         /// </summary>
         private static Star FormatScat(Catalogs catalog,string str)
         {
-            while (str.IndexOf(" ") > 0)
+            while (str.IndexOf("\t") >= 0)
             {
-                str = str.Replace(" ", "");
+                str = str.Replace("\t", "  ");
             }
             while (str.IndexOf("  ") > 0)
             {
@@ -341,10 +341,10 @@ return Res;
 
             // Years elapsed since J2000.0 (JD 2451545.0).
             double year=(JD - 2451545.0)/365.24219;
-            // Multiplies proper motion by elapsed years and a fixed factor, then adds the result
-            // straight to RA and Dec.
-            double pmAlphaS = pmalpha * year * 7.71605e-10;
-            double pmDeltaS = pmdelta * year * 7.71605e-10;
+            // Converts proper motion in mas/yr over the elapsed years to RA hours and Dec degrees,
+            // then adds the result to RA and Dec.
+            double pmAlphaS = pmalpha * year / 3.6e6 / 15d / Math.Cos(Res.delta * Math.PI / 180d);
+            double pmDeltaS = pmdelta * year / 3.6e6;
 
             Res.alpha += pmAlphaS ;
             Res.delta += pmDeltaS ;
