@@ -413,9 +413,12 @@ namespace RENLALIO.Astronomy.Astrometry
 
 			float x = 0, y = 0;
 			AForge.Fourier.ComplexImage F1 = new AForge.Fourier.ComplexImage();
-			F1 = F1.FromBitmap((Bitmap)FI.Clone());
+			Bitmap fiClone = (Bitmap)FI.Clone();
+			F1 = F1.FromBitmap(fiClone);
 			F1.Correlation(bm1, ref x, ref y);
 			F1.Dispose();
+			fiClone.Dispose();
+			bm1.Dispose();
 			// The correlation peak is cyclic over the FDim window, so a peak index of s or more
 			// stands for a negative shift; with FDim 128, a peak at x 120 means a shift of -8.
 			if ((x >= s) && (y >= s))
