@@ -76,9 +76,8 @@ namespace RENLALIO.Astronomy.Astrometry {
                 se.coef[1, 1] += Math.Log(peak) / Math.Log(10) * Math.Log(peak) / Math.Log(10);
                 se.coef[1, 2] -= Math.Log(peak) / Math.Log(10) * radius;
         	}
-        	se.solve();
-        	this.base_radius = se.getAnswer(0);
-            this.gradient = se.getAnswer(1);
+        	this.base_radius = Math.Sqrt(ap.Count / Math.PI);
+            this.gradient = 0;
         }
 
 
