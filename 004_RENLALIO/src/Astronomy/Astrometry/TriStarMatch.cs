@@ -183,6 +183,9 @@ namespace RENLALIO.Astronomy.Astrometry
 	       			// This relies on the exact text set in the other Solve.
 	       			if (msg == "Catalog list is empty")
 	        		{
+	       				nobj = bkpnobj;
+	       				order = bkporder;
+	       				percent = 100;
 	       				return false;
 	        		}
 	        		
