@@ -235,7 +235,7 @@ namespace RENLALIO.Astronomy {
             // Rotates pixel offsets by the camera angle and scales to arcseconds; invertDCAxis set
             // to -1 mirrors the declination axis.
             x = -xScreen * cosang * this.arcSecPerPixelX - yScreen * sinang * arcSecPerPixelY * invertDCAxis;
-            y = -xScreen * sinang * this.arcSecPerPixelX + yScreen * cosang * arcSecPerPixelY * invertDCAxis;
+            y = xScreen * sinang * this.arcSecPerPixelX - yScreen * cosang * arcSecPerPixelY * invertDCAxis;
         }
 
         public void xy2Screen(double x, double y, ref double xScreen, ref double yScreen) {
@@ -641,14 +641,14 @@ namespace RENLALIO.Astronomy {
             }
             else {
                 this.Equatorial2Ecliptic(td0, ra, dc, ref ecllongitude, ref ecllatitude);
-                ecllongitude += nutl;
-                ecllatitude += nuto;
+                ecllongitude += degs * nutl;
+                ecllatitude += degs * nuto;
                 this.Ecliptic2Equatorial(td0, ecllongitude, ecllatitude, ref ra, ref dc);
             }
 
             double aux = Math.Tan(ecl * rads);
             delta = -abek * (cs * cL * ce + sr * sL) / cd + abe * abek * (cs * cX * ce + sr * sX) / cd;
-            deltaDEC = -abek * (cL * ce * (aux * cd - sr * sd) + cs * cd * sL) + abe * abek * (cX * ce * (aux * cd - sr * sd) + cs * cd * sX);
+            deltaDEC = -abek * (cL * ce * (aux * cd - sr * sd) + cs * sd * sL) + abe * abek * (cX * ce * (aux * cd - sr * sd) + cs * sd * sX);
             ra = ra + delta * degs / 15;
             dc = dc + deltaDEC * degs;
         }
