@@ -99,7 +99,7 @@ namespace RENLALIO.Astronomy {
 
             // Cosine of the separation is the dot product of the two unit vectors; the result is
             // in degrees.
-            return (double)(Math.Acos(cosA * cosB * cosC * cosD + cosA * sinB * cosC * sinD + sinA * sinC) * A2degs);
+            return (double)(Math.Acos(Math.Max(-1.0, Math.Min(1.0, cosA * cosB * cosC * cosD + cosA * sinB * cosC * sinD + sinA * sinC))) * A2degs);
         }
 
 
