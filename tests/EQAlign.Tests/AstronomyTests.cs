@@ -24,6 +24,13 @@ namespace EQAlign.Tests
             Assert.InRange(alt - 15.1249, 0.02, 0.1);
         }
 
+        [Fact]
+        public void AnglesAndTimesCarryRoundedSeconds()
+        {
+            Assert.Equal("+01º42'00''", Grades.ToString(1.7));
+            Assert.Equal("00h00m10s", Hours.ToString(9.7 / 3600));
+        }
+
         static EquatorialCoords Eq(double ra, double dec) => new EquatorialCoords(ra, dec);
 
         [Fact]

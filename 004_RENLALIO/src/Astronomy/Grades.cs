@@ -115,8 +115,10 @@ namespace RENLALIO.Astronomy
             double Minutes = (System.Math.Abs(angle) - intgrades) * 60;
             // Seconds keeps its fraction, while Minutes is cut to a whole number on the next line.
             // Example: 10.51 gives 10, 30 and about 36.
-            double Seconds = (Minutes - (int)Minutes) * 60; ;
+            double Seconds = System.Math.Round((Minutes - (int)Minutes) * 60, System.Math.Min(SecPresition, 15), MidpointRounding.AwayFromZero); ;
             Minutes = (int)Minutes;
+            if (Seconds >= 60) { Seconds -= 60; Minutes++; }
+            if (Minutes >= 60) { Minutes -= 60; intgrades++; }
 
             string str = "";
             // A negative angle always gets "-"; ShowSign only controls the "+" on zero or positive
@@ -130,8 +132,8 @@ namespace RENLALIO.Astronomy
             // Minutes are in 0..59, so the padded text is always two characters and Substring(0,
             // 2) cannot fail.
             if (ShowMinutes) str += (((Minutes < 10) ? "0" : "") + Minutes.ToString()).Substring(0, 2) + MinDelim;
-            // Rounding can make seconds read as 60 (e.g. 59.7 with precision 0) without carrying
-            // into minutes.
+            // Seconds are already rounded to the precision above, with any 60 carried into
+            // minutes.
             if (ShowSeconds) str += ((Seconds < 10) ? "0" : "") + Seconds.ToString("F" + SecPresition.ToString(), nfi) + SecDelim;
 
             return str;

@@ -69,8 +69,10 @@ namespace RENLALIO.Astronomy
             // sign in the text.
             int hours = (int)System.Math.Abs(t);
             double minutes = (System.Math.Abs(t) - hours) * 60;
-            double seconds = (minutes - (int)minutes) * 60; ;
+            double seconds = System.Math.Round((minutes - (int)minutes) * 60, System.Math.Min(SecondPresition, 15), MidpointRounding.AwayFromZero); ;
             minutes = (int)minutes;
+            if (seconds >= 60) { seconds -= 60; minutes++; }
+            if (minutes >= 60) { minutes -= 60; hours++; }
             int HMStrLen = 2;
             int MStrLen = 2;
 
@@ -97,7 +99,7 @@ namespace RENLALIO.Astronomy
             // Substring uses HMStrLen, which stays 2 when hours are shown, because minutes then
             // stay below 60.
             if (ShowMinutes) str += (((minutes < 10) ? "0" : "") + minutes.ToString()).Substring(0, HMStrLen) + MDelim;
-            // Invariant dot separator via en-US; rounding can show 60 seconds without a carry.
+            // Invariant dot separator via en-US; seconds are already rounded, with any 60 carried.
             if (ShowSeconds) str += ((seconds < 10) ? "0" : "") + seconds.ToString("F"+SecondPresition.ToString(), nfi) + SDelim;
             return str;
         }
