@@ -280,17 +280,17 @@ namespace RENLALIO.Discrete
                 // one time axis.
                 for (int j = 0; j < med.Count && j < dbase.Count; j++)
                 {
-                    if (j < (int)offs[i])
+                    if (j < (int)offs[i] || j - (int)offs[i] >= med.Count)
                         dd.Add(0, dbase.dT[j]);
 
-                    if (j > (int)offs[i] && j < med.Count)
+                    if (j >= (int)offs[i] && j - (int)offs[i] < med.Count)
                         dd.Add(med.dX[j - (int)offs[i]], dbase.dT[j]);
                 }
 
                 //we need to sample at the same rate as all other samples
-                for (int j = med.Count - 1; j <= dbase.Count; j ++)
+                for (int j = dd.Count; j < dbase.Count; j ++)
                 {
-                    dd.Add(0, dbase.dT[j - 1]);
+                    dd.Add(0, dbase.dT[j]);
                 }
 
                 //now we have the alligned curve so we just need to substract it to the interpolated rest of the curves
