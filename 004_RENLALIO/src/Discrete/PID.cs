@@ -134,7 +134,7 @@ namespace RENLALIO.Discrete
 	        iTerm = iSum * iK;
 	        // d
 	        // scaled by the elapsed time
-	        dTerm = ((error - lasterror) * dK) / ts;                                  
+	        dTerm = ts != 0 ? ((error - lasterror) * dK) / ts : 0;
 	        lasterror = error;
 	        lastT = T;
 	        return pTerm + iTerm + dTerm;
