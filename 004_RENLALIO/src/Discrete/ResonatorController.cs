@@ -112,7 +112,7 @@ namespace RENLALIO.Discrete
         public List<Frequency> Frequencies
         {
             get { return frequencies; }
-            set { frequencies = value; }
+            set { ResetFrequencies(value); }
         }
         public double LimGrad
         {
@@ -219,7 +219,7 @@ namespace RENLALIO.Discrete
             foreach (Frequency f in freq) if (f.Magnitude > maxF) maxF = f.Magnitude;
             maxF = 100 / maxF;
 
-            if (frequencies != null) frequencies.Clear();
+            if (frequencies != null && frequencies != freq) frequencies.Clear();
             // Sorts the caller's list in place, strongest first, so the 10% filter and the MAXFREQ
             // cap keep the dominant components.
             freq.Sort(MagnitudeComparer);
@@ -314,9 +314,9 @@ namespace RENLALIO.Discrete
             
             lastFilteredError = err1;
             double varErr = err1 - lastError;
-            // On the first call after Reset, lastT is 0, so varT is the whole timecode. A repeated
-            // T makes varT 0 and the D term divides by it.
-            double varT = T - lastT;
+            // On the first call after Reset, lastT is 0, so the step is taken as zero. A repeated
+            // T also makes varT 0, which the D term skips.
+            double varT = lastT != 0 ? T - lastT : 0;
 
             Output = 0;
             fSTerm = 0;
@@ -376,7 +376,7 @@ namespace RENLALIO.Discrete
             iTerm = iGain * iSum;
 
             // Uses the filtered error change before the resonator residual is subtracted.
-            dTerm = dGain * varErr / varT;
+            dTerm = varT != 0 ? dGain * varErr / varT : 0;
 
                        
             Output = fSTerm + pTerm + iTerm + dTerm;
