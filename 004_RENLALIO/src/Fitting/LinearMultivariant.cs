@@ -123,8 +123,8 @@ namespace RENLALIO.Fitting
 
         public bool Solve()
         {
-            bool ok = true;
-            if(Regression())
+            bool ok = Regression();
+            if(ok)
                 Statistics();
 
             return ok;
@@ -227,9 +227,9 @@ namespace RENLALIO.Fitting
         {
             int count, i;
             int N = values.Count;
-            // Unlike in Regression, variablesConsidered does not limit n here. The fitted value
-            // sums coeff[1..n] with n = min(independientVariables, N).
-            int n = Math.Min(independientVariables, values.Count);
+            // As in Regression, variablesConsidered limits n here. The fitted value
+            // sums coeff[1..n] with n = min(independientVariables, N, variablesConsidered).
+            int n = Math.Min(Math.Min(independientVariables, values.Count), variablesConsidered);
             double errorsum = 0;
             double valuessum = 0;
 
