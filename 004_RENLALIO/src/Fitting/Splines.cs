@@ -76,6 +76,8 @@ namespace RENLALIO.Fitting
 				}
 			}
 
+			if (n < 2)
+				return (n == 1) ? sampler.dV[0][0] : 0;
 			// Find the interval containing point T
 			int pos = 1;
 			pos = 1;
