@@ -40,6 +40,22 @@ namespace EQAlign.Tests
             Assert.Equal(-20.25, read.Declination, 3);
             Assert.Equal(5.6, read.PixelSizeX, 3);
             Assert.Equal(600, read.FocalLenght);
+
+            // A 32-bit integer file (big-endian, as FITS stores all data) of 2 by 2 pixels of
+            // 2^30, which is a quarter of the 32-bit range; saved again it stays a quarter.
+            string header = "";
+            foreach (string card in new[] { "SIMPLE  =                    T", "BITPIX  =                   32", "NAXIS   =                    2", "NAXIS1  =                    2", "NAXIS2  =                    2", "END" })
+                header += card.PadRight(80);
+            var bytes = new byte[2880 * 2];
+            System.Text.Encoding.ASCII.GetBytes(header).CopyTo(bytes, 0);
+            for (int i = 0; i < 4; i++) bytes[2880 + i * 4] = 0x40;
+            File.WriteAllBytes(path, bytes);
+            var int32 = new ImageFIT();
+            Assert.True(int32.Open(path));
+            Assert.Equal(new[] { 0.25f, 0.25f, 0.25f, 0.25f }, int32.image.Data);
+            Assert.True(int32.Save(path));
+            Assert.True(read.Open(path));
+            Assert.Equal(0.25f, read.image.Data[3], 4);
             File.Delete(path);
         }
 

@@ -616,7 +616,16 @@ namespace RENLALIO.Imaging
                                         i = System.BitConverter.ToInt16(stackByte, 0); ;
                                     }
                                     else if (bytespp == 4)
-                                        i = (float)reader.ReadInt32();
+                                    {
+                                        // 32-bit values are big-endian too. A negative BITPIX
+                                        // marks IEEE floats rather than integers.
+                                        stackByte = reader.ReadBytes(bytespp);
+                                        System.Array.Reverse(stackByte);
+                                        if ((int)header[IndexOfHeader("BITPIX")].value < 0)
+                                            i = System.BitConverter.ToSingle(stackByte, 0);
+                                        else
+                                            i = (float)System.BitConverter.ToInt32(stackByte, 0);
+                                    }
                                     else
                                         i = 0f;
                                     // For 16 bits with BZERO 32768 and BSCALE 1, raw 16384 gives
@@ -631,7 +640,7 @@ namespace RENLALIO.Imaging
                 }
                 catch
                 {
-                    res = true;
+                    res = false;
                 }
                 reader.Close();
             }
@@ -710,6 +719,11 @@ namespace RENLALIO.Imaging
             }
             else
             {
+                // The data is always written as 16-bit with BZERO 32768 and BSCALE 1, so the
+                // matching cards are set here.
+                AddItem(new FITheaderItem("BITPIX", Type.GetType("System.Int16"), 16, ""));
+                AddItem(new FITheaderItem("BZERO", Type.GetType("System.Double"), 32768.0, ""));
+                AddItem(new FITheaderItem("BSCALE", Type.GetType("System.Double"), 1.0, ""));
                 // Assumes the last card is END. It is removed, the new card appended, and END
                 // added back so it stays last.
                 if (IndexOfHeader("SWCREATE") < 0)
