@@ -173,25 +173,24 @@ namespace RENLALIO.Imaging.MathProcess {
                     for (int ch = 0; ch < image.ColorPlanes; ch++, inOffset++)
                     {
                         float localamount = amount;
-                        if (doMask)
+                        if (doMask && tx >= 0)
                             localamount *= mask.Data[inOffset];
 
                         // Columns left of the image are skipped, but inOffset still advances
                         // through the loop header.
-                        if (tx < 0) continue;
-                        if (targetplane != Channel.all)
+                        if (tx >= 0 && targetplane != Channel.all)
                         {
                             if ((int)targetplane == ch || image.ColorPlanes == 1)
                                 image.Data[inOffset] *= localamount * opImage.Data[opOffset];
                         }
-                        else
+                        else if (tx >= 0)
                         {
                             image.Data[inOffset] *= localamount * opImage.Data[opOffset];
-                            // With all source channels selected, each target channel is multiplied
-                            // by the matching source channel.
-                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
-                                opOffset++;
                         }
+                        // With all source channels selected, each target channel is multiplied
+                        // by the matching source channel.
+                        if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                            opOffset++;
                     }
 
                     if (opImage.ColorPlanes == 3 && sourceplane != Channel.all)
