@@ -173,12 +173,17 @@ namespace RENLALIO.Imaging.MathProcess {
                     for (int ch = 0; ch < image.ColorPlanes; ch++, inOffset++)
                     {
                         float localamount = amount;
+                        // Columns left of the image are skipped, but inOffset still advances
+                        // through the loop header.
+                        if (tx < 0)
+                        {
+                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                                opOffset++;
+                            continue;
+                        }
                         if (doMask)
                             localamount *= mask.Data[inOffset];
 
-                        // Columns left of the image are skipped, but inOffset still advances
-                        // through the loop header.
-                        if (tx < 0) continue;
                         if (targetplane != Channel.all)
                         {
                             if ((int)targetplane == ch || image.ColorPlanes == 1)
@@ -187,11 +192,11 @@ namespace RENLALIO.Imaging.MathProcess {
                         else
                         {
                             image.Data[inOffset] -= localamount * opImage.Data[opOffset];
-                            // With all source channels selected, each target channel subtracts the
-                            // matching source channel.
-                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
-                                opOffset++;
                         }
+                        // With all source channels selected, each target channel subtracts the
+                        // matching source channel.
+                        if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                            opOffset++;
                     }
 
                     if (opImage.ColorPlanes == 3 && sourceplane != Channel.all)
