@@ -60,9 +60,9 @@ namespace RENLALIO.Imaging.Process
           properties.Add("denoise", false);
           properties.Add("sigma", 0f, 10f, 1f);
           properties.Add("m", 50, 512, 50);
-          // The default "k" has six entries, enough for the largest "scales" of 5 details plus the
+          // The default "k" has eight entries, enough for the largest "scales" of 7 details plus the
           // residual weight read at k[scales].
-          properties.Add("k", new float[]{1f, 1f, 1f, 1f, 1f, 1f});
+          properties.Add("k", new float[]{1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f});
           targetplane = Channel.all;
           applyMask = false;
         }
@@ -76,8 +76,8 @@ namespace RENLALIO.Imaging.Process
             properties.Add("denoise", false);
             properties.Add("sigma", 0f, 10f, 1f);
             properties.Add("m", 50, 512, 50);
-            // This "k" has five entries, so Bias reads past its end once "scales" is 5 or more
-            // (k[scales] for the residual) unless the property is replaced.
+            // This "k" has five entries, so once "scales" is 5 or more Bias takes the missing
+            // weights (k[scales] for the residual) as 1 unless the property is replaced.
             properties.Add("k", new float[] { -0.5f, 1f, 1f, 1f, -0.1f });
             this.image = image;
             targetplane = Channel.all;
@@ -136,6 +136,7 @@ namespace RENLALIO.Imaging.Process
                 for (int col = x0, newCol = 0; col < x1; col++, newCol++, idx += image.ColorPlanes)
                   data[newCol + max, newRow + max] = image.Data[idx];
               }
+              Mirror(data, width, height);
 
               // Atrous Transform with derived alg.
               // 1 - Residual Calcule with atrous alg.
@@ -371,10 +372,10 @@ namespace RENLALIO.Imaging.Process
                 {
 
                     // k has one more weight than there are scales; the last one scales the
-                    // residual, so k.Length must exceed scales.
-                    residual[x, y] = residual[x, y] * k[scales];
+                    // residual, and a weight missing from k counts as 1.
+                    residual[x, y] = residual[x, y] * (scales < k.Length ? k[scales] : 1f);
                     for (int i = 0; i < scales; i++)
-                        wave[x, y, i] = wave[x, y, i] * k[i];
+                        wave[x, y, i] = wave[x, y, i] * (i < k.Length ? k[i] : 1f);
 
                 }
         }
