@@ -117,9 +117,8 @@ namespace RENLALIO.Imaging.Process
                             int num_values = 0;
                             for (int us = row - radious; us <= row + radious; us++)
                             {
-                                // Window index walks the flat buffer; it advances by one element
-                                // per step, not one pixel, so with several planes the horizontal
-                                // neighbours come from adjacent channels.
+                                // Window index walks the flat buffer; it advances by one pixel
+                                // per step, so the horizontal neighbours stay in the same channel.
                                 int us2 = us * image.Stride + (col - radious) * image.ColorPlanes + j;
                                 for (int ds = col - radious; ds <= col + radious; ds++)
                                 {
@@ -130,7 +129,7 @@ namespace RENLALIO.Imaging.Process
                                     else
                                         values[num_values] = 0.0f;
 
-                                    us2++;
+                                    us2 += image.ColorPlanes;
                                     num_values++;
                                 }
                             }
@@ -155,7 +154,7 @@ namespace RENLALIO.Imaging.Process
                             sigma = stdev_calc(values);
 
                             // set median
-                            if ((values[rsc] > moy + factor * sigma) || (values[rsc] < moy - factor * sigma))
+                            if (((values[rsc] > moy + factor * sigma) || (values[rsc] < moy - factor * sigma)) && (!doThisMask || mask.Data[idx] > 0))
                                 image.Data[idx] = sorted[rsc];
 					    }
 
