@@ -126,6 +126,8 @@ namespace RENLALIO.Imaging.Process
               // Adds the original back and caps at 1; -0.25 + 0.6 gives 0.35. There is no lower
               // clamp.
               vret = (float)Math.Min(1, vret + image.Data[idx]);
+              if (doThisMask)
+                vret = vret * mask.Data[idx] + vtmp * (1 - mask.Data[idx]);
               image.Data[idx] = vret;
 						}
     
