@@ -214,9 +214,9 @@ namespace RENLALIO.Imaging.Process
                         // head
                         for (uint j = 0; j < head; j++)
                         {
-                            uint filterIndex = head - j;
+                            uint filterIndex = (uint)(m_Dim / 2) - j;
 
-                            uint headEnd = j + head;
+                            uint headEnd = j + (uint)(m_Dim / 2) + 1;
                             if (headEnd > srcXHeight)
                                 headEnd = srcXHeight;
 
@@ -242,19 +242,21 @@ namespace RENLALIO.Imaging.Process
                         // middle
                         for (uint j = head; j < srcXHeight - head; j++)
                         {
-                            uint filterIndex = 0;
+                            uint filterIndex = (uint)(m_Dim / 2) - head;
 
                             float val = 0.0f;
+                            float weightGross = 0;
                             uint start = j - head;
                             uint temp = srcLine + start * srcYinc;
                             for (uint k = start; k <= j + head; k++)
                             {
+                                weightGross += m_FilterVector[filterIndex];
                                 val += m_FilterVector[filterIndex++] * pCopy.Data[temp];
                                 temp += srcYinc; // move data pointer by inc
                             }
-                            // Here the full window lies inside the line, so the precomputed sum of
-                            // all taps is the normaliser.
-                            val /= m_Denominator;
+                            // The sum of the taps used is the normaliser; for a full window it equals
+                            // the precomputed sum of all taps.
+                            val /= weightGross;
 
                             pRet.Data[wstHead] = (dAmount * val + dRemaining * pCopy.Data[wstHead]);
                             wstHead += dstYinc;
@@ -267,10 +269,13 @@ namespace RENLALIO.Imaging.Process
 
                             float val = 0;
                             float weightGross = 0;
-                            int ibegin = (int)(j - head);
+                            int ibegin = (int)j - m_Dim / 2;
 
                             if (ibegin < 0)
+                            {
+                                filterIndex = (uint)(-ibegin);
                                 ibegin = 0;
+                            }
 
                             uint temp = srcLine + (uint)ibegin * srcYinc;
 
