@@ -95,7 +95,7 @@ namespace RENLALIO.Imaging.Process
             // exists so an input of exactly 1 stays in range.
             float[] LookUpTable = new float[32768 + 1];
             for (int i = 0; i < 32768 + 1; i++)
-                LookUpTable[i] = log * (float)(Math.Log((float)i / 32768.0 + 1) / Math.Log(log + 1.0));
+                LookUpTable[i] = log == 0 ? (float)Math.Log((float)i / 32768.0 + 1) : log * (float)(Math.Log((float)i / 32768.0 + 1) / Math.Log(log + 1.0));
 
             int minX = Math.Max(0, TargetRegion.X);
             int minY = Math.Max(0, TargetRegion.Y);
