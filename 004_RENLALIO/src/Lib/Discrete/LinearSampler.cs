@@ -189,11 +189,12 @@ namespace RENLALIO.Discrete
 				}
 			}
 			// Update sum to only keep track of a sample window.
-			if (stMaxSamples > 0 && stK == stMaxSamples) {
+			if (store_values && stMaxSamples > 0 && stK == stMaxSamples) {
 			  difference = dV[N-stMaxSamples-1][serie];
 			  sum[serie] = sum[serie] - difference;
 			  sample2[serie] = sample2[serie] - difference*difference;
-			  difference = lstDifferences[N-stMaxSamples-1][serie];
+			  if (N-stMaxSamples-3 >= 0) {
+			  difference = lstDifferences[N-stMaxSamples-3][serie];
 			  if (difference >= 0)
 				{
 					sumDPK[serie]--;
@@ -202,14 +203,16 @@ namespace RENLALIO.Discrete
 					sumDMK[serie]--;
 					sumDM[serie] = sumDM[serie] + difference;
 				}
+			  }
 			}
-			// stK has not yet been incremented for the current sample, so on the first Add this
-			// divides by zero.
-			mean[serie] = sum[serie] / stK;;
+			// stK has not yet been incremented for the current sample, so the current sample is
+			// counted here unless the window is already full.
+			int count = (stMaxSamples > 0 && stK == stMaxSamples) ? stK : stK + 1;
+			mean[serie] = sum[serie] / count;
 			// Abs guards against a small negative value caused by rounding in the sum-of-squares
 			// formula.
-			stddev[serie] =  Math.Sqrt(Math.Abs(stK * sample2[serie] 
-			                                    - sum[serie]*sum[serie])) / stK;
+			stddev[serie] =  Math.Sqrt(Math.Abs(count * sample2[serie] 
+			                                    - sum[serie]*sum[serie])) / count;
 			if (value > GMax) GMax = value;
 			if (value < GMin) GMin = value;
 			if (value > Max[serie]) Max[serie] = value;
@@ -446,6 +449,10 @@ namespace RENLALIO.Discrete
 				intercept[serie] = 0;
 				// Recompute SumT, SumTT, SumV, SumVV, SumTV
 				Reset(serie);
+				sample2[serie] = 0;
+				int savedN = N, savedK = stK;
+				N = 0;
+				stK = 0;
 				for (int i = 0; i < dT.Count; i++) {
 					double T = dT[i];
 					// Each point is shifted by the trend root, rotated by -atan(slope) and the y
@@ -457,8 +464,12 @@ namespace RENLALIO.Discrete
 					psi = x * sina + 
 						    y * cosa;
 					dV[i][serie] = psi;
+					N++;
 					State(serie, T, psi);
+					if (stMaxSamples == 0 || stK < stMaxSamples) stK++;
 				}
+				N = savedN;
+				stK = savedK;
 				ComputeStatistics(serie);
 			} else throw new Exception("Can't normalize, no values stored");
 		}
