@@ -263,8 +263,8 @@ namespace RENLALIO.Matrix
         private void Statistics() {
             int n, m;
             int L = this.values.Count;
-            // K counts variables without regard to variablesConsidered.
-            int K = Math.Min(this.independientVariables, this.values.Count);
+            // K counts the same variable columns that Regression used, capped by variablesConsidered.
+            int K = Math.Min(Math.Min(this.independientVariables, this.values.Count), variablesConsidered);
 
             double SUMU = 0;
             double SUMUU = 0;
