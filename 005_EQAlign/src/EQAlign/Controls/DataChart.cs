@@ -222,8 +222,8 @@ namespace EQAlign.Controls
                     if (sampler.lstDate[0].Day == sampler.lstDate[sampler.Count - 1].Day)
                         txt = "T: " + sampler.dT[indx - 1].ToString("F1") + "s";
                     else if (sampler.lstDate[indx - 1].Year == 1)
-                        txt = "Date: " + sampler.lstDate[indx - 1].ToString("hh:mm:ss");
-                    else txt = "Date: " + sampler.lstDate[indx - 1].ToString("dd/MM/yyyy hh:mm:ss");
+                        txt = "Date: " + sampler.lstDate[indx - 1].ToString("HH:mm:ss");
+                    else txt = "Date: " + sampler.lstDate[indx - 1].ToString("dd/MM/yyyy HH:mm:ss");
                 }
                 else txt = "T: " + sampler.dT[indx - 1].ToString("F2");
 
@@ -243,7 +243,8 @@ namespace EQAlign.Controls
                         float ydif = sl * xf;
                         ytgt = ysrc + ydif;
                     }
-                    g.DrawEllipse(pencilFilter[j], new Rectangle(e.X - 2, (int)ytgt - 2, 5, 5));
+                    if (j < pencilFilter.Length)
+                        g.DrawEllipse(pencilFilter[j], new Rectangle(e.X - 2, (int)ytgt - 2, 5, 5));
 
                     // The text shows the value of the sample at or before the cursor, not the
                     // interpolated one.
@@ -295,7 +296,9 @@ namespace EQAlign.Controls
                 g.DrawString(str, fnt, solidBrush, bx, by);
                 g.Dispose();
 
+                Image oldImage = graph.Image;
                 graph.Image = plot;
+                if (oldImage != null && oldImage != bmpchart) oldImage.Dispose();
             }
         }
         #endregion Event handles
@@ -395,7 +398,7 @@ namespace EQAlign.Controls
                             MinSmad = val;
                     }
                 }
-                // Range, doubled for a centred zero line, plus a 10% margin, into the panel height
+                // Range, doubled when values are centred at mid height, plus a 10% margin, into the panel height
                 // less 20 px. Example: range 10 gives 22, and (342-20)/22 is about 14.6. A zero
                 // range uses zoom 1.
                 float valReq = (float)Math.Abs(MaxSmad - MinSmad);
@@ -405,6 +408,7 @@ namespace EQAlign.Controls
                 if (valReq == 0)
                     zoomY = 1;
                 else zoomY = (pnGraph.Height - 20) / valReq;
+                this.yoffset = negativeValues ? (MaxSmad + MinSmad) / 2 : MinSmad;
 
                 ptrl = pnGraph.Height;
             }
@@ -472,8 +476,8 @@ namespace EQAlign.Controls
                 //Primer punto inicializamos
                 for (int t = 0; t < sampler.series; t++)
                 {
-                    ly_p[t] = midY;
-                    lp_p[t] = (float)midY - ((float)sampler.dV[start][t] - (float)yoffset) * zoomY;
+                    ly_p[t] = (float)midY - ((float)sampler.dV[start][t] - (float)yoffset) * zoomY;
+                    lp_p[t] = (float)(sampler.dT[start] * zoomX + xoffset - hpos);
                 }
 
                 try
