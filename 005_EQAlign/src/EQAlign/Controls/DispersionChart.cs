@@ -79,10 +79,12 @@ namespace EQAlign.Controls
             int centerX = width / 2;
             int centerY = height / 2;
             int mvalue = Math.Min(width, height);
-            // The outer circle spans minus to plus the rounded largest absolute value. Example:
-            // extremes 3.4 and -2.6 give 6 units, so 180 px gives 30 px per unit.
-            double raMaxValue = 2.0 * Math.Round(Math.Max(Math.Abs(max), Math.Abs(min)), 0);
+            // The outer circle spans minus to plus the rounded-up largest absolute value. Example:
+            // extremes 3.4 and -2.6 give 8 units, so 180 px gives 22.5 px per unit.
+            double raMaxValue = 2.0 * Math.Ceiling(Math.Max(Math.Abs(max), Math.Abs(min)));
             double pixelWeight = mvalue / raMaxValue;
+            if (plot != null)
+                plot.Dispose();
             plot = new Bitmap(width, height);
 
             using (Graphics g = Graphics.FromImage(plot))
@@ -116,7 +118,7 @@ namespace EQAlign.Controls
 
             int centerX = width / 2;
             int centerY = height / 2;
-            double raMaxValue = Math.Min(width, height) / (2.0 * max);
+            double raMaxValue = Math.Min(width, height) / (2.0 * Math.Ceiling(Math.Max(Math.Abs(max), Math.Abs(min))));
             using (Graphics g = Graphics.FromImage(plot))
             {
                 int cx = centerX + (int)(Math.Round(sampler.dV[sampler.Count - 1][0] * raMaxValue));
