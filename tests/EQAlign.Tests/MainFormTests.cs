@@ -231,6 +231,12 @@ namespace EQAlign.Tests
                 ((Button)panel.Controls.Find("gotoButton", true)[0]).PerformClick();
                 Assert.True(w.Pump(10000, () => p.Mount.GetScopeInfo(ref ra, ref dec, ref ut, ref st, ref alt, ref az) && Math.Abs(ra - 5.99) < 1e-3 && Math.Abs(dec - 24.8) < 1e-2), ra + " " + dec);
                 Assert.Equal(6, panel.Target.RightAscension, 3);
+
+                // The degrees carry away from zero, and the pole stays the pole.
+                panel.Target = new RENLALIO.Astronomy.EquatorialCoords(6, -12.99999);
+                Assert.Equal(-13, panel.Target.Declination, 3);
+                panel.Target = new RENLALIO.Astronomy.EquatorialCoords(6, 90);
+                Assert.Equal(90, panel.Target.Declination, 3);
             });
         }
 

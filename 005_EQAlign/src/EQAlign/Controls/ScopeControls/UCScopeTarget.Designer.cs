@@ -172,8 +172,8 @@ namespace EQAlign.Controls.ScopeControls
             this.DCg.BackColor = System.Drawing.SystemColors.Window;
             this.DCg.ForeColor = System.Drawing.SystemColors.WindowText;
             this.DCg.Location = new System.Drawing.Point(36, 28);
-            this.DCg.Maximum = new decimal(new int[] { 89, 0, 0, 0 });
-            this.DCg.Minimum = new decimal(new int[] { 89, 0, 0, -2147483648 });
+            this.DCg.Maximum = new decimal(new int[] { 90, 0, 0, 0 });
+            this.DCg.Minimum = new decimal(new int[] { 90, 0, 0, -2147483648 });
             this.DCg.Name = "DCg";
             this.DCg.Size = new System.Drawing.Size(40, 20);
             this.DCg.TabIndex = 66;

@@ -52,7 +52,7 @@ namespace EQAlign.Controls.ScopeControls
             m = (int)ff;
             s = (int)Math.Round((ff - m) * 60, 0);
             if (s == 60) { s = 0; m++; }
-            if (m == 60) { m = 0; h++; }
+            if (m == 60) { m = 0; if (dec < 0) h--; else h++; }
             // A value that carries up to max wraps to 0, so 23.99999 hours shows as 0h 0m 0s.
             if (h == max) h = 0;
         }
@@ -67,7 +67,7 @@ namespace EQAlign.Controls.ScopeControls
                 double dec = (double)Math.Abs(DCg.Value) + (double)DCm.Value / 60.0 + (double)DCs.Value / 3600.0;
                 // The sign comes only from the degrees field. Example: -12° 30' 0" gives 12.5 * -1
                 // = -12.5.
-                dec *= Math.Sign(DCg.Value);
+                if (DCg.Value < 0) dec = -dec;
                 target.Declination = dec;
                 return target;
             }
@@ -76,7 +76,7 @@ namespace EQAlign.Controls.ScopeControls
                 target.RightAscension = value.RightAscension;
                 target.Declination = value.Declination;
                 int h = 0, m = 0, s = 0;
-                Dec2Sexa(target.Declination, ref h, ref m, ref s, 90);
+                Dec2Sexa(target.Declination, ref h, ref m, ref s, int.MaxValue);
                 DCg.Value = h;
                 DCm.Value = m;
                 DCs.Value = s;
@@ -102,7 +102,7 @@ namespace EQAlign.Controls.ScopeControls
             if (!StarCoordChanging)
             {
                 double dec = Math.Abs((double)DCg.Value) + (double)DCm.Value / 60.0 + (double)DCs.Value / 3600.0;
-                dec *= Math.Sign(DCg.Value);
+                if (DCg.Value < 0) dec = -dec;
                 target.Declination = dec;
                 // Any exception from the subscriber is swallowed, as is the one thrown when nobody
                 // is subscribed.
