@@ -307,7 +307,7 @@ namespace EQAlign.Controls {
                             int xival = (int)(Math.Round(mediciones.T(start)) * Xfactor - x2 + x1);
 
                             float xy = (float)mediciones.X(start);
-                            if (smoothARCurve) {
+                            if (mediciones.SmoothXCurve) {
                                 double val = 0;
                                 int count = 0;
                                 // A centred window of up to 11 samples, cut at both ends. count
@@ -497,6 +497,7 @@ namespace EQAlign.Controls {
                 gr.DrawString(x.ToString(), f, b, x * xfactor + imgOffset - l / 2, (float)(hei + imgOffset - linehei));
             }
             gr.Dispose();
+            bm2.Dispose();
             return bm;
         }
 
