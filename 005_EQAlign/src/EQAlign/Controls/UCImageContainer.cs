@@ -203,7 +203,7 @@ namespace EQAlign.controls
                     hScroll.Value = vx - pbImage.Width / 2;
                     // The offset is pulled back so the right edge never scrolls past the end of
                     // the zoomed image.
-                    if (hScroll.Value + pbImage.Width > zoom * image.Width && image.Width > pbImage.Width)
+                    if (hScroll.Value + pbImage.Width > zoom * image.Width && zoom * image.Width > pbImage.Width)
                         hScroll.Value = (int)(zoom * image.Width - pbImage.Width);
                 }
                 hScroll.Enabled = true;
@@ -223,7 +223,7 @@ namespace EQAlign.controls
                 if (vy > pbImage.Height / 2)
                 {
                     vScroll.Value = vy - pbImage.Height / 2;
-                    if (vScroll.Value + pbImage.Height > zoom * image.Height && image.Height > pbImage.Height)
+                    if (vScroll.Value + pbImage.Height > zoom * image.Height && zoom * image.Height > pbImage.Height)
                         vScroll.Value = (int)(zoom * image.Height - pbImage.Height);
                 }
                 vScroll.Enabled = true;
@@ -411,6 +411,12 @@ namespace EQAlign.controls
                     // This draw erases the last frame and also fills P1 with the origin and P2
                     // with the size.
                     DrawFrame(g, ref P1, ref P2);
+                }
+
+                if (image == null)
+                {
+                    cropOn = false;
+                    return;
                 }
 
                 // Converted to image pixels, the origin is clamped at 0 and the size is clamped so
