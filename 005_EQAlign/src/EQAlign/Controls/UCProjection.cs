@@ -471,7 +471,7 @@ namespace EQAlign.Controls
 
         public void SetFilter(System.Collections.ArrayList lstfilter)
         {
-            SkyChart.FilterList.Clear();
+            if (SkyChart.FilterList != lstfilter) SkyChart.FilterList.Clear();
             SkyChart.FilterList = lstfilter;
             //getimage to repaint the chart with the filters applied.
             getImage();
@@ -523,6 +523,7 @@ namespace EQAlign.Controls
                     if (i.Name == name) return i;
                 }
             }
+            if (SkyChart.oSolarSys != null)
             foreach (OrbitalElements i in SkyChart.oSolarSys)
             {
                 if (i.Name == name)
