@@ -333,6 +333,8 @@ namespace EQAlign.Tests
             p.RENLALIOOptions.Language = "English";
             w.Call("SetUILanguage");
             p.RENLALIOOptions.GuiderCameraId = "SimCam";
+            w.Get<NumericUpDown>("guiderCamExpTime").Value = 0.2m;
+            Assert.Equal(200, p.GuiderCamExpTime, 6);
             w.Get<NumericUpDown>("guiderCamExpTime").Value = 0.1m;
             w.Get<EQAlign.Controls.UCProcessBlock>("pbGuideCam").SwitchState = true;
             Assert.True(p.SetGuider("SimCam"));

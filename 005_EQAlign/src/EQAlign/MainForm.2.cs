@@ -55,13 +55,12 @@ namespace EQAlign
         {
             if (busy) return;
             busy = true;
-            // These lines write GuiderCamExpTime twice: first multiplied by 1000 when a guider
-            // camera exists, then the raw box value unconditionally. The raw value is what
-            // SelectGuiderCam later passes to StartExposure. The other guider boxes instead set
-            // GuiderCamera.ExposureTime.
+            // These lines send the value multiplied by 1000 to the guider camera when one exists,
+            // and store the same scaled value in GuiderCamExpTime, which SelectGuiderCam later
+            // passes to StartExposure. The other guider boxes set only GuiderCamera.ExposureTime.
             guiderCamExpTimeDs.Value = guiderCamExpTimeMillis.Value = guiderCamExpTime.Value;
-            if (process.GuiderCamera != null) process.GuiderCamExpTime = (double)guiderCamExpTime.Value * 1000.0d;
-            process.GuiderCamExpTime = (double)guiderCamExpTime.Value;
+            if (process.GuiderCamera != null) process.GuiderCamera.ExposureTime = (double)guiderCamExpTime.Value * 1000.0d;
+            process.GuiderCamExpTime = (double)guiderCamExpTime.Value * 1000.0d;
             busy = false;
         }
 
