@@ -56,10 +56,14 @@ namespace EQAlign.Tests
             Assert.True(first.FirstTime);
             Assert.True(File.Exists(Path.Combine(folder, "Settings.json")));
             first.TcpPort = 7200;
+            first.MainCameraAngle = 30;
+            first.GuideBacklashDCValue = 250;
             first.SaveOptions();
             var second = new Settings(ref db);
             Assert.False(second.FirstTime);
             Assert.Equal(7200, second.TcpPort);
+            Assert.Equal(30, second.MainCameraAngle);
+            Assert.Equal(250, second.GuideBacklashDCValue);
         }
 
         [Fact]

@@ -471,6 +471,7 @@ namespace EQAlign
             MainCameraId = opt.MainCameraId;
             MainCameraPixelSizeX = opt.MainCameraPixelSizeX;
             MainCameraPixelSizeY = opt.MainCameraPixelSizeY;
+            MainCameraAngle = opt.MainCameraAngle;
 
             FilterWheelId = opt.FilterWheelId;
 
@@ -522,6 +523,8 @@ namespace EQAlign
             GuideDCD = opt.GuideDCD;
             GuideInvertDCAxis = opt.GuideInvertDCAxis;
             GuideDecResist = opt.GuideDecResist;
+            GuideBacklashDC = opt.GuideBacklashDC;
+            GuideBacklashDCValue = opt.GuideBacklashDCValue;
 
             GuideMode = opt.GuideMode;
 
@@ -554,6 +557,7 @@ namespace EQAlign
             ModelAdjustType = opt.ModelAdjustType;
 
             MaxSearchDegrees = opt.MaxSearchDegrees;
+            overlap = opt.overlap;
             Spiralsearch = opt.Spiralsearch;
             StarThreshold = opt.StarThreshold;
             MaxStarLenght = opt.MaxStarLenght;
@@ -637,8 +641,8 @@ namespace EQAlign
             db.updateSite(Observatory, observatoryLocation.ObsLatitude, observatoryLocation.ObsLongitude, (int)observatoryLocation.ObsAltitude, (int)observatoryLocation.ObsTemperature, (int)observatoryLocation.ObsPressure, ObsDescription);
             // De/serialize options
             string s = JsonConvert.SerializeObject(this);
-            // Throws if the EQAlign folder does not exist, because StreamWriter does not create
-            // folders.
+            // StreamWriter does not create folders, so the EQAlign folder is created first.
+            Directory.CreateDirectory(Path.GetDirectoryName(configfile));
             using (StreamWriter sw = new StreamWriter(configfile))
             {
                 sw.WriteLine(s);
