@@ -82,9 +82,10 @@ namespace EQAlign {
 	    }
 
 	public void Options2UI() {
-	    this.optEastStar.Checked	= (process.Starlocation == renlalio.eStarRegion.East);
-	    this.optWestStar.Checked	= (process.Starlocation == renlalio.eStarRegion.West);
-	    this.optMeridianStar.Checked= (process.Starlocation == renlalio.eStarRegion.Meridian);
+	    renlalio.eStarRegion location = process.Starlocation;
+	    this.optEastStar.Checked	= (location == renlalio.eStarRegion.East);
+	    this.optWestStar.Checked	= (location == renlalio.eStarRegion.West);
+	    this.optMeridianStar.Checked= (location == renlalio.eStarRegion.Meridian);
 
 	    // Only the three measuring states count as running, which shows the pause icon.
 	    align_active = (process.Status == StatusEnum.MeasuringAltMissAlign ||
