@@ -378,8 +378,8 @@ namespace EQAlign
             optCometWWW.Checked = !options.CometFromDisk;
             TCometFileName.Text = options.CometFilePath;
             // A saved server that is not among the MPC server list is added first, so index 0
-            // selects it. Otherwise index 0 is the first listed server. mpc must be set before
-            // this runs.
+            // selects it. Otherwise the saved server is selected where it sits in the list. mpc
+            // must be set before this runs.
             if (!string.IsNullOrEmpty(options.CometServer))
                 if (!mpc.CometServers.Contains(options.CometServer))
                     cCometServer.Items.Add(options.CometServer);
@@ -387,13 +387,15 @@ namespace EQAlign
             foreach (string s in mpc.CometServers)
                 cCometServer.Items.Add(s);
             cCometServer.SelectedIndex = 0;
+            if (!string.IsNullOrEmpty(options.CometServer))
+                cCometServer.SelectedItem = options.CometServer;
 
            
             optAsteroidFromDisk.Checked = options.AsteroidFromDisk;
             optAsteroidWWW.Checked = !options.AsteroidFromDisk;
             TAsteroidFileName.Text = options.AsteroidFilePath;
             // Same ordering as the comet servers: an unlisted saved server goes first and is
-            // selected at index 0.
+            // selected at index 0; a listed one is selected where it sits.
             if (!string.IsNullOrEmpty(options.AsteroidServer))
                 if (!mpc.AsteroidServers.Contains(options.AsteroidServer))
                     cAsteroidsServer.Items.Add(options.AsteroidServer);
@@ -402,6 +404,8 @@ namespace EQAlign
                 cAsteroidsServer.Items.Add(s);
 
             cAsteroidsServer.SelectedIndex = 0;
+            if (!string.IsNullOrEmpty(options.AsteroidServer))
+                cAsteroidsServer.SelectedItem = options.AsteroidServer;
 
             TAsteroidFrom.Value = options.AsteroidFrom;
             TAsteroidTo.Value = options.AsteroidTo;
@@ -677,9 +681,9 @@ namespace EQAlign
             if (cLng.Text.Equals("E"))
                 lon *= -1;
            
-            // Unlike GetOptions, non-integer altitude, temperature or pressure text throws here,
-            // before the database is touched.
-            int alt = int.Parse(TAlt.Text);
+            // Unlike GetOptions, non-numeric altitude or non-integer temperature or pressure text
+            // throws here, before the database is touched. A decimal altitude is rounded.
+            int alt = (int)Math.Round(double.Parse(TAlt.Text));
               int temp = int.Parse(TTemp.Text);
             int press = int.Parse(TPreassure.Text);
             if (insert) {
