@@ -40,15 +40,21 @@ namespace EQAlign
                 // 32767.5. The value is clamped because NumericUpDown.Value throws outside
                 // Minimum..Maximum.
                 THistMin.Value = Math.Max(THistMin.Minimum, Math.Min(THistMin.Maximum, (decimal)(process.HistMin * 65535f)));
+                trkHistMin.Value = (int)THistMin.Value;
                 THistMax.Value = Math.Max(THistMax.Minimum, Math.Min(THistMax.Maximum, (decimal)(process.HistMax * 65535f)));
+                trkHistMax.Value = (int)THistMax.Value;
                 TGamma.Value = (decimal)process.Gamma;
+                trkGamma.Value = (int)(TGamma.Value * 1000);
                 TLog.Value = (decimal)process.Log;
+                trkLog.Value = (int)(TLog.Value * 100);
                 TContrast.Value = (decimal)process.Contrast;
+                trkContrast.Value = (int)(TContrast.Value * 10);
                 TBlur.Value = (decimal)process.Blur;
-                chkPoisson.Checked = process.Poisson;
+                trkBlur.Value = (int)(TBlur.Value * 100);
                 chkAuto.Checked = process.AutoStretch;
                 chkAHLineal.Checked = process.autoHistMethod == ImageProcess.eAutoHistMetod.lineal;
                 chkAHStv.Checked = process.autoHistMethod == ImageProcess.eAutoHistMetod.stdev;
+                chkPoisson.Checked = process.Poisson;
                 ready = true;
             }
         }
@@ -335,13 +341,12 @@ namespace EQAlign
         }
 
         /// <summary>
-        /// Only chkActive and chkPoisson have handlers that ignore ready. Of these changes, only
-        /// those two reach process, and the chkPoisson change raises ImagePropChanged through
-        /// SetValues.
+        /// ready is set while resetting, so each change goes through its control's handler, which
+        /// syncs the track bar, writes process and raises ImagePropChanged when the value changes.
         /// </summary>
         private void Reset()
         {
-            ready = false;
+            ready = true;
             chkActive.Checked = true;
             THistMin.Value = 0;
             THistMax.Value = 65535;
