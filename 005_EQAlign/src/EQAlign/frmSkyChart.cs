@@ -186,21 +186,32 @@ namespace EQAlign
             optCometWWW.Checked = !process.RENLALIOOptions.CometFromDisk;
             TCometFileName.Text = process.RENLALIOOptions.CometFilePath;
             // A saved server that isn't a built-in one goes in first, so SelectedIndex = 0 picks
-            // it. At least one item must exist, or setting index 0 throws.
-            if (!String.IsNullOrEmpty(process.RENLALIOOptions.CometServer) && !mpc.CometServers.Contains(process.RENLALIOOptions.CometServer))
-                cCometServer.Items.Add(process.RENLALIOOptions.CometServer);
-            foreach (string s in mpc.CometServers)
-                cCometServer.Items.Add(s);
-            cCometServer.SelectedIndex = 0;
+            // it; a built-in one is selected where it sits. At least one item must exist, or
+            // setting index 0 throws.
+            if (cCometServer.Items.Count == 0)
+            {
+                if (!String.IsNullOrEmpty(process.RENLALIOOptions.CometServer) && !mpc.CometServers.Contains(process.RENLALIOOptions.CometServer))
+                    cCometServer.Items.Add(process.RENLALIOOptions.CometServer);
+                foreach (string s in mpc.CometServers)
+                    cCometServer.Items.Add(s);
+                cCometServer.SelectedIndex = 0;
+                if (!String.IsNullOrEmpty(process.RENLALIOOptions.CometServer))
+                    cCometServer.SelectedItem = process.RENLALIOOptions.CometServer;
+            }
 
             optAsteroidFromDisk.Checked = process.RENLALIOOptions.AsteroidFromDisk;
             optAsteroidWWW.Checked = !process.RENLALIOOptions.AsteroidFromDisk;
             TAsteroidFileName.Text = process.RENLALIOOptions.AsteroidFilePath;
-            if (!String.IsNullOrEmpty(process.RENLALIOOptions.AsteroidServer) && !mpc.AsteroidServers.Contains(process.RENLALIOOptions.AsteroidServer))
-                cAsteroidsServer.Items.Add(process.RENLALIOOptions.AsteroidServer);
-            foreach (string s in mpc.AsteroidServers)
-                cAsteroidsServer.Items.Add(s);
-            cAsteroidsServer.SelectedIndex = 0;
+            if (cAsteroidsServer.Items.Count == 0)
+            {
+                if (!String.IsNullOrEmpty(process.RENLALIOOptions.AsteroidServer) && !mpc.AsteroidServers.Contains(process.RENLALIOOptions.AsteroidServer))
+                    cAsteroidsServer.Items.Add(process.RENLALIOOptions.AsteroidServer);
+                foreach (string s in mpc.AsteroidServers)
+                    cAsteroidsServer.Items.Add(s);
+                cAsteroidsServer.SelectedIndex = 0;
+                if (!String.IsNullOrEmpty(process.RENLALIOOptions.AsteroidServer))
+                    cAsteroidsServer.SelectedItem = process.RENLALIOOptions.AsteroidServer;
+            }
             // NumericUpDown throws if the saved value is outside 0..500000.
             TAsteroidTo.Value = process.RENLALIOOptions.AsteroidTo;
             busy = false;
