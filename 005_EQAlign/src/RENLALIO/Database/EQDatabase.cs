@@ -840,7 +840,13 @@ namespace RENLALIO.Database
 		public eStatusDB GetSolarSysObject(double min_magnitude)
 		{
 			minmagnitude = min_magnitude;
-			System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(this.GetSolarSysThread));
+			// The background query runs on its own instance so it has its own connection.
+			eStatusDB workerStatus = eStatusDB.Success;
+			eqDatabase worker = new eqDatabase(connectionstring, ref workerStatus);
+			worker.Observatory = Observatory;
+			worker.oSolarSys = oSolarSys;
+			worker.minmagnitude = min_magnitude;
+			System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(worker.GetSolarSysThread));
 			return eStatusDB.Success;
 		}
 
