@@ -91,7 +91,7 @@ namespace RENLALIO.Networking
                     clientBuffers.GetOrAdd(client, nb);
                     clientIds.GetOrAdd(client, ipclient); // Add mapping of client to IP
 
-                    clients.Add(client);
+                    lock (clients) clients.Add(client);
                     clientThread.Start(client);
 
                     Thread.Sleep(15);
@@ -104,8 +104,11 @@ namespace RENLALIO.Networking
 
         public void Stop()
         {
-            foreach (TcpClient client in clients)
-                client.Close();
+            lock (clients)
+            {
+                foreach (TcpClient client in clients)
+                    client.Close();
+            }
             if (!listener.Pending())
             {
                 listener.Stop();
@@ -166,7 +169,7 @@ namespace RENLALIO.Networking
 
 
             client.Close();
-            clients.Remove(client);
+            lock (clients) clients.Remove(client);
 
             NetworkBuffer nb;
             clientBuffers.TryRemove(client, out nb);
@@ -175,7 +178,14 @@ namespace RENLALIO.Networking
             clientIds.TryRemove(client, out ipc);
 
             // send the updated client list to all clients
-            SendImmediateToAll(RENLALIONetProtocol.BuildClientListMessage(this));
+            try
+            {
+                SendImmediateToAll(RENLALIONetProtocol.BuildClientListMessage(this));
+            }
+            catch
+            {
+                Console.WriteLine("A socket error has occurred while sending the client list");
+            }
         }
 
         public void AddToPacket(byte[] data, TcpClient client)
@@ -183,6 +193,12 @@ namespace RENLALIO.Networking
             if (clientBuffers[client].CurrentWriteByteCount + data.Length > clientBuffers[client].WriteBuffer.Length)
             {
                 FlushData(client);
+            }
+
+            if (data.Length > clientBuffers[client].WriteBuffer.Length)
+            {
+                client.GetStream().Write(data, 0, data.Length);
+                return;
             }
 
             Array.ConstrainedCopy(data, 0, clientBuffers[client].WriteBuffer, clientBuffers[client].CurrentWriteByteCount, data.Length);
