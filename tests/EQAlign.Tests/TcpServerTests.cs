@@ -131,6 +131,7 @@ namespace EQAlign.Tests
                 var info = new RENLALIONetworking.EAQDevicesInfo();
                 info.FromXml(answers[1].Message);
                 Assert.Equal("ASCOM.Simulator.Telescope", info.MountId);
+                Assert.True(info.Mount);
                 Assert.Equal(6.5, info.MountRightAscension, 6);
                 var status = new RENLALIONetworking.RENLALIOCurrentStatus();
                 status.FromXml(answers[2].Message);

@@ -269,6 +269,7 @@ namespace RENLALIONetworking
                                 this.MountId = node.InnerText;
                                 break;
                             case "status":
+                                this.Mount = node.InnerText == "idle";
                                 break;
                             case "target":
                                 foreach (XmlNode child in node.ChildNodes)
@@ -323,6 +324,7 @@ namespace RENLALIONetworking
             }
             catch
             {
+                return false;
             }
             return true;
         }
