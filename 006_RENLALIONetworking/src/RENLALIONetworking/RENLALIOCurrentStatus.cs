@@ -208,9 +208,10 @@ namespace RENLALIONetworking
             }
             catch
             {
+                return false;
             }
-            // Returns true even when parsing failed partway, so callers cannot use the result to
-            // detect bad input; fields set before the failure stay changed.
+            // Returns true only when parsing completed; a failure partway returns false, and fields
+            // set before the failure stay changed.
             return true;
         }
     }
