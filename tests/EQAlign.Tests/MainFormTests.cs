@@ -197,8 +197,9 @@ namespace EQAlign.Tests
                 string asteroid = Assert.Single(search.Items.Cast<string>());
                 PStar found = w.Get<EQAlign.Controls.UCProjection>("ucProjection").GetAstro(asteroid);
                 target = w.Get<EQAlign.Controls.ScopeControls.UCScopeTarget>("ucScopeTarget").Target;
-                Assert.Equal(found.RA, target.RightAscension, 3);
-                Assert.Equal(found.DC, target.Declination, 2);
+                // The panel holds whole seconds, so the moving asteroid is compared within a tolerance.
+                Assert.Equal(found.RA, target.RightAscension, 0.0005);
+                Assert.Equal(found.DC, target.Declination, 0.005);
             });
         }
 
