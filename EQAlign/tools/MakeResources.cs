@@ -1,7 +1,7 @@
 // Writes the .resx files the designers read and the blank images the controls embed: the art of
 // the program is not in the repository, so every image is a blank placeholder of the right kind
 // (the images of the image lists opaque grey).
-// Run from 005_EQAlign:  mcs -r:System.Windows.Forms -r:System.Drawing tools/MakeResources.cs -out:/tmp/mr.exe && mono /tmp/mr.exe
+// Run from EQAlign:  mcs -r:System.Windows.Forms -r:System.Drawing tools/MakeResources.cs -out:/tmp/mr.exe && mono /tmp/mr.exe
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
