@@ -11,7 +11,7 @@ namespace CommUSB
         /// </summary>
         public unsafe int InitUSB(int open, int camera)
         {
-            dt();
+            CloseUnit();
             Cdtusb* memory = (Cdtusb*)Module1.@new(2099240u);
             if (memory == null) return 0;
             Cdtusb* usb = Module1.dl(memory);
@@ -26,7 +26,7 @@ namespace CommUSB
         }
 
         /// <summary>Closes the unit and frees it.</summary>
-        private unsafe void dt()
+        private unsafe void CloseUnit()
         {
             if (m_usb == null) return;
             Module1.dj(m_usb, 0);

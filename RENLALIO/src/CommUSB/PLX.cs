@@ -1210,7 +1210,7 @@ namespace CommUSB
         {
             if (disposing)
             {
-                dt();
+                CloseUnit();
             }
         }
 
