@@ -64,18 +64,6 @@ namespace RENLALIO.Astronomy.Astrometry {
         
         public MeanStarImageRadius(AdjoiningPixel ap)
         {
-        	SimultaneousEquation se = new SimultaneousEquation(2);
-        	unchecked
-        	{
-            	double peak = ap.PeakValue;
-        		double radius = Math.Sqrt(ap.Count/Math.PI);
-        		se.coef[0, 0] += 1;
-                se.coef[0, 1] += Math.Log(peak) / Math.Log(10);
-                se.coef[0, 2] -= radius;
-                se.coef[1, 0] += Math.Log(peak) / Math.Log(10);
-                se.coef[1, 1] += Math.Log(peak) / Math.Log(10) * Math.Log(peak) / Math.Log(10);
-                se.coef[1, 2] -= Math.Log(peak) / Math.Log(10) * radius;
-        	}
         	this.base_radius = Math.Sqrt(ap.Count / Math.PI);
             this.gradient = 0;
         }
