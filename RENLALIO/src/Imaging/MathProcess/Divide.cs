@@ -174,21 +174,24 @@ namespace RENLALIO.Imaging.MathProcess {
                     {
                         // Columns left of the image are skipped, but inOffset still advances
                         // through the loop header.
-                        if (tx >= 0)
+                        if (tx < 0)
                         {
-                            float localamount = amount;
-                            if (doMask)
-                                localamount *= mask.Data[inOffset];
+                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                                opOffset++;
+                            continue;
+                        }
+                        float localamount = amount;
+                        if (doMask)
+                            localamount *= mask.Data[inOffset];
 
-                            if (targetplane != Channel.all)
-                            {
-                                if ((int)targetplane == ch || image.ColorPlanes == 1)
-                                    image.Data[inOffset] /= localamount * opImage.Data[opOffset];
-                            }
-                            else
-                            {
+                        if (targetplane != Channel.all)
+                        {
+                            if ((int)targetplane == ch || image.ColorPlanes == 1)
                                 image.Data[inOffset] /= localamount * opImage.Data[opOffset];
-                            }
+                        }
+                        else
+                        {
+                            image.Data[inOffset] /= localamount * opImage.Data[opOffset];
                         }
                         // With all source channels selected, each target channel is divided by
                         // the matching source channel.

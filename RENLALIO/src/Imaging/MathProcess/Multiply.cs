@@ -172,18 +172,24 @@ namespace RENLALIO.Imaging.MathProcess {
 
                     for (int ch = 0; ch < image.ColorPlanes; ch++, inOffset++)
                     {
-                        float localamount = amount;
-                        if (doMask && tx >= 0)
-                            localamount *= mask.Data[inOffset];
-
                         // Columns left of the image are skipped, but inOffset still advances
                         // through the loop header.
-                        if (tx >= 0 && targetplane != Channel.all)
+                        if (tx < 0)
+                        {
+                            if (opImage.ColorPlanes == 3 && sourceplane == Channel.all)
+                                opOffset++;
+                            continue;
+                        }
+                        float localamount = amount;
+                        if (doMask)
+                            localamount *= mask.Data[inOffset];
+
+                        if (targetplane != Channel.all)
                         {
                             if ((int)targetplane == ch || image.ColorPlanes == 1)
                                 image.Data[inOffset] *= localamount * opImage.Data[opOffset];
                         }
-                        else if (tx >= 0)
+                        else
                         {
                             image.Data[inOffset] *= localamount * opImage.Data[opOffset];
                         }
