@@ -60,9 +60,9 @@ namespace RENLALIO.Imaging.Process
           properties.Add("denoise", false);
           properties.Add("sigma", 0f, 10f, 1f);
           properties.Add("m", 50, 512, 50);
-          // The default "k" has eight entries, enough for the largest "scales" of 7 details plus the
-          // residual weight read at k[scales].
-          properties.Add("k", new float[]{1f, 1f, 1f, 1f, 1f, 1f, 1f, 1f});
+          // The default "k" has six entries; for "scales" above 5, Bias takes the missing weights
+          // (k[scales] for the residual) as 1.
+          properties.Add("k", new float[]{1f, 1f, 1f, 1f, 1f, 1f});
           targetplane = Channel.all;
           applyMask = false;
         }
