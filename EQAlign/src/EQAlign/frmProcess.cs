@@ -355,7 +355,6 @@ namespace EQAlign
             TContrast.Value = 0;
             TBlur.Value = 0;
             chkPoisson.Checked = false;
-            ready = true;
         }
 
     }
