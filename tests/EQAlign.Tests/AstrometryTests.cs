@@ -45,27 +45,42 @@ namespace EQAlign.Tests
         [Fact]
         public void DetectorFindsTheBrightStars()
         {
-            var img = new FloatImage(300, 200, 1);
-            for (int i = 0; i < img.Count; i++) img.Data[i] = 0.1f + (i * 7919 % 101) / 10100f;
             double[][] stars = { new[] { 50.3, 40.7 }, new[] { 200.5, 150.2 }, new[] { 120.0, 90.0 } };
-            foreach (var s in stars) SyntheticSky.DrawStar(img, s[0], s[1], 0.7);
-            var detector = new StarDetector(img) { MaxStarRadious = 10 };
+            FloatImage Sky(Func<int, float> level, double peak)
+            {
+                var img = new FloatImage(300, 200, 1);
+                for (int i = 0; i < img.Count; i++) img.Data[i] = level(i / 300) + (i * 7919 % 101) / 10100f;
+                foreach (var s in stars) SyntheticSky.DrawStar(img, s[0], s[1], peak);
+                return img;
+            }
+            var detector = new StarDetector(Sky(y => 0.1f, 0.7)) { MaxStarRadious = 10 };
             detector.operate();
             Assert.Equal(3, detector.StarList.Count);
             foreach (var s in stars)
                 Assert.Contains(detector.StarList, f => Math.Abs(f.x - s[0]) < 0.3 && Math.Abs(f.y - s[1]) < 0.3);
+
+            // A sky brightening toward the bottom edge, with the default radius limit.
+            var glow = new StarDetector(Sky(y => 0.1f + 0.2f * y / 200, 0.4));
+            glow.operate();
+            Assert.Equal(3, glow.StarList.Count);
         }
 
         [Fact]
         public void ComparerFollowsAShiftedStar()
         {
-            FloatImage Frame(double x, double y)
+            FloatImage Frame(double x, double y, float sky = 0.1f, double peak = 0.8)
             {
                 var img = new FloatImage(256, 256, 1);
-                for (int i = 0; i < img.Count; i++) img.Data[i] = 0.1f;
-                SyntheticSky.DrawStar(img, x, y, 0.8, 2);
+                for (int i = 0; i < img.Count; i++) img.Data[i] = sky;
+                SyntheticSky.DrawStar(img, x, y, peak, 2);
                 return img;
             }
+            // On a bright sky the rising peaks before the star average close to it.
+            var bright = new ImgComparer { UseCorrelation = true };
+            bright.SetNewFrame(Frame(100, 120, 0.4f, 0.35));
+            bright.FindStar(100, 120);
+            Assert.Single(bright.Targets);
+
             var comparer = new ImgComparer { UseCorrelation = true };
             comparer.SetNewFrame(Frame(100, 120));
             comparer.FindStar(100, 120);

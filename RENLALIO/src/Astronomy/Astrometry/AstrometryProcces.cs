@@ -108,13 +108,16 @@ namespace RENLALIO.Astronomy.Astrometry
 
             }
 
-            // This value is overwritten on the next line and never used.
+            // A quarter of the way from the darkest to the brightest pixel; kept when the threshold
+            // below would reach the brightest pixel.
             int MinColor = (((br - minbr) / 4) + minbr);
 
             // Fill threshold: darkest pixel plus 1.5 times the mean of the rising peaks. For
-            // example, with minbr 20 and peaks 40, 80, 120 the mean is 80 and the threshold is 20
-            // + 120 = 140.
-            MinColor = minbr + (int)(1.5f * (CntRGB / CountP));
+            // example, with minbr 20 and peaks 40, 80, 240 the mean is 120 and the threshold is 20
+            // + 180 = 200; with peaks 40, 80, 120 it would be 140, above the star, so the quarter
+            // threshold 45 is used.
+            int fill = minbr + (int)(1.5f * (CntRGB / CountP));
+            if (fill < br) MinColor = fill;
 
             // One flag per image pixel, indexed [x, y], marks pixels already in the region so the
             // fill never revisits them.

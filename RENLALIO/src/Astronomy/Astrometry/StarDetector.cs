@@ -23,8 +23,7 @@ namespace RENLALIO.Astronomy.Astrometry
         int inner_aperture_size;		// 明るさの検出に使用するアパーチャの直径
         protected int outer_aperture_size;	// 明るさの検出に使用するバックグラウンドアパーチャの直径
         /// <summary>
-        /// max_star_radious is never set by DefaultValues, so it stays 0 unless assigned, and only
-        /// stars with radius 0 pass the filter in operate.
+        /// DefaultValues sets max_star_radious to 15 pixels, the limit the engine's callers use.
         /// </summary>
         protected int max_star_radious;		// 星の半径の上限
 
@@ -99,6 +98,7 @@ namespace RENLALIO.Astronomy.Astrometry
             mode = eDetectionMode.MODE_PIXEL_AMOUNT_OVER_THRESHOLD;
             inner_aperture_size = 3;
             outer_aperture_size = 5;
+            max_star_radious = 15;
         }
 
         // バックグラウンドを消去して、そのバックグラウンドの標準偏差を求める
@@ -166,14 +166,13 @@ namespace RENLALIO.Astronomy.Astrometry
 
         /// <summary>
         /// This is an in-place 3x3 median. Pixels are indexed as offset + x + k, so neighbouring
-        /// planes overlap unless ColorPlanes is 1, which holds after ToGray. Border pixels on the
-        /// left and right columns are copied unchanged. The top and bottom rows stay 0 in data_dst
-        /// and overwrite the image.
+        /// planes overlap unless ColorPlanes is 1, which holds after ToGray. data_dst starts as a
+        /// copy, so the border rows and columns keep their values.
         /// </summary>
         void Median3x3(FloatImage image)
         {
             List<float> ar = new List<float>();
-            float[] data_dst = new float[image.Width * image.Height * image.ColorPlanes];
+            float[] data_dst = (float[])image.Data.Clone();
             for (int y = 1; y < image.Height - 1; y++)
             {
                 int offset1 = (y - 1) * image.Stride;
