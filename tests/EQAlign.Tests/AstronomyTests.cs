@@ -48,6 +48,18 @@ namespace EQAlign.Tests
             Assert.Equal(6 - dRa, p.RightAscension, 4);
             Assert.Equal(25 - dDec, p.Declination, 3);
             Assert.True(model.Average < 1, "residuals in arcseconds");
+
+            // Automatic rejection refuses a point 72'' off in Dec, whose error is negative, and
+            // SetReject replays the points at the model's own site.
+            var rejecting = new TelescopePointingModel { Observatory = new ObservatoryLocation { ObsLatitude = 40, ObsLongitude = 60 } };
+            for (int i = 0; i < sky.GetLength(0); i++)
+                rejecting.Sync(Eq(sky[i, 0] - dRa, sky[i, 1] - dDec), Eq(sky[i, 0], sky[i, 1]), t);
+            rejecting.autoReject = true;
+            Assert.True(rejecting.Sync(Eq(6 - dRa, 25 - dDec + 0.001), Eq(6, 25), t));
+            Assert.False(rejecting.Sync(Eq(6 - dRa, 25 - dDec + 0.02), Eq(6, 25), t));
+            double ha = rejecting.points[0].telescopeCoord.GetHourAngle(t);
+            rejecting.SetReject(true, 30, 20);
+            Assert.Equal(ha, rejecting.points[0].telescopeCoord.GetHourAngle(t), 9);
         }
 
         [Fact]

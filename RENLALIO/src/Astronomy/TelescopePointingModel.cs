@@ -288,7 +288,8 @@ namespace RENLALIO.Astronomy
             Solve();
             // Only the newest point is tested here; earlier points keep their Use flag. The
             // average threshold can reject the new point because of the whole set.
-            if (this.autoReject && (Average > rejectAverageThreshold || points[points.Count - 1].errorDC > rejectPointThreshold || points[points.Count - 1].errorRA > rejectPointThreshold))
+            // The thresholds are stored squared, so the errors are squared before the comparison.
+            if (this.autoReject && (Average * Average > rejectAverageThreshold || points[points.Count - 1].errorDC * points[points.Count - 1].errorDC > rejectPointThreshold || points[points.Count - 1].errorRA * points[points.Count - 1].errorRA > rejectPointThreshold))
             {
                 // The rejected point stays in points with Use false. It is still saved to file and
                 // still gets errorRA/errorDC in Stats. The second Solve drops it from coefs, and
@@ -765,6 +766,10 @@ namespace RENLALIO.Astronomy
             if (autoReject)
             {
                 TelescopePointingModel tmp = new TelescopePointingModel();
+                // The replay runs at this model's site and mount type, since Sync writes the
+                // site onto the stored points.
+                tmp.Observatory = observatory;
+                tmp.ForkMount = ForkMount;
                 tmp.rejectAverageThreshold = rejectAverageThreshold;
                 tmp.rejectPointThreshold = rejectPointThreshold;
                 tmp.autoReject = autoReject;
