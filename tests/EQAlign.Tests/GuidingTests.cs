@@ -117,6 +117,22 @@ namespace EQAlign.Tests
             var drift = new Measures();
             for (int t = 0; t < 60; t++) drift.Add(1 + 0.3 * t, 5 + 0.1 * t, t);
             Assert.Equal(0, drift.NormalizedRMSY(), 6);
+            drift.NormalizeX();
+            drift.NormalizeY();
+            foreach (double v in new[] { drift.RMSX(), drift.Max()[0], drift.Min()[0], drift.Max()[1], drift.Min()[1] })
+                Assert.Equal(0, v, 6);
+
+            m.SmoothCurves();
+            double sum = 0;
+            for (int i = 0; i < m.Count; i++) sum += m.X(i) * m.X(i);
+            Assert.Equal(Math.Sqrt(sum / m.Count), m.RMSX(), 6);
+
+            // A periodic error of 2 pixels and 40 s on a slow drift.
+            var pe = new Measures();
+            for (int t = 0; t < 240; t++) pe.Add(0.05 * t + 2 * Math.Sin(2 * Math.PI * t / 40), 0, t);
+            pe.GetFrequencies(40);
+            Assert.InRange(pe.PEMax, 1.8, 2.2);
+            Assert.InRange(pe.PEPeriodeA, 36, 44);
         }
 
         [Fact]
@@ -127,6 +143,19 @@ namespace EQAlign.Tests
             var fit = new LeastSquaresQuadratic(s);
             Assert.Equal(3 * 16 - 2 * 4 + 7, fit.Fit(4), 6);
             Assert.Equal(7, fit.Fit(0), 6);
+
+            // A fit recomputed after a new sample matches a fresh one.
+            var grows = new Sampler(1);
+            for (int t = 1; t <= 5; t++) grows.Add(t, new double[] { t * t + t % 2 });
+            var exponential = new LeastSquaresExponential(grows);
+            var power = new LeastSquaresPower(grows);
+            exponential.Fit(3);
+            power.Fit(3);
+            grows.Add(6, new double[] { 40 });
+            Assert.Equal(new LeastSquaresExponential(grows).Fit(3), exponential.Fit(3), 6);
+            Assert.Equal(new LeastSquaresPower(grows).Fit(3), power.Fit(3), 6);
+            // A series that only rises is at the top of the strength index.
+            Assert.Equal(100, grows.RSI(0));
         }
     }
 }

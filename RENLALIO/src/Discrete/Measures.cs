@@ -860,10 +860,18 @@ namespace RENLALIO.Discrete
 			for (int i = 1; i < len; i ++)
 			{
 				// The previous sample has already been changed at this point, so the effect
-				// accumulates along the curve. The running sums are not updated.
+				// accumulates along the curve.
 				dX[i] = dX[i] - dX[i - 1] * 0.5;
 				dY[i] = dY[i] - dY[i - 1] * 0.5;
 			}
+
+			// Reset followed by Add rebuilds every running sum, minimum and maximum from the
+			// smoothed points; the lists are taken out first so that Reset does not clear them.
+			ArrayListEx sX = dX, sY = dY, sT = dT;
+			dX = dY = dT = null;
+			Reset();
+			for (int j = 0; j < len; j ++)
+				Add(sX[j], sY[j], sT[j]);
 		}
 
 		/// <summary>
@@ -913,7 +921,10 @@ namespace RENLALIO.Discrete
 				lambdaSin = Math.Sin(lambda1);
 			}
 
-			// Only dX is rewritten here; the running sums for X keep their previous values.
+			// The X sums, maximum and minimum are rebuilt for the new values.
+			SumX = 0; SumXX = 0; SumTX = 0;
+			maxX = -1000;
+			minX = 1000;
 			for (i = 0; i < dX.Count; i++)
 			{
 				double primai = T(i) + anchor;
@@ -921,6 +932,11 @@ namespace RENLALIO.Discrete
 				double tprimaprime = primai * lambdaSin + primad * lambdaCos ;
 
 				dX[i] = tprimaprime;
+				SumX += tprimaprime;
+				SumXX += tprimaprime * tprimaprime;
+				SumTX += tprimaprime * T(i);
+				maxX = Math.Max(maxX, tprimaprime);
+				minX = Math.Min(minX, tprimaprime);
 			}
 		}
 
@@ -945,8 +961,7 @@ namespace RENLALIO.Discrete
 				lambdaSin = Math.Sin(lambda1);
 			}
 
-			// The Y sums are rebuilt for the new values, while maxY and minY stay at their reset
-			// sentinels.
+			// The Y sums, maximum and minimum are rebuilt for the new values.
 			SumY = 0; SumYY = 0; SumTY = 0;
 			maxY = -1000;
 			minY = 1000;
@@ -960,7 +975,8 @@ namespace RENLALIO.Discrete
                 SumY += tprimaprime;
                 SumYY += tprimaprime * tprimaprime;
                 SumTY += tprimaprime * T(i);
-
+				maxY = Math.Max(maxY, tprimaprime);
+				minY = Math.Min(minY, tprimaprime);
 			}
 		}
 
@@ -1054,15 +1070,15 @@ namespace RENLALIO.Discrete
 			{
 				AForge.Fourier.Complex[] fd = new AForge.Fourier.Complex[N];
 
-				m.PEMax = -1000;
-				m.PEMin = 1000;
+				PEMax = -1000;
+				PEMin = 1000;
 				for (i = 0; i < m.dT.Count; i++)
 				{
 					double sample = m.dX[i];
-					if (sample > m.PEMax)
-						m.PEMax = sample;
-					if (sample < m.PEMin)
-						m.PEMin = sample;
+					if (sample > PEMax)
+						PEMax = sample;
+					if (sample < PEMin)
+						PEMin = sample;
 
 					fd[i].Re = (float)sample;
 					fd[i].Im = 0;
@@ -1085,10 +1101,10 @@ namespace RENLALIO.Discrete
 
 				res.Sort(MagnitudeComparer);
 				if (res.Count > 0)
-					m.PEPeriodeA = res[0].Period;
+					PEPeriodeA = res[0].Period;
 
 				if (res.Count > 1)
-					m.PEPeriodeB = res[1].Period;
+					PEPeriodeB = res[1].Period;
 
 				fd = null;
 			}

@@ -33,8 +33,8 @@ namespace RENLALIO.Fitting {
                 dVCount = sampler.dV.Count;
                 dVSum = sampler.SumV[0];
 
-                // Statistics are added to on every recompute; whether earlier sums are cleared
-                // depends on Stats.
+                // The sums start again on every recompute, so earlier points are not counted twice.
+                Reset();
                 for (int i = 0; i < sampler.dT.Count; i++) {
                     Double val = sampler.dV[i][0];
                     // Log of zero is undefined, so zero values become 0.0001; negative values give

@@ -33,6 +33,7 @@ namespace RENLALIO.Fitting {
                 // forces a recompute each call.
                 dVCount = sampler.Count;
                 dVSum = sampler.SumV[0];
+                Reset();
                 for (int i = 0; i < sampler.dT.Count; i++) {
                     Double x, y;
                     x = Math.Abs(sampler.dT[i]);

@@ -339,10 +339,10 @@ namespace RENLALIO.Discrete
 					                     0 : sumDP[serie] / sumDPK[serie];
 				double avg_dif_m = sumDMK[serie] == 0 ? 
 					                     0 : sumDM[serie] / sumDMK[serie];
-				// With no downward moves the result is 0, not 100; for example, gains averaging 2
-				// and losses averaging 1 give 100 - 100/3, about 66.7.
+				// With gains and no downward moves the result is 100; for example, gains averaging
+				// 2 and losses averaging 1 give 100 - 100/3, about 66.7.
 				return avg_dif_m != 0 ? 
-				         100 - 100 / (1 + avg_dif_p / avg_dif_m) : 0;
+				         100 - 100 / (1 + avg_dif_p / avg_dif_m) : (avg_dif_p != 0 ? 100 : 0);
 			} else throw new Exception("Can't compute RSI. Try to set store_values to true");
 		}
 		/// <summary>
