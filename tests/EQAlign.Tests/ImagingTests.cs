@@ -82,6 +82,8 @@ namespace EQAlign.Tests
             ImageIO.Save(bmpFile, img);
             var back = ImageIO.Open(bmpFile);
             Assert.Equal(img.Data, back.Data);
+            // A save into a folder that does not exist is not taken as written.
+            Assert.ThrowsAny<Exception>(() => ImageIO.Save(Path.Combine(TempFile(""), "x.png"), img));
             File.Delete(png);
             File.Delete(bmpFile);
         }
@@ -121,6 +123,17 @@ namespace EQAlign.Tests
             gamma.Properties["gamma"] = 2f;
             gamma.Apply();
             for (int i = 0; i < g.Count; i++) Assert.Equal(Math.Sqrt(expected[i]), g.Data[i], 1e-4);
+
+            // A mask of 0 on the left half keeps that half as it was.
+            var spikes = new FloatImage(16, 8, 1);
+            var mask = new FloatImage(16, 8, 1);
+            spikes.Data[4 * 16 + 4] = spikes.Data[4 * 16 + 12] = 1;
+            for (int i = 0; i < mask.Count; i++) mask.Data[i] = i % 16 < 8 ? 0 : 1;
+            var blur = new GaussianBlur(spikes) { Mask = mask, ApplyMask = true };
+            blur.Properties["radious"] = 1f;
+            blur.Apply();
+            Assert.Equal(1, spikes.Data[4 * 16 + 4]);
+            Assert.True(spikes.Data[4 * 16 + 12] < 0.5f);
 
             var s = Ramp(16, 8, 1);
             s.GetInfo();

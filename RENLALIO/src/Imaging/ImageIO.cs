@@ -288,13 +288,16 @@ namespace RENLALIO.Imaging
                             }
                         }
                     } // ...for(height)
-                FreeImage.Save(Format, img, path, flags);
+                if (!FreeImage.Save(Format, img, path, flags))
+                    throw new IOException("The image could not be saved to " + path);
             }
             catch (Exception ex)
             {
-                // Errors are only printed to the console, and the bitmap is still unloaded below.
+                // Errors are printed to the console and thrown again once the bitmap is unloaded,
+                // as a FITS save throws, so the caller does not take the file as written.
                 System.Console.WriteLine("{0} Exception caught.", ex);
-
+                FreeImage.Unload(img);
+                throw;
             }
             FreeImage.Unload(img);
         }

@@ -7,7 +7,8 @@ namespace RENLALIO.Imaging.Process
 {
     /// <summary>
     /// Separable Gaussian blur: a horizontal then a vertical 1-D pass over the target region,
-    /// blended with the source by "amount" and written back through Draw.
+    /// blended with the source by "amount" and by the mask when one is applied, and written back
+    /// through Draw.
     /// </summary>
     public class GaussianBlur : IProcess, IGProcess
     {
@@ -329,6 +330,11 @@ namespace RENLALIO.Imaging.Process
             FloatImage img2 = ConvoluteDimension(img, new Rectangle(0, 0, img.Width, img.Height), false);
             img.Dispose();
             img = null;
+            // With a mask of the image's size, each pixel keeps mask × blur + (1 − mask) × original.
+            if (applyMask && mask != null && mask.Count == image.Count)
+                for (int y = 0; y < img2.Height; y++)
+                    for (int i = 0, idx = (TargetRegion.Y + y) * image.Stride + TargetRegion.X * image.ColorPlanes; i < img2.Stride; i++, idx++)
+                        img2.Data[y * img2.Stride + i] = img2.Data[y * img2.Stride + i] * mask.Data[idx] + image.Data[idx] * (1 - mask.Data[idx]);
             RENLALIO.Imaging.MathProcess.Draw drawProcess = new RENLALIO.Imaging.MathProcess.Draw(image);
             drawProcess.TargetRegion = TargetRegion;
             drawProcess.OpImage = img2;
