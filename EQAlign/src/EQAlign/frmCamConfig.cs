@@ -189,7 +189,9 @@ namespace EQAlign
                 sf.RestoreDirectory = true;
                 if (sf.ShowDialog() == DialogResult.OK)
                 {
-                    process.SaveImage(process.MainImage, sf.FileName, true);
+                    // A save that fails is told, not taken as written.
+                    try { process.SaveImage(process.MainImage, sf.FileName, true); }
+                    catch (Exception ex) { MessageBox.Show(ex.Message, "EQAlign", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
         }

@@ -48,7 +48,9 @@ namespace EQAlign
 
                 if (saveImage.ShowDialog() == DialogResult.OK)
                 {
-                    process.SaveImage(process.MainImage, saveImage.FileName, true);
+                    // A save that fails is told, not taken as written.
+                    try { process.SaveImage(process.MainImage, saveImage.FileName, true); }
+                    catch (System.Exception ex) { MessageBox.Show(ex.Message, "EQAlign", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 }
             }
         }
