@@ -293,13 +293,15 @@ namespace RENLALIO.Imaging
             }
             catch (Exception ex)
             {
-                // Errors are printed to the console and thrown again once the bitmap is unloaded,
-                // as a FITS save throws, so the caller does not take the file as written.
+                // Errors are printed to the console and thrown again, as a FITS save throws, so
+                // the caller does not take the file as written.
                 System.Console.WriteLine("{0} Exception caught.", ex);
-                FreeImage.Unload(img);
                 throw;
             }
-            FreeImage.Unload(img);
+            finally
+            {
+                FreeImage.Unload(img);
+            }
         }
     }
 }

@@ -196,11 +196,6 @@ namespace RENLALIO.Astronomy.Astrometry
                         data_dst[offset + x + k] = (float)ar[4];
                     }
                 }
-                for (int k = 0; k < image.ColorPlanes; k++)
-                {
-                    data_dst[offset + (image.Width - 1) + k] = image.Data[offset + (image.Width - 1) + k];
-                    data_dst[offset + k] = image.Data[offset + k];
-                }
             }
             for (int i = 0; i < image.Count; i++)
             {
